@@ -1,0 +1,6 @@
+using System.Windows;
+
+namespace WPFPropertiesPanel
+{
+   public partial class App : Application { }
+}

@@ -1,0 +1,7 @@
+namespace WPFPropertiesPanel.QuickProperties
+{
+	public interface IQuickPropertyEditorLauncher
+	{
+		void Launch();
+	}
+}
