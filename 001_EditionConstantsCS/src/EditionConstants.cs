@@ -18,5 +18,8 @@ namespace EditionConstantsCS
         public static readonly bool EnableCrashReporting = true;
         public static readonly bool UsePassiveLicensing = false;
         public static readonly bool IsPPTAddinAvailable = true;
+        public static readonly string ProductBaseName = ProductVersion.ProductName;
+        public static readonly string CompanyAndProductBaseName = VersionConstants.FullProductName;
+        public static readonly string FullProductName = VersionConstants.FullProductName;
     }
 }
