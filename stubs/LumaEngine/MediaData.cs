@@ -29,7 +29,7 @@ internal static partial class LumaSWIGWrapperPINVOKE {
         reader.ReadBytes(4); // "IHDR", then the size, big-endian
         facts.Width = BigEndian(reader.ReadBytes(4));
         facts.Height = BigEndian(reader.ReadBytes(4));
-      } else if (Encoding.ASCII.GetString(head, 0, 4) == "RIFF" && Encoding.ASCII.GetString(head, 8, 4) == "WAVE") {
+      } else if (head.Length == 12 && Encoding.ASCII.GetString(head, 0, 4) == "RIFF" && Encoding.ASCII.GetString(head, 8, 4) == "WAVE") {
         int bytesPerSecond = 0;
         while (reader.BaseStream.Length - reader.BaseStream.Position >= 8) {
           string chunk = Encoding.ASCII.GetString(reader.ReadBytes(4));
