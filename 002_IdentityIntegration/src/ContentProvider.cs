@@ -77,7 +77,7 @@ namespace IdentityIntegration
             {
                 BodyText = string.Format(Resources.IDS_Trial_EnterKey_BodyText, "Camtasia", registerURL),
                 Headline = Resources.IDS_Trial_EnterKey_Headline,
-                Image = new BitmapImage(new Uri(NeverTranslateClass.NeverTranslate("pack://application:,,,/WPFElementsRes;component/Images/Camtasia-unlock.png"))),
+                Image = new BitmapImage(new Uri(NeverTranslateClass.NeverTranslate("pack://application:,,,/WPFElementsRes;component/Images/Product-unlock.png"))),
                 ImageAboveHeadline = true
             };
         }
@@ -87,7 +87,7 @@ namespace IdentityIntegration
             var content = new ContentData
             {
                 ImageAboveHeadline = true,
-                Image = new BitmapImage(new Uri(NeverTranslateClass.NeverTranslate("pack://application:,,,/WPFElementsRes;component/Images/Camtasia-thankyou.png")))
+                Image = new BitmapImage(new Uri(NeverTranslateClass.NeverTranslate("pack://application:,,,/WPFElementsRes;component/Images/Product-thankyou.png")))
             };
 
             // A multi-user commercial license always gets the multi-user text, whatever the
@@ -123,7 +123,7 @@ namespace IdentityIntegration
             {
                 BodyText = Resources.IDS_Trial_Continue_BodyText,
                 Headline = Resources.IDS_Trial_Continue_Headline,
-                Image = new BitmapImage(new Uri(NeverTranslateClass.NeverTranslate("pack://application:,,,/WPFElementsRes;component/Images/Camtasia-welcome.png"))),
+                Image = new BitmapImage(new Uri(NeverTranslateClass.NeverTranslate("pack://application:,,,/WPFElementsRes;component/Images/Product-welcome.png"))),
                 ImageAboveHeadline = true
             };
         }
@@ -137,7 +137,7 @@ namespace IdentityIntegration
             {
                 BodyText = Resources.IDS_Trial_Continue_BodyText,
                 Headline = string.Format(Resources.IDS_Trial_Sign_In_Welcome_Headline, "Camtasia"),
-                Image = new BitmapImage(new Uri(NeverTranslateClass.NeverTranslate("pack://application:,,,/WPFElementsRes;component/Images/Camtasia-icon.png"))),
+                Image = new BitmapImage(new Uri(NeverTranslateClass.NeverTranslate("pack://application:,,,/WPFElementsRes;component/Images/Product-icon.png"))),
                 ImageAboveHeadline = true
             };
         }

@@ -1,4 +1,4 @@
-using Identity.Product.Services.AccountController;
+using static Identity.Product.Services.AccountController;
 using Identity.Product.Services.Interfaces;
 using Identity.Product.Services.Model;
 using Identity.Product.UI.Interfaces;

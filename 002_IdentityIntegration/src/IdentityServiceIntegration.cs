@@ -1,26 +1,21 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Threading;
 using WPFCommonFiles.EnvironmentTargeting;
 using WPFCommonFiles.Identity;
 using Identity.Product.Services;
-using Identity.Product.Services.AccountController;
-using Identity.Product.Services.Http;
+using static Identity.Product.Services.AccountController;
 using Identity.Product.Services.Interfaces;
 using Identity.Product.UI.Controls;
 using Identity.Product.UI.Interfaces;
 using DynamicResources;
 using EditionConstantsCS;
-using Identity.Product.Services.LicenseApi;
 using Identity.Product.Services.Model;
 using InteropDependencies.ExternalWebAccess;
-using WebUtil;
 using WPFCommonFiles.Interfaces;
 using InteropDependencies.Registration;
 using Identity.Product.UI;
 using WPFCommonFiles.Analytics;
-using WPFElementsRes.UserControls.LicenseProduct;
 
 namespace IdentityIntegration
 {
@@ -150,7 +145,7 @@ namespace IdentityIntegration
             ProductData.ProductColors.LinkColorOverride = _colorProvider.TextColor;
             ProductData.ProductColors.ContentAreaLinkColorOverride = _colorProvider.CamtasiaDarkColor;
 
-            ProductData.Icon = new System.Windows.Media.Imaging.BitmapImage(new System.Uri(NeverTranslateNS.NeverTranslateClass.NeverTranslate("pack://application:,,,/WPFElementsRes;component/Images/Camtasia-icon.png")));
+            ProductData.Icon = new System.Windows.Media.Imaging.BitmapImage(new System.Uri(NeverTranslateNS.NeverTranslateClass.NeverTranslate("pack://application:,,,/WPFElementsRes;component/Images/Product-icon.png")));
 
             // An empty list means no surveys are requested.
             ProductData.SurveysWanted = new List<string>();

@@ -140,7 +140,7 @@ namespace IdentityIntegration
                     // opens the learn-more page, hence the negated result below.
                     var viewModel = new ConfirmationDialogViewModel(
                         message,
-                        string.Format(Resources.IDS_Open_Camtasia, EditionConstantsCS.EditionConstants.ProductBaseName),
+                        string.Format(Resources.IDS_Open_Product, EditionConstantsCS.EditionConstants.ProductBaseName),
                         Resources.IDS_KeyInfo_LearnMore,
                         title);
 
@@ -159,7 +159,7 @@ namespace IdentityIntegration
                         title,
                         message,
                         Resources.IDS_KeyInfo_LearnMore,
-                        string.Format(Resources.IDS_Open_Camtasia, EditionConstantsCS.EditionConstants.ProductBaseName),
+                        string.Format(Resources.IDS_Open_Product, EditionConstantsCS.EditionConstants.ProductBaseName),
                         MessageBoxImage.Warning,
                         () => _urlLauncher.LaunchUrl(_urlLauncher.GetRedirectUrl(UrlLauncherTarget.SoftLockingLearnMore)),
                         null

@@ -40,9 +40,9 @@ namespace IdentityIntegration.UI
         /// </summary>
         private bool ShowConfirmationDialog()
         {
-            var message = string.Format(Resources.IDS_License_Offline_Activation_Cancel_Confirmation, EditionConstantsCS.EditionConstants.ProductBaseName);
+            var message = string.Format(WPFElementsRes.Properties.Resources.IDS_License_Offline_Activation_Cancel_Confirmation, EditionConstantsCS.EditionConstants.ProductBaseName);
             var header = EditionConstantsCS.EditionConstants.CompanyAndProductBaseName;
-            var viewModel = new ConfirmationDialogViewModel(message, Resources.IDS_Continue, Resources.IDS_Exit, header);
+            var viewModel = new ConfirmationDialogViewModel(message, WPFElementsRes.Properties.Resources.IDS_Continue, WPFElementsRes.Properties.Resources.IDS_Exit, header);
             var dialogWrapper = new WPFCommonFiles.CustomControls.ReusableDialogWrapper();
             return dialogWrapper.ShowModalConfirmationDialog(viewModel, Application.Current.MainWindow);
         }

@@ -35,9 +35,9 @@ namespace IdentityIntegration.UI
 
         private bool ShowConfirmationDialog()
         {
-            var message = string.Format(Resources.IDS_License_Deactivation_Confirmation, EditionConstants.FullProductName);
-            var header = string.Format(Resources.IDS_License_Deactivate_Header, EditionConstants.FullProductName);
-            var viewModel = new ConfirmationDialogViewModel(message, Resources.IDS_License_Deactivate, Resources.IDS_Cancel, header);
+            var message = string.Format(WPFElementsRes.Properties.Resources.IDS_License_Deactivation_Confirmation, EditionConstants.FullProductName);
+            var header = string.Format(WPFElementsRes.Properties.Resources.IDS_License_Deactivate_Header, EditionConstants.FullProductName);
+            var viewModel = new ConfirmationDialogViewModel(message, WPFElementsRes.Properties.Resources.IDS_License_Deactivate, WPFElementsRes.Properties.Resources.IDS_Cancel, header);
             var dialogWrapper = new WPFCommonFiles.CustomControls.ReusableDialogWrapper();
             return dialogWrapper.ShowModalConfirmationDialog(viewModel, Application.Current.MainWindow);
         }
