@@ -1,11 +1,10 @@
 namespace InteropDependencies.Registration
 {
     /// <summary>
-    /// The kind of licence the registration gate holds; Trial while no key is registered.
+    /// The kind of licence the registration gate holds.
     /// </summary>
     public enum LicenseType
     {
-        Trial,
         Registered,
         Site,
         Academic,
