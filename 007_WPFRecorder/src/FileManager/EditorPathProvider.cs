@@ -49,8 +49,8 @@ namespace WPFRecorder.FileManager
             try
             {
                 registryKey2 = registryKey.OpenSubKey(text, false);
-                // If the key exists but has no InstallExe value, the default path is used.
-                text2 = Convert.ToString((registryKey2 != null) ? registryKey2.GetValue("InstallExe", text2) : null);
+                // If the key or its InstallExe value is missing, the default path is used.
+                text2 = Convert.ToString((registryKey2 != null) ? registryKey2.GetValue("InstallExe", text2) : text2);
                 _editorExePath = text2;
             }
             catch

@@ -102,7 +102,7 @@ namespace WPFRecorder.FileManager
 
         private string CreateFileName()
         {
-            string outputDir = ProgramInfo.GetCamtasiaDocumentsPath();
+            string outputDir = ProgramInfo.GetProductDocumentsPath();
             // The hyphens are literal in the format, so the name never contains a slash.
             string dateString = DateTime.Now.ToString(NeverTranslateClass.NeverTranslate("MM-dd-yy"));
             string recordString = NeverTranslateClass.NeverTranslate("Rec ") + dateString + RecorderDefines.RecordingExtension;

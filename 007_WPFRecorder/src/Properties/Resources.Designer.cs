@@ -59,9 +59,9 @@ namespace WPFRecorder.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Camtasia Recorder.
         /// </summary>
-        public static string IDS_CamtasiaRecorder {
+        public static string IDS_ProductRecorder {
             get {
-                return ResourceManager.GetString("IDS_CamtasiaRecorder", resourceCulture);
+                return ResourceManager.GetString("IDS_ProductRecorder", resourceCulture);
             }
         }
         
@@ -122,18 +122,18 @@ namespace WPFRecorder.Properties {
         /// <summary>
         ///   Looks up a localized string similar to About Camtasia.
         /// </summary>
-        public static string IDS_Menu_About_Camtasia {
+        public static string IDS_Menu_About_Product {
             get {
-                return ResourceManager.GetString("IDS_Menu_About_Camtasia", resourceCulture);
+                return ResourceManager.GetString("IDS_Menu_About_Product", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Camtasia Home.
         /// </summary>
-        public static string IDS_Menu_Camtasia_Home {
+        public static string IDS_Menu_Product_Home {
             get {
-                return ResourceManager.GetString("IDS_Menu_Camtasia_Home", resourceCulture);
+                return ResourceManager.GetString("IDS_Menu_Product_Home", resourceCulture);
             }
         }
         

@@ -1,4 +1,3 @@
-using Prism.Ioc;
 using System.Windows;
 using System.Windows.Controls;
 using WPFRecorderInterop;

@@ -1,0 +1,12 @@
+using ObsaDex.Win32;
+
+namespace WPFRecorder.Screen
+{
+    /// <summary>
+    /// The screen region that a custom selection gave.
+    /// </summary>
+    public class RegionCustomSelectionResult
+    {
+        public RECT Region { get; set; }
+    }
+}
