@@ -37,7 +37,7 @@ namespace IdentityIntegration.Tests
             public void LaunchMissingDeviceFrameLearnMore() => Launched.Add("device frame help");
         }
 
-        private static ContentProvider NewProvider() => new ContentProvider(new FakeUrlLauncher(), () => false, () => LicenseType.Trial);
+        private static ContentProvider NewProvider() => new ContentProvider(new FakeUrlLauncher(), () => false, () => LicenseType.Registered);
 
         [Fact]
         public void SignInLinkTellsWhetherTheUserIsOnTrial()
