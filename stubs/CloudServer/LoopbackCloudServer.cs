@@ -57,7 +57,7 @@ namespace CloudServer
             Route("POST", "api/v3/media/?", Authorized(CreateMedia));
             Route("GET", "api/v3/media/(?<id>[^/]+)", Authorized(c => WithMedia(c, m => Json(200, MediaDto(m)))));
             Route("PUT", "api/v3/media/(?<id>[^/]+)", Authorized(c => WithMedia(c, m => CompleteMedia(c, m))));
-            Route("DELETE", "api/v3/media/(?<id>[^/]+)", Authorized(c => WithMedia(c, m => { _media.Remove(c.Id); return new Reply(204); })));
+            Route("DELETE", "api/v3/media/(?<id>[^/]+)", Authorized(c => WithMedia(c, m => DeleteMedia(c.Id))));
             RouteStorage();
         }
 
@@ -492,6 +492,16 @@ namespace CloudServer
             }
             media["UploadDateTime"] = DateTime.UtcNow;
             return new Reply(202);
+        }
+
+        private Reply DeleteMedia(string hash)
+        {
+            _media.Remove(hash);
+            foreach (var group in _groups.Values)
+            {
+                group.Videos.Remove(hash);
+            }
+            return new Reply(204);
         }
 
         private JObject MediaDto(JObject media)

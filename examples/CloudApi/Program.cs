@@ -1,0 +1,99 @@
+// Runs each job of ObsaDex.CloudServices.Api once against the cloud servers at the address given
+// (e.g. the loopback stand-in in stubs/CloudServer): CloudApi <server-url> <refresh-token>
+namespace CloudApi
+{
+    using System;
+    using System.Linq;
+    using System.Net.Http;
+    using System.Net.Http.Headers;
+    using System.Threading.Tasks;
+    using global::RestSharp;
+    using ObsaDex.CloudServices.Api;
+    using ObsaDex.CloudServices.Api.Apis.Presentation;
+    using ObsaDex.CloudServices.Api.Apis.Presentation.Model;
+    using ObsaDex.CloudServices.Api.Apis.Upload;
+    using ObsaDex.CloudServices.Api.Clients.Upload;
+    using ObsaDex.CloudServices.Api.OAuth;
+    using ObsaDex.CloudServices.Api.RestSharp;
+
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1)
+            {
+                Console.Error.WriteLine("usage: CloudApi <server-url> [refresh-token]");
+                return 2;
+            }
+            RunAsync(args[0].TrimEnd('/') + "/", args.Length > 1 ? args[1] : "example-sign-in").GetAwaiter().GetResult();
+            return 0;
+        }
+
+        private static async Task RunAsync(string server, string refreshToken)
+        {
+            using (var http = new HttpClient())
+            {
+                // The token server is the same address here; the given refresh token is
+                // exchanged on first use, since the pair's expiry is not known.
+                var tokens = new ExistingTokenPairAccessTokenProvider(
+                    new AccessTokenRequestConfig("example-client", "example-secret", server), http,
+                    new ObsaDexAccessToken { RefreshToken = refreshToken });
+                var factory = new PresentApiFactory(new ApiConfig { BaseUrl = server }, http);
+
+                var info = await factory.CreateInstanceInformationApi().GetInstanceInformationAsync();
+                Console.WriteLine("instance: " + info.InstanceDescription);
+
+                var me = (await tokens.GetAccessTokenAsync()).ObsadexId;
+                var users = factory.CreateUserApi(tokens);
+                await users.EnsureUserIsProvisionedByObsaDexIdAsync(me);
+                await users.EnsureUserIsProvisionedAsync(me + "@example.com", "Example User");
+                var profile = await users.GetProfileAsync();
+                Console.WriteLine($"user: {profile.ObsaDexId} {profile.EmailAddress} {profile.DisplayName}");
+
+                var folders = factory.CreateFolderApi(tokens);
+                var root = await folders.GetRootFolderAsync(me);
+                var folder = await folders.CreateFolderAsync(me, "Example folder", root.Hash);
+                Console.WriteLine($"root folder {root.Hash}, new folder {folder.Hash} '{folder.Name}'");
+
+                var mediaApi = factory.CreateMediaApi(tokens);
+                var media = await mediaApi.CreateAsync(new CreateMediaRequest { Title = "Example video", ParentFolderHash = folder.Hash });
+                await mediaApi.CompleteAsync(media.Hash, new CompleteMediaRequest { MediaFileId = "example-file" });
+                Console.WriteLine($"media {media.Hash}: '{(await mediaApi.GetAsync(media.Hash)).Title}'");
+
+                var groups = factory.CreateGroupApi(tokens);
+                var groupId = (await users.GetGroupsAsync(new GetUserGroupsRequest())).Select(g => g.Id).FirstOrDefault();
+                if (groupId == null)
+                {
+                    // The stand-in starts with one group, "team", that users join by email.
+                    groupId = "team";
+                    await groups.AddMemberToGroupAsync(profile.EmailAddress, "owner", groupId);
+                }
+                await groups.AddMediaToGroupAsync(media.Hash, groupId);
+                var members = await groups.GetGroupMembersAsync(groupId);
+                Console.WriteLine($"group {groupId}: {members.Count} member(s), videos: {string.Join(", ", (await users.GetGroupsAsync(new GetUserGroupsRequest())).First(g => g.Id == groupId).Videos)}");
+
+                await mediaApi.DeleteAsync(media.Hash);
+                Console.WriteLine("media deleted");
+
+                // File metadata needs a stored file: upload a few bytes in one range first.
+                var storage = new StorageClient(http, tokens, server) { MultiplexingHint = new ClientGroupMultiplexingHint("example") };
+                var upload = await storage.CreateUploadAsync(new NewUploadDetails("example.txt"));
+                var bytes = System.Text.Encoding.UTF8.GetBytes("example");
+                var put = new HttpRequestMessage(HttpMethod.Put, upload.FileUri) { Content = new ByteArrayContent(bytes) };
+                put.Content.Headers.ContentRange = new ContentRangeHeaderValue(0, bytes.Length - 1, bytes.Length);
+                put.Headers.Authorization = new AuthenticationHeaderValue("Bearer", (await tokens.GetAccessTokenAsync()).AccessToken);
+                (await http.SendAsync(put)).EnsureSuccessStatusCode();
+                await storage.CompleteUploadAsync(upload.FileId);
+
+                var metadataApi = new FileMetadataApi(tokens, new Uri(server), http);
+                await metadataApi.SetAsync(upload.FileId, new MetadataEntry { Name = "title", Value = "Example" });
+                var metadata = await metadataApi.GetAsync(upload.FileId);
+                Console.WriteLine($"file {metadata.Id}: ready={metadata.IsReady}, " + string.Join(", ", metadata.Metadata.Select(m => m.Name + "=" + m.Value)));
+
+                var rest = RestClientFactory.Create(server);
+                var response = await rest.AuthenticateAndExecuteTaskAsync(new RestRequest("api/v1/user/profile"), tokens);
+                Console.WriteLine($"RestSharp profile request: {(int)response.StatusCode} {response.Content}");
+            }
+        }
+    }
+}
