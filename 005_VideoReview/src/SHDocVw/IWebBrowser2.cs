@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -10,6 +11,7 @@ namespace SHDocVw
     [TypeIdentifier]
     [ComImport]
     [Guid("D30C1661-CDAF-11D0-8A3E-00C04FC9E26E")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [DefaultMember("Name")]
     public interface IWebBrowser2 : IWebBrowserApp
     {

@@ -3,7 +3,7 @@ using ObsaDex.CloudServices.Api;
 using ObsaDex.CloudServices.Api.Clients.Upload;
 using ObsaDex.CloudServices.Api.OAuth;
 using ObsaDex.ExtensibilityFramework.Plugins;
-using ObsaDex.WPF.Server;
+using static ObsaDex.WPF.Server;
 
 namespace VideoReview
 {
