@@ -9,7 +9,7 @@ using WPFCommonFiles.Interfaces;
 using Theming.Colors;
 using WPFCommonFiles.ViewModel;
 using InteropDependencies.QuickProperties;
-using ObsaDex.ExtensibilityFramework.Camtasia;
+using ObsaDex.ExtensibilityFramework.Product;
 using WPFSharedFiles;
 
 namespace WPFPropertiesPanel.QuickProperties

@@ -10,7 +10,7 @@ using WPFCommonFiles.ViewModel;
 using WPFElementsRes.Properties;
 using WPFPropertiesPanel.ViewModel;
 using System.Diagnostics;
-using ObsaDex.ExtensibilityFramework.Camtasia;
+using ObsaDex.ExtensibilityFramework.Product;
 using WPFSharedFiles;
 using InteropDependencies.QuickProperties;
 using Theming.Colors;

@@ -9,7 +9,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Theming;
 using Theming.Colors;
-using ObsaDex.ExtensibilityFramework.Camtasia.DataTypes;
+using ObsaDex.ExtensibilityFramework.Product.DataTypes;
 using WPFCommonControls.ViewModels;
 using WPFCommonFiles;
 using WPFCommonFiles.Analytics;

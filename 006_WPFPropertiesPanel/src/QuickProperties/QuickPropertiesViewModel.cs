@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using InteropDependencies;
 using Theming.PickerControl;
-using ObsaDex.ExtensibilityFramework.Camtasia;
+using ObsaDex.ExtensibilityFramework.Product;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.Analytics;
 using WPFCommonFiles.QuickProperties;

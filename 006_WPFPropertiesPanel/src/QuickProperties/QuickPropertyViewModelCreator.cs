@@ -13,7 +13,7 @@ using Theming.Colors;
 using Theming;
 using WPFCommonFiles.ViewModel;
 using WPFCommonFiles.Wrappers;
-using ObsaDex.ExtensibilityFramework.Camtasia;
+using ObsaDex.ExtensibilityFramework.Product;
 using WPFCommonFiles.DataTypes;
 
 namespace WPFPropertiesPanel.QuickProperties

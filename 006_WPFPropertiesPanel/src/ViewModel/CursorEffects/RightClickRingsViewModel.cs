@@ -100,7 +100,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                     _propertiesPanel.ChangeEffectDoublePropertyValues(
                         propertyValues,
                         _getPropertySetterProvider.GetPropertySetter(
-                            DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
+                            WPFCommonFiles.DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                         PropertyType.RightClickRippleLightCherriesOpacity,
                         _opacity / 100,
                         _getPropertySetterProvider.GetPropertySetter(
-                            DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
+                            WPFCommonFiles.DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
                 }
             }
         }
@@ -152,7 +152,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                         PropertyType.RightClickRippleLightCherriesSize,
                         _size,
                         _getPropertySetterProvider.GetPropertySetter(
-                            DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
+                            WPFCommonFiles.DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
                 }
             }
         }
@@ -174,7 +174,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                         PropertyType.RightClickRippleLightCherriesWidth,
                         _width,
                         _getPropertySetterProvider.GetPropertySetter(
-                            DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
+                            WPFCommonFiles.DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
                 }
             }
         }
@@ -196,7 +196,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                         PropertyType.RightClickRippleLightCherriesDuration,
                         _duration,
                         _getPropertySetterProvider.GetPropertySetter(
-                            DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
+                            WPFCommonFiles.DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
                 }
             }
         }
@@ -223,7 +223,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                             PropertyType.RightClickRippleLightCherriesShouldShowBefore,
                             _shouldShowBefore.Value ? 25 : 100,
                             _getPropertySetterProvider.GetPropertySetter(
-                                DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
+                                WPFCommonFiles.DataTypes.PropertyCategory.PointerRingsLightCherriesProperties));
                     }
                 }
             }

@@ -82,7 +82,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                         PropertyType.RightClickRippleSmoothSize,
                         _size,
                         _getPropertySetterProvider.GetPropertySetter(
-                            DataTypes.PropertyCategory.PointerRingsSmoothProperties));
+                            WPFCommonFiles.DataTypes.PropertyCategory.PointerRingsSmoothProperties));
                 }
             }
         }
@@ -108,7 +108,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                         PropertyType.RightClickRippleSmoothOpacity,
                         _intensity,
                         _getPropertySetterProvider.GetPropertySetter(
-                            DataTypes.PropertyCategory.PointerRingsSmoothProperties));
+                            WPFCommonFiles.DataTypes.PropertyCategory.PointerRingsSmoothProperties));
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                         PropertyType.RightClickRippleSmoothDuration,
                         _duration,
                         _getPropertySetterProvider.GetPropertySetter(
-                            DataTypes.PropertyCategory.PointerRingsSmoothProperties));
+                            WPFCommonFiles.DataTypes.PropertyCategory.PointerRingsSmoothProperties));
                 }
             }
         }
@@ -159,7 +159,7 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
                             PropertyType.RightClickRippleSmoothShouldBeUnder,
                             _shouldShowBefore.Value ? 25 : 100,
                             _getPropertySetterProvider.GetPropertySetter(
-                                DataTypes.PropertyCategory.PointerRingsSmoothProperties));
+                                WPFCommonFiles.DataTypes.PropertyCategory.PointerRingsSmoothProperties));
                     }
                 }
             }

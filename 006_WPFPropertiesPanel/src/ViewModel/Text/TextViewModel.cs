@@ -4,15 +4,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using InteropDependencies.Text;
-using ObsaDex.ExtensibilityFramework.Camtasia.DataTypes;
+using ObsaDex.ExtensibilityFramework.Product.DataTypes;
 using WPFCommonControls.ViewModels;
 using WPFCommonFiles;
 using WPFCommonFiles.Fonts;
 using WPFCommonFiles.Interfaces;
 using WPFCommonViewModel.ViewModel;
 using WPFCommonFiles.ViewModel;
-using WPFPropertiesPanel.Theming;
-using WPFPropertiesPanel.Theming.Colors;
+using Theming;
+using Theming.Colors;
 
 namespace WPFPropertiesPanel.ViewModel.Text
 {

@@ -13,7 +13,7 @@ using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Effects;
 using WPFPropertiesPanel.Presets;
-using WPFPropertiesPanel.Theming.Colors;
+using Theming.Colors;
 
 namespace WPFPropertiesPanel.ViewModel.VisualEffects
 {

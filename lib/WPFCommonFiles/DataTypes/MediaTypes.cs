@@ -1,0 +1,10 @@
+namespace WPFCommonFiles.DataTypes
+{
+    /// <summary>
+    /// The kind of media the panel header names.
+    /// </summary>
+    public enum MediaTypes
+    {
+        MASK
+    }
+}

@@ -1,0 +1,11 @@
+namespace WPFCommonFiles.Mediators
+{
+    /// <summary>
+    /// The tabs of the quiz section.
+    /// </summary>
+    public enum QuizTabType
+    {
+        Questions,
+        Settings
+    }
+}

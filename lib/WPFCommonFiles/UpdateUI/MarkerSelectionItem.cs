@@ -1,0 +1,19 @@
+namespace WPFCommonFiles
+{
+    using System;
+    using InteropDependencies;
+
+    /// <summary>
+    /// One selected marker.
+    /// </summary>
+    public class MarkerSelectionItem : EventArgs
+    {
+        public ObjectId MarkerId { get; set; }
+
+        public long MarkerIdentifier { get; set; }
+
+        public string MarkerName { get; set; }
+
+        public ObjectId MediaId { get; set; }
+    }
+}
