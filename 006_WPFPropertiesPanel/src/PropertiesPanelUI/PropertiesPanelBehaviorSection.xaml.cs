@@ -886,7 +886,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
                         }
                         else
                         {
-                            var genericParameterDirectionVM = new BehaviorControlBlockViewModel(subBehaviorType, parameter.Name, _behaviorSectionVM, EffectTypeHelper.BehaviorParameterModelStringToDisplayString(parameter.Name), loopForeverDisplayState: false, showValueBlock: false, isComboBox: true, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+                            var genericParameterDirectionVM = new BehaviorControlBlockViewModel(subBehaviorType, parameter.Name, _behaviorSectionVM, EffectTypeHelper.BehaviorParameterModelStringToDisplayString(parameter.Name), showCheckBoxBlock: false, showSliderBlock: false, showCombBoxWithFlyoutBlock: true, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
                             genericParameterDirectionVM.PopulateDirectionComboBox();
                             UpdateDirectionParameter(genericParameterDirectionVM, parameter.CurrentValue);
                             blockTracker.Add(parameter.Name, genericParameterDirectionVM);
@@ -900,7 +900,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
                         }
                         else
                         {
-                            var movementComboBoxVM = new BehaviorControlBlockViewModel(subBehaviorType, parameter.Name, _behaviorSectionVM, EffectTypeHelper.BehaviorParameterModelStringToDisplayString(parameter.Name), loopForeverDisplayState: false, showValueBlock: false, isComboBox: true, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+                            var movementComboBoxVM = new BehaviorControlBlockViewModel(subBehaviorType, parameter.Name, _behaviorSectionVM, EffectTypeHelper.BehaviorParameterModelStringToDisplayString(parameter.Name), showCheckBoxBlock: false, showSliderBlock: false, showCombBoxWithFlyoutBlock: true, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
                             movementComboBoxVM.PopulateMovementComboBox();
                             UpdateMovementParameter(movementComboBoxVM, parameter.CurrentValue);
                             blockTracker.Add(parameter.Name, movementComboBoxVM);
@@ -923,7 +923,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
                         {
                             // Limits are converted to display units the same way as the value, so
                             // range and value stay comparable.
-                            var paramBlockVM = new BehaviorControlBlockViewModel(subBehaviorType, parameter.Name, _behaviorSectionVM, EffectTypeHelper.BehaviorParameterModelStringToDisplayString(parameter.Name), _behaviorSectionVM.ConvertParameterValueForView(parameter.MinValue, parameter.UnitType), _behaviorSectionVM.ConvertParameterValueForView(parameter.MaxValue, parameter.UnitType), loopForeverDisplayState: false, showBlock: true, showValueBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider)
+                            var paramBlockVM = new BehaviorControlBlockViewModel(subBehaviorType, parameter.Name, _behaviorSectionVM, EffectTypeHelper.BehaviorParameterModelStringToDisplayString(parameter.Name), _behaviorSectionVM.ConvertParameterValueForView(parameter.MinValue, parameter.UnitType), _behaviorSectionVM.ConvertParameterValueForView(parameter.MaxValue, parameter.UnitType), showCheckBoxBlock: false, showSliderBlock: true, showCombBoxWithFlyoutBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider)
                             {
                                 ParameterUnitType = parameter.UnitType,
                             };
@@ -974,7 +974,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             {
                 return true;
             }
-            BehaviorControlBlockViewModel styleVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.Style, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Style, loopForeverDisplayState: false, showValueBlock: false, isComboBox: true, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+            BehaviorControlBlockViewModel styleVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.Style, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Style, showCheckBoxBlock: false, showSliderBlock: false, showCombBoxWithFlyoutBlock: true, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
             styleVM.PopulateStyleComboBox();
             List<string> subBehaviorNames = new List<string>();
             foreach (var behaviorId in _behaviorSectionVM.BehaviorIdList)
@@ -1011,7 +1011,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             {
                 return;
             }
-            var renderTypeNCharacterOrderVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.RenderType, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_Type, loopForeverDisplayState: false, showValueBlock: false, isComboBox: true, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+            var renderTypeNCharacterOrderVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.RenderType, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_Type, showCheckBoxBlock: false, showSliderBlock: false, showCombBoxWithFlyoutBlock: true, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
             renderTypeNCharacterOrderVM.PopulateTypeAndCharacterOrderComboBox();
             foreach (var behaviorId in _behaviorSectionVM.BehaviorIdList)
             {
@@ -1038,7 +1038,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             // Loop time is limited to 0.1 through 5 seconds.
             const double minValue = 0.1;
             const double maxValue = 5.0;
-            BehaviorControlBlockViewModel loopTimeVM = new BehaviorControlBlockViewModel(SubBehaviorType.Center, BehaviorAttributeType.LoopTime, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_LoopTime, minValue, maxValue, loopForeverDisplayState: false, showBlock: true, showValueBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+            BehaviorControlBlockViewModel loopTimeVM = new BehaviorControlBlockViewModel(SubBehaviorType.Center, BehaviorAttributeType.LoopTime, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_LoopTime, minValue, maxValue, showCheckBoxBlock: false, showSliderBlock: true, showCombBoxWithFlyoutBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
             foreach (var behaviorId in _behaviorSectionVM.BehaviorIdList)
             {
                 UpdateAttributeValue(loopTimeVM, _behaviorSectionVM.PropertiesPanel.GetBehaviorDoubleAttributeValue(behaviorId, SubBehaviorType.Center, BehaviorAttributeType.LoopTime));
@@ -1055,7 +1055,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
             const double minValue = 0.0;
             const double maxValue = 2.0;
-            BehaviorControlBlockViewModel offsetVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.RandomOffset, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Offset, minValue, maxValue, loopForeverDisplayState: false, showBlock: _ShowOffsetControl, showValueBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+            BehaviorControlBlockViewModel offsetVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.RandomOffset, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Offset, minValue, maxValue, showCheckBoxBlock: false, showSliderBlock: _ShowOffsetControl, showCombBoxWithFlyoutBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
             foreach (var behaviorId in _behaviorSectionVM.BehaviorIdList)
             {
                 UpdateAttributeValue(offsetVM, _behaviorSectionVM.PropertiesPanel.GetBehaviorDoubleAttributeValue(behaviorId, subBehaviorType, BehaviorAttributeType.RandomOffset));
@@ -1077,7 +1077,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             const double maxValue = 10.0;
             // Tension, bounciness and speed start hidden. Slider visibility is decided afterwards
             // from the active movement types.
-            BehaviorControlBlockViewModel tensionVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.Tension, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Tension, minValue, maxValue, loopForeverDisplayState: false, showBlock: false, showValueBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+            BehaviorControlBlockViewModel tensionVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.Tension, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Tension, minValue, maxValue, showCheckBoxBlock: false, showSliderBlock: false, showCombBoxWithFlyoutBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
             foreach (var behaviorId in _behaviorSectionVM.BehaviorIdList)
             {
                 UpdateAttributeValue(tensionVM, _behaviorSectionVM.PropertiesPanel.GetBehaviorDoubleAttributeValue(behaviorId, subBehaviorType, BehaviorAttributeType.Tension));
@@ -1097,7 +1097,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
             const double minValue = 1.0;
             const double maxValue = 95.0;
-            BehaviorControlBlockViewModel bouncinessVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.Bounciness, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Bounce, minValue, maxValue, loopForeverDisplayState: false, showBlock: false, showValueBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+            BehaviorControlBlockViewModel bouncinessVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.Bounciness, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Bounce, minValue, maxValue, showCheckBoxBlock: false, showSliderBlock: false, showCombBoxWithFlyoutBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
             foreach (var behaviorId in _behaviorSectionVM.BehaviorIdList)
             {
                 UpdateAttributeValue(bouncinessVM, _behaviorSectionVM.PropertiesPanel.GetBehaviorDoubleAttributeValue(behaviorId, subBehaviorType, BehaviorAttributeType.Bounciness));
@@ -1116,7 +1116,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
                 return;
             }
 
-            BehaviorControlBlockViewModel movementVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.MovementType, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Movement, loopForeverDisplayState: false, showValueBlock: false, isComboBox: true, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+            BehaviorControlBlockViewModel movementVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.MovementType, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Movement, showCheckBoxBlock: false, showSliderBlock: false, showCombBoxWithFlyoutBlock: true, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
             movementVM.PopulateMovementComboBox();
             foreach (var behaviorId in _behaviorSectionVM.BehaviorIdList)
             {
@@ -1134,7 +1134,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
             const double minValue = 0;
             const double maxValue = 4;
-            BehaviorControlBlockViewModel delayVM = new BehaviorControlBlockViewModel(SubBehaviorType.Center, BehaviorAttributeType.Delay, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Delay, minValue, maxValue, loopForeverDisplayState: false, showBlock: true, showValueBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+            BehaviorControlBlockViewModel delayVM = new BehaviorControlBlockViewModel(SubBehaviorType.Center, BehaviorAttributeType.Delay, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Delay, minValue, maxValue, showCheckBoxBlock: false, showSliderBlock: true, showCombBoxWithFlyoutBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
             foreach (var behaviorId in _behaviorSectionVM.BehaviorIdList)
             {
                 UpdateAttributeValue(delayVM, _behaviorSectionVM.PropertiesPanel.GetBehaviorDoubleAttributeValue(behaviorId, SubBehaviorType.Center, BehaviorAttributeType.Delay));
@@ -1154,7 +1154,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             const double maxValue = 10;
             // loopForeverDisplayState true gives this block the checkbox used for the forever
             // value; the count runs from 0 to 10.
-            BehaviorControlBlockViewModel loopsVM = new BehaviorControlBlockViewModel(SubBehaviorType.Center, BehaviorAttributeType.LoopsCount, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Loops, minValue, maxValue, loopForeverDisplayState: true, showBlock: true, showValueBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+            BehaviorControlBlockViewModel loopsVM = new BehaviorControlBlockViewModel(SubBehaviorType.Center, BehaviorAttributeType.LoopsCount, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Loops, minValue, maxValue, showCheckBoxBlock: true, showSliderBlock: true, showCombBoxWithFlyoutBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
             foreach (var behaviorId in _behaviorSectionVM.BehaviorIdList)
             {
                 UpdateLoopsAttribute(loopsVM, _behaviorSectionVM.PropertiesPanel.GetBehaviorIntAttributeValue(behaviorId, SubBehaviorType.Center, BehaviorAttributeType.LoopsCount));
@@ -1172,7 +1172,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
             }
             const double minValue = 0.0;
             const double maxValue = 100.0;
-            BehaviorControlBlockViewModel speedVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.Speed, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Speed, minValue, maxValue, loopForeverDisplayState: false, showBlock: false, showValueBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
+            BehaviorControlBlockViewModel speedVM = new BehaviorControlBlockViewModel(subBehaviorType, BehaviorAttributeType.Speed, _behaviorSectionVM, WPFElementsRes.Properties.Resources.IDS_PropertiesPanel_BehaviorSection_Speed, minValue, maxValue, showCheckBoxBlock: false, showSliderBlock: false, showCombBoxWithFlyoutBlock: false, _behaviorSectionVM.HistoryFreezer, _behaviorSectionVM.ProjectEditRateProvider, _behaviorSectionVM.GetPropertySetterProvider);
             foreach (var behaviorId in _behaviorSectionVM.BehaviorIdList)
             {
                 UpdateAttributeValue(speedVM, _behaviorSectionVM.PropertiesPanel.GetBehaviorDoubleAttributeValue(behaviorId, subBehaviorType, BehaviorAttributeType.Speed));
