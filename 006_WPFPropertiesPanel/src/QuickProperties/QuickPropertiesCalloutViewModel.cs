@@ -84,6 +84,7 @@ namespace WPFPropertiesPanel.QuickProperties
     public Color FillColor
     {
       get { return _fillColor; }
+      set { SetProperty(ref _fillColor, value, nameof(FillColor)); }
     }
 
     public bool HasFill
@@ -101,6 +102,7 @@ namespace WPFPropertiesPanel.QuickProperties
     public Color OutlineColor
     {
       get => _outlineColor;
+      set => SetProperty(ref _outlineColor, value, nameof(OutlineColor));
     }
 
     public override void CopyProperties(BaseQuickPropertyViewModel vm)

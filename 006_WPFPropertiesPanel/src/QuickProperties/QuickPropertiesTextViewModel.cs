@@ -133,13 +133,14 @@ namespace WPFPropertiesPanel.QuickProperties
       }
     }
 
-    public string Text => _text;
+    public string Text { get => _text; set => SetProperty(ref _text, value); }
 
     public FontFamilyMenuItemViewModel FontFamily
     {
       // Looked up by name in the current list. After a rebuild this returns the matching new item,
       // or null if the font is no longer offered.
       get => AvailableFontFamilyMenuItems.FirstOrDefault(f => f.StringVal == _fontName);
+      set => SetProperty(ref _fontName, value?.StringVal);
     }
 
     public void GenerateFontFamilyDropDownCollection()
@@ -159,7 +160,7 @@ namespace WPFPropertiesPanel.QuickProperties
       FontFamily = fontFamilyMenuItemViewModel;
     }
 
-    public Color TextSelectionColor => _textColor;
+    public Color TextSelectionColor { get => _textColor; set => SetProperty(ref _textColor, value); }
 
     /// <summary>
     /// The colour swatch is always shown for text.
@@ -168,17 +169,17 @@ namespace WPFPropertiesPanel.QuickProperties
 
     public IEnumerable<FontStyleComboxItem> AvailableFontStylesCollection => AvailableFontStyles.AvailableFontStylesCollection;
 
-    public FontStyleComboxItem FontStyle => GetFontStyleComboBoxItemFromFontStyle(_fontStyle);
+    public FontStyleComboxItem FontStyle { get => GetFontStyleComboBoxItemFromFontStyle(_fontStyle); set => SetProperty(ref _fontStyle, value?.textFontStyle ?? _fontStyle); }
 
-    public int FontSize => _fontSize;
+    public int FontSize { get => _fontSize; set => SetProperty(ref _fontSize, value); }
 
-    public bool TextSelectionUnderline => _textSelectionUnderline;
+    public bool TextSelectionUnderline { get => _textSelectionUnderline; set => SetProperty(ref _textSelectionUnderline, value); }
 
-    public bool TextSelectionStrikethrough => _textSelectionStrikethrough;
+    public bool TextSelectionStrikethrough { get => _textSelectionStrikethrough; set => SetProperty(ref _textSelectionStrikethrough, value); }
 
-    public FontHorizontalAlignment TextSelectionHAlign => _textSelectionHAlign;
+    public FontHorizontalAlignment TextSelectionHAlign { get => _textSelectionHAlign; set => SetProperty(ref _textSelectionHAlign, value); }
 
-    public FontVerticalAlignment TextSelectionVAlign => _textSelectionVAlign;
+    public FontVerticalAlignment TextSelectionVAlign { get => _textSelectionVAlign; set => SetProperty(ref _textSelectionVAlign, value); }
 
     /// <summary>
     /// Text has no callout selection state, so this is always null.
