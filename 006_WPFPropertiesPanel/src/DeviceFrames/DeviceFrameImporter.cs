@@ -114,7 +114,7 @@ namespace WPFPropertiesPanel.DeviceFrames
             {
                 var importMessage = string.Format(
                     Resources.IDS_DeviceFrame_ZipSlip_Detected,
-                    nameof(Products.Camtasia),
+                    nameof(Products.Product),
                     BuildDeviceFramesString(filesContainingZipSlip));
 
                 return new ImportFinishedEventArgs()

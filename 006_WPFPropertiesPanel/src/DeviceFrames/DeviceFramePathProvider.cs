@@ -19,6 +19,6 @@ namespace WPFPropertiesPanel.DeviceFrames
         /// This is the local app data folder plus "DeviceFrames". The migrator derives the earlier
         /// version's folder from this path.
         /// </summary>
-        public string FilePath => Path.Combine(_programInfoGate.GetCamtasiaLocalAppDataPath(), DeviceFrameFolderName);
+        public string FilePath => Path.Combine(_programInfoGate.GetProductLocalAppDataPath(), DeviceFrameFolderName);
     }
 }

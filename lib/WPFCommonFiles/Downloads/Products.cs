@@ -1,0 +1,10 @@
+namespace Downloads
+{
+    /// <summary>
+    /// The products that asset-store downloads are made for.
+    /// </summary>
+    public enum Products
+    {
+        Product
+    }
+}
