@@ -1,0 +1,51 @@
+namespace WPFPropertiesPanel.QuickProperties
+{
+    using System.IO;
+    using WPFCommonFiles.Analytics;
+
+    /// <summary>
+    /// A quick property that holds a media file: its path and whether the file is to be imported
+    /// (no file yet), missing, or online (available).
+    /// </summary>
+    public abstract class BaseMediaQuickPropertyViewModel : BaseQuickPropertyViewModel
+    {
+        private string _filePath;
+        private bool _online;
+
+        protected BaseMediaQuickPropertyViewModel(int index, string label, string filePath, bool online, IEditingAnalyticsEventTracker editingAnalyticsEventTracker)
+            : base(index, label, editingAnalyticsEventTracker)
+        {
+            _filePath = filePath;
+            _online = online;
+        }
+
+        public string FilePath
+        {
+            get => _filePath;
+            private set
+            {
+                if (SetProperty(ref _filePath, value))
+                {
+                    OnPropertyChanged(nameof(FileName));
+                    OnPropertyChanged(nameof(CurrentMediaState));
+                }
+            }
+        }
+
+        public string FileName => string.IsNullOrEmpty(_filePath) ? string.Empty : Path.GetFileName(_filePath);
+
+        public QuickPropertyMediaViewStates CurrentMediaState =>
+            string.IsNullOrEmpty(_filePath) ? QuickPropertyMediaViewStates.ImportMedia
+            : _online ? QuickPropertyMediaViewStates.OnlineMedia
+            : QuickPropertyMediaViewStates.MissingMedia;
+
+        protected override void CopyBaseProperties(BaseQuickPropertyViewModel vm)
+        {
+            base.CopyBaseProperties(vm);
+            var mediaVm = (BaseMediaQuickPropertyViewModel)vm;
+            _online = mediaVm._online;
+            FilePath = mediaVm.FilePath;
+            OnPropertyChanged(nameof(CurrentMediaState));
+        }
+    }
+}
