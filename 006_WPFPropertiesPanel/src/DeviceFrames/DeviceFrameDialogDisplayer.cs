@@ -2,7 +2,6 @@ using SystemInterface.IO;
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using WPFCommonFiles.Dialogs;
 using WPFElementsRes.Properties;
 using WPFSharedFiles.Dialogs;
 

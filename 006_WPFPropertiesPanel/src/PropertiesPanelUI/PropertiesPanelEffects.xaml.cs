@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using InteropDependencies.Extensions;
 using InteropDependencies.Effects;
 using WPFPropertiesPanel.ViewModel;
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using InteropDependencies.Effects;
-using InteropDependencies.Extensions;
 using WPFPropertiesPanel.ViewModel;
 
 namespace WPFPropertiesPanel.PropertiesPanelUI

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using InteropDependencies.Extensions;
 using InteropDependencies.Effects;
 using WPFPropertiesPanel.ViewModel;
 

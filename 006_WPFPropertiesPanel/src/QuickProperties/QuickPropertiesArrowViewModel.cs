@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Media;
 using WPFCommonFiles;
 using WPFCommonFiles.Analytics;
-using WPFCommonFiles.AnalyticsEvents;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using Theming.Colors;

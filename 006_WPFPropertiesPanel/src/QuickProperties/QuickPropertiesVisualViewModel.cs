@@ -8,12 +8,9 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using WPFCommonFiles.Analytics;
-using WPFCommonFiles.Colors;
-using WPFCommonFiles.Extensions;
 using WPFCommonFiles.Fonts;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.QuickProperties;
-using WPFCommonFiles.Theming;
 using WPFCommonFiles.ViewModel;
 using WPFCommonFiles.Wrappers;
 using WPFCommonViewModel.Command;
@@ -22,7 +19,6 @@ using InteropDependencies.QuickProperties;
 using ObsaDex.ExtensibilityFramework.Composition;
 using WPFCommonFiles.DataTypes;
 using static Theming.ThemeTagToUserLabelProvider;
-using ComponentExtensionMethods = WPFCommonFiles.Extensions.ComponentExtensionMethods;
 
 namespace WPFPropertiesPanel.QuickProperties
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Input;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
-using WPFPropertiesPanel.Common;
 
 namespace WPFPropertiesPanel.ViewModel
 {

@@ -18,7 +18,6 @@ using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.EditAllAnimations;
 using WPFCommonFiles.EditingState;
 using WPFCommonFiles.Events;
-using WPFCommonFiles.EventArguments;
 using WPFCommonFiles.Helpers;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.Mediators;

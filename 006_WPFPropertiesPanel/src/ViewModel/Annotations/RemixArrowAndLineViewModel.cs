@@ -11,7 +11,6 @@ using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
-using WPFCommonFiles.Util;
 using WPFCommonFiles.ViewModel;
 using WPFCommonViewModel;
 using WPFCommonViewModel.Command;

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
-using WPFPropertiesPanel.Command;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Presets;

@@ -5,7 +5,6 @@ using InteropDependencies.PropertiesPanel;
 using WPFCommonFiles;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
-using WPFPropertiesPanel.Command;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;
 using WPFPropertiesPanel.Presets;

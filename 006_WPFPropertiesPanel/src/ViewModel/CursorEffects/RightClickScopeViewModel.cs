@@ -7,7 +7,6 @@ using System.Windows.Media;
 using Theming.Colors;
 using WPFCommonFiles.AttachedProperties;
 using WPFCommonFiles.DataTypes;
-using WPFCommonFiles.Extensions;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.ViewModel;
 using WPFCommonViewModel.Command;

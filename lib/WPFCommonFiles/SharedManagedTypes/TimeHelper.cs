@@ -1,4 +1,4 @@
-namespace WPFCommonFiles.Helpers
+namespace SharedManagedTypes
 {
     /// <summary>
     /// Splits a frame count into minutes, seconds and frames at an edit rate, and joins them back.
