@@ -40,6 +40,7 @@ namespace InteropDependencies.ExternalWebAccess
         SoftLockingLearnMore,
         HardLockingLearnMore,
         LearnMoreLicense,
-        OfflineActivation
+        OfflineActivation,
+        QuickPropertyEditorLearnMore
     }
 }

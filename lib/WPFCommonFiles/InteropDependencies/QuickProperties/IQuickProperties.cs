@@ -20,5 +20,17 @@ namespace InteropDependencies.QuickProperties
         BaseQuickProperty CreateQuickPropertyBasedOnExistingQuickProperty(IQuickPropertyEditorQuickProperty quickProperty, List<ObjectId> linkedObjectIds);
 
         IEnumerable<BaseQuickProperty> GetUnlinkedQuickPropertyObjects(IQuickPropertyEditorQuickProperty quickProperty);
+
+        /// <summary>
+        /// The quick properties of the selected template media, in order, for the quick property
+        /// editor.
+        /// </summary>
+        IList<BaseQuickProperty> GetQuickProperties();
+
+        /// <summary>
+        /// Makes the template's quick properties those of the editor: their order and the objects
+        /// that each one links.
+        /// </summary>
+        void ApplyQuickPropertyEditorChanges(IEnumerable<IQuickPropertyEditorQuickProperty> quickProperties);
     }
 }
