@@ -8,7 +8,7 @@ namespace WPFCommonFiles.DataTypes
         Default,
         VisualEffects,
         BasicCursor,
-        AudioEffects,
+        AudioEffects = 3,
         Behaviors,
         Annotations,
         Callout,

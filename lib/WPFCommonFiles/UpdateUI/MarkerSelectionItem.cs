@@ -1,12 +1,11 @@
 namespace WPFCommonFiles
 {
-    using System;
     using InteropDependencies;
 
     /// <summary>
     /// One selected marker.
     /// </summary>
-    public class MarkerSelectionItem : EventArgs
+    public class MarkerSelectionItem
     {
         public ObjectId MarkerId { get; set; }
 
