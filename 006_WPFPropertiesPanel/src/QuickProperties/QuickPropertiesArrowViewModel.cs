@@ -3,13 +3,12 @@ using System.Windows;
 using System.Windows.Media;
 using WPFCommonFiles;
 using WPFCommonFiles.Analytics;
-using WPFCommonFiles.AnalyticsEvents;
 using WPFCommonFiles.DataTypes;
 using WPFCommonFiles.Interfaces;
 using Theming.Colors;
 using WPFCommonFiles.ViewModel;
 using InteropDependencies.QuickProperties;
-using ObsaDex.ExtensibilityFramework.Camtasia;
+using ObsaDex.ExtensibilityFramework.Product;
 using WPFSharedFiles;
 
 namespace WPFPropertiesPanel.QuickProperties

@@ -10,7 +10,7 @@ using WPFCommonFiles.ViewModel;
 using WPFElementsRes.Properties;
 using WPFPropertiesPanel.ViewModel;
 using System.Diagnostics;
-using ObsaDex.ExtensibilityFramework.Camtasia;
+using ObsaDex.ExtensibilityFramework.Product;
 using WPFSharedFiles;
 using InteropDependencies.QuickProperties;
 using Theming.Colors;
@@ -84,6 +84,7 @@ namespace WPFPropertiesPanel.QuickProperties
     public Color FillColor
     {
       get { return _fillColor; }
+      set { SetProperty(ref _fillColor, value, nameof(FillColor)); }
     }
 
     public bool HasFill
@@ -101,6 +102,7 @@ namespace WPFPropertiesPanel.QuickProperties
     public Color OutlineColor
     {
       get => _outlineColor;
+      set => SetProperty(ref _outlineColor, value, nameof(OutlineColor));
     }
 
     public override void CopyProperties(BaseQuickPropertyViewModel vm)

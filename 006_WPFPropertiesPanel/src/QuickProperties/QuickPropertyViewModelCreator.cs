@@ -4,16 +4,14 @@ using System;
 using System.Collections.Generic;
 using WPFCommonControls.ExtensionMethods;
 using WPFCommonFiles.Analytics;
-using WPFCommonFiles.Extensions;
 using WPFCommonFiles.Fonts;
 using WPFCommonFiles.Interfaces;
 using WPFCommonFiles.QuickProperties;
-using WPFCommonFiles.Theming;
 using Theming.Colors;
 using Theming;
 using WPFCommonFiles.ViewModel;
 using WPFCommonFiles.Wrappers;
-using ObsaDex.ExtensibilityFramework.Camtasia;
+using ObsaDex.ExtensibilityFramework.Product;
 using WPFCommonFiles.DataTypes;
 
 namespace WPFPropertiesPanel.QuickProperties
