@@ -89,11 +89,12 @@ namespace OutputWebUtils
         /// Tracks the request so the all-finished signal is only set again when the last active
         /// request completes.
         /// </summary>
-        private async Task<HttpResponseMessage> DoRequestAsync(Task<HttpResponseMessage> request)
+        private async Task<HttpResponseMessage> DoRequestAsync(Func<Task<HttpResponseMessage>> sendRequest)
         {
             // Reset before adding, so Dispose cannot see the signal as set while this request is
             // being registered.
             _requestsAllFinishedSignal.Reset();
+            var request = WebRequestRetryer.DoRequestAsync(sendRequest, _cancellationTokenSource.Token);
 
             lock (_activeRequestsLock)
             {
@@ -102,7 +103,7 @@ namespace OutputWebUtils
 
             // Returns null when the retryer gives up or the token is cancelled, so callers check
             // the response for null.
-            var response = await WebRequestRetryer.DoRequestAsync(request, _cancellationTokenSource.Token);
+            var response = await request;
 
             bool shouldSetRequestFinishedSignal;
             lock (_activeRequestsLock)
@@ -123,7 +124,7 @@ namespace OutputWebUtils
             // After Dispose, an empty string is returned, the same result as a failed request.
             if (_disposed) { return string.Empty; }
 
-            var response = await DoRequestAsync(_client.PostAsync(endpoint, content, _cancellationTokenSource.Token));
+            var response = await DoRequestAsync(() => _client.PostAsync(endpoint, content, _cancellationTokenSource.Token));
             if (response?.IsSuccessStatusCode == true)
             {
                 return await response.Content.ReadAsStringAsync();
@@ -137,14 +138,14 @@ namespace OutputWebUtils
             // unsuccessful.
             if (_disposed) { return null; }
 
-            return await DoRequestAsync(_client.GetAsync(endpoint, _cancellationTokenSource.Token));
+            return await DoRequestAsync(() => _client.GetAsync(endpoint, _cancellationTokenSource.Token));
         }
 
         public async Task<string> SendGetRequestAsync(string endpoint)
         {
             if (_disposed) { return string.Empty; }
 
-            var response = await DoRequestAsync(_client.GetAsync(endpoint, _cancellationTokenSource.Token));
+            var response = await DoRequestAsync(() => _client.GetAsync(endpoint, _cancellationTokenSource.Token));
             if (response?.IsSuccessStatusCode == true)
             {
                 return await response.Content.ReadAsStringAsync();
@@ -156,10 +157,13 @@ namespace OutputWebUtils
         {
             if (_disposed) { return string.Empty; }
 
-            var byteArray = new ByteArrayContent(bytes);
-            byteArray.Headers.ContentRange = new ContentRangeHeaderValue(from, to, total);
-
-            var response = await DoRequestAsync(_client.PutAsync(endpoint, byteArray, _cancellationTokenSource.Token));
+            var response = await DoRequestAsync(() =>
+            {
+                // New content for each try, since sending disposes the content sent.
+                var byteArray = new ByteArrayContent(bytes);
+                byteArray.Headers.ContentRange = new ContentRangeHeaderValue(from, to, total);
+                return _client.PutAsync(endpoint, byteArray, _cancellationTokenSource.Token);
+            });
             if (response?.IsSuccessStatusCode == true)
             {
                 return await response.Content.ReadAsStringAsync();
@@ -171,7 +175,7 @@ namespace OutputWebUtils
         {
             if (_disposed) { return; }
 
-            await DoRequestAsync(_client.DeleteAsync(endpoint, _cancellationTokenSource.Token));
+            await DoRequestAsync(() => _client.DeleteAsync(endpoint, _cancellationTokenSource.Token));
         }
 
         public async Task<Stream> DownloadFileAsync(string endpoint, long from, long to)
@@ -184,7 +188,7 @@ namespace OutputWebUtils
             // The Range header lives on DefaultRequestHeaders, so it applies to any request sent
             // on this client until it is cleared below.
             _client.DefaultRequestHeaders.Range = new RangeHeaderValue(from, to);
-            var response = await DoRequestAsync(_client.GetAsync(endpoint, _cancellationTokenSource.Token));
+            var response = await DoRequestAsync(() => _client.GetAsync(endpoint, _cancellationTokenSource.Token));
             _client.DefaultRequestHeaders.Range = null;
             if (response?.IsSuccessStatusCode == true)
             {

@@ -33,17 +33,9 @@ namespace OutputWebUtils
             _errorBody = body;
         }
 
-        // This wrapper method allows a request that already started to be reused. This is needed
-        // for any retry logic, because you cannot reuse requests that already ran once.
-        public static async Task<HttpResponseMessage> DoRequestAsync(Task<HttpResponseMessage> request,
-                                                                     CancellationToken cancelToken)
-        {
-            // The lambda awaits the same task each time, so a retry observes the original outcome
-            // again rather than sending a new request.
-            return await DoRequestAsync(async () => await request, cancelToken);
-        }
-
-        private static async Task<HttpResponseMessage> DoRequestAsync(Func<Task<HttpResponseMessage>> request, CancellationToken cancelToken)
+        // Each try calls request() again, which sends a new request, because a request that
+        // already ran once cannot be reused.
+        public static async Task<HttpResponseMessage> DoRequestAsync(Func<Task<HttpResponseMessage>> request, CancellationToken cancelToken)
         {
             // https://docs.microsoft.com/en-us/aspnet/core/host-and-deploy/httpclient-retries
             for (int i = 0; i < MaxRetries; i++)

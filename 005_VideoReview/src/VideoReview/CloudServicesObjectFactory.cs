@@ -47,6 +47,14 @@ namespace VideoReview
                     break;
             }
 
+            // Setting for runs against a stand-in server (e.g. http://127.0.0.1:5080/); unset, the
+            // fixed addresses above apply.
+            var overridden = System.Environment.GetEnvironmentVariable("VIDEOREVIEW_STORAGE_URL");
+            if (!string.IsNullOrEmpty(overridden))
+            {
+                storageAPIBaseAddress = overridden;
+            }
+
             return new StorageClient(httpClient, accessTokenProvider, storageAPIBaseAddress)
             {
                 MultiplexingHint = VideoReviewMultiplexingHint(serverEnvironment)

@@ -13,6 +13,14 @@ namespace VideoReview
         /// </summary>
         public static string GetBaseAddress(ObsaDex.WPF.Server.Environment serverEnvironment)
         {
+            // Setting for runs against a stand-in server (e.g. http://127.0.0.1:5080/); unset, the
+            // fixed addresses below apply.
+            var overridden = System.Environment.GetEnvironmentVariable("VIDEOREVIEW_REVIEW_URL");
+            if (!string.IsNullOrEmpty(overridden))
+            {
+                return overridden;
+            }
+
             switch (serverEnvironment)
             {
                 case ObsaDex.WPF.Server.Environment.Development:
