@@ -1,5 +1,6 @@
 // Runs each job of ObsaDex.CloudServices.Api once against the cloud servers at the address given
-// (e.g. the loopback stand-in in stubs/CloudServer): CloudApi <server-url> <refresh-token>
+// (e.g. the loopback stand-in in stubs/CloudServer), starting from a signed-in user's refresh
+// token: CloudApi <server-url> <refresh-token>
 namespace CloudApi
 {
     using System;
@@ -20,12 +21,12 @@ namespace CloudApi
     {
         public static int Main(string[] args)
         {
-            if (args.Length < 1)
+            if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: CloudApi <server-url> [refresh-token]");
+                Console.Error.WriteLine("usage: CloudApi <server-url> <refresh-token>");
                 return 2;
             }
-            RunAsync(args[0].TrimEnd('/') + "/", args.Length > 1 ? args[1] : "example-sign-in").GetAwaiter().GetResult();
+            RunAsync(args[0].TrimEnd('/') + "/", args[1]).GetAwaiter().GetResult();
             return 0;
         }
 

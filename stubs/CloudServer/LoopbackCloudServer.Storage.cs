@@ -23,6 +23,20 @@ namespace CloudServer
             }
         }
 
+        /// <summary>
+        /// The ids of all files, complete or not.
+        /// </summary>
+        public IList<string> FileIds
+        {
+            get
+            {
+                lock (_lock)
+                {
+                    return _files.Keys.ToArray();
+                }
+            }
+        }
+
         private void RouteStorage()
         {
             Route("POST", "api/v1/uploads/?", Authorized(NewUpload));

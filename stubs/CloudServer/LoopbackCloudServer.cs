@@ -1,6 +1,6 @@
 // Stand-in for the cloud servers behind 004 and 005: one HttpListener on 127.0.0.1 that answers
 // the presentation API (api/v1, api/v3/media), the file metadata API (api/v5), the storage upload
-// (api/v1/uploads, api/v1/files), the token endpoint (oauth2/token, a plain sign-in stand-in) and
+// (api/v1/uploads, api/v1/files), the token endpoint (oauth2/token, a plain stand-in of the sign-in service) and
 // the video review API (api/v1/<name>/reviews). It keeps everything in memory.
 namespace CloudServer
 {
@@ -30,7 +30,6 @@ namespace CloudServer
 
         private readonly Dictionary<string, (string UserId, DateTime ExpiresUtc)> _accessTokens = new Dictionary<string, (string, DateTime)>();
         private readonly Dictionary<string, string> _refreshTokens = new Dictionary<string, string>();
-        private readonly HashSet<string> _usedRefreshTokens = new HashSet<string>();
         private readonly Dictionary<string, JObject> _users = new Dictionary<string, JObject>();
         private readonly Dictionary<string, Group> _groups = new Dictionary<string, Group>();
         private readonly Dictionary<string, Folder> _folders = new Dictionary<string, Folder>();
@@ -59,6 +58,7 @@ namespace CloudServer
             Route("PUT", "api/v3/media/(?<id>[^/]+)", Authorized(c => WithMedia(c, m => CompleteMedia(c, m))));
             Route("DELETE", "api/v3/media/(?<id>[^/]+)", Authorized(c => WithMedia(c, m => DeleteMedia(c.Id))));
             RouteStorage();
+            RouteReviews();
         }
 
         public string BaseUrl { get; }
@@ -79,13 +79,14 @@ namespace CloudServer
         }
 
         /// <summary>
-        /// Signs a user in as the sign-in service would and returns the token pair issued.
+        /// Signs a user in as the sign-in service would and returns the token pair issued; the
+        /// refresh token is the one given, or a new one.
         /// </summary>
-        public (string AccessToken, string RefreshToken) SignIn(string userId)
+        public (string AccessToken, string RefreshToken) SignIn(string userId, string refreshToken = null)
         {
             lock (_lock)
             {
-                var tokens = IssueTokens(userId);
+                var tokens = IssueTokens(userId, refreshToken);
                 return ((string)tokens["access_token"], (string)tokens["refresh_token"]);
             }
         }
@@ -172,10 +173,10 @@ namespace CloudServer
         // ---- token endpoint: a plain sign-in stand-in ----
 
         /// <summary>
-        /// Answers a refresh grant with a new token pair. A refresh token works once (rotation):
-        /// one the server issued keeps its user, and one it has never seen signs a new user in.
-        /// The client reads OAuth errors from the body of a successful answer (see
-        /// AbstractTokenProvider), so errors come with status 200 and an OAuth error body.
+        /// Answers a refresh grant for a refresh token that the server issued (see SignIn) with a
+        /// new token pair for the same user. The client reads OAuth errors from the body of a
+        /// successful answer (see AbstractTokenProvider), so errors come with status 200 and an
+        /// OAuth error body.
         /// </summary>
         private Reply Token(Call call)
         {
@@ -193,22 +194,17 @@ namespace CloudServer
             {
                 return OAuthError("invalid_request", null);
             }
-            if (!_usedRefreshTokens.Add(refreshToken))
-            {
-                return OAuthError("invalid_grant", "refresh token already used");
-            }
-
             if (!_refreshTokens.TryGetValue(refreshToken, out var userId))
             {
-                userId = NewId("user-");
+                return OAuthError("invalid_grant", "unknown refresh token");
             }
-            return Json(200, IssueTokens(userId));
+            return Json(200, IssueTokens(userId, null));
         }
 
-        private JObject IssueTokens(string userId)
+        private JObject IssueTokens(string userId, string refreshToken)
         {
             var accessToken = Guid.NewGuid().ToString("N");
-            var refreshToken = Guid.NewGuid().ToString("N");
+            refreshToken = refreshToken ?? Guid.NewGuid().ToString("N");
             _accessTokens[accessToken] = (userId, DateTime.UtcNow.AddSeconds(TokenLifetimeSeconds));
             _refreshTokens[refreshToken] = userId;
             return new JObject

@@ -28,7 +28,7 @@ namespace ObsaDex.CloudServices.Api.Tests
 
         private async Task<(IOauth2AccessTokenProvider Provider, string UserId, string Email)> ProvisionedUserAsync()
         {
-            var provider = _fixture.NewUser(out _);
+            var provider = _fixture.NewUser();
             var userId = (await provider.GetAccessTokenAsync()).ObsadexId;
             var email = userId + "@example.com";
             var users = _fixture.Factory.CreateUserApi(provider);

@@ -30,7 +30,7 @@ namespace ObsaDex.CloudServices.Api.Tests
         [Fact]
         public async Task UnknownIdsAreNotFound()
         {
-            var provider = _fixture.NewUser(out _);
+            var provider = _fixture.NewUser();
             await Assert.ThrowsAsync<EntityNotFoundException>(() => _fixture.Factory.CreateGroupApi(provider).GetGroupMembersAsync("no-such-group"));
             await Assert.ThrowsAsync<EntityNotFoundException>(() => _fixture.Factory.CreateUserApi(provider).GetProfileAsync());
             await Assert.ThrowsAsync<IdNotFoundException>(() => new FileMetadataApi(provider, new Uri(_fixture.Server.BaseUrl), _fixture.HttpClient).GetAsync("no-such-file"));
@@ -39,11 +39,11 @@ namespace ObsaDex.CloudServices.Api.Tests
         [Fact]
         public async Task UnexpectedStatusesBecomeTheGeneralErrors()
         {
-            var provider = _fixture.NewUser(out _);
+            var provider = _fixture.NewUser();
             var me = (await provider.GetAccessTokenAsync()).ObsadexId;
             var users = _fixture.Factory.CreateUserApi(provider);
             await users.EnsureUserIsProvisionedAsync(me + "@example.com");
-            var other = _fixture.NewUser(out _);
+            var other = _fixture.NewUser();
             var otherId = (await other.GetAccessTokenAsync()).ObsadexId;
             await _fixture.Factory.CreateUserApi(other).EnsureUserIsProvisionedByObsaDexIdAsync(otherId);
 
@@ -55,12 +55,10 @@ namespace ObsaDex.CloudServices.Api.Tests
         }
 
         [Fact]
-        public async Task UsedRefreshTokenGivesTheOAuthErrorsException()
+        public async Task UnknownRefreshTokenGivesTheOAuthErrorsException()
         {
-            var first = _fixture.NewUser(out var refreshToken);
-            await first.GetAccessTokenAsync();
-            var replay = _fixture.Provider(new ObsaDexAccessToken { AccessToken = "old", RefreshToken = refreshToken });
-            await Assert.ThrowsAsync<InvalidGrantException>(() => replay.GetAccessTokenAsync());
+            var provider = _fixture.Provider(new ObsaDexAccessToken { AccessToken = "old", RefreshToken = "never-issued" });
+            await Assert.ThrowsAsync<InvalidGrantException>(() => provider.GetAccessTokenAsync());
         }
 
         [Theory]

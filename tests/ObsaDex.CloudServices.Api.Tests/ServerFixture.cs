@@ -35,9 +35,9 @@ namespace ObsaDex.CloudServices.Api.Tests
         /// A provider seeded as a caller seeds it: with a pair of unknown expiry, so the first use
         /// refreshes it through the token endpoint.
         /// </summary>
-        public ExistingTokenPairAccessTokenProvider NewUser(out string refreshToken)
+        public ExistingTokenPairAccessTokenProvider NewUser()
         {
-            refreshToken = Server.SignIn("signed-in-" + Guid.NewGuid().ToString("N")).RefreshToken;
+            var refreshToken = Server.SignIn("signed-in-" + Guid.NewGuid().ToString("N")).RefreshToken;
             return Provider(new ObsaDexAccessToken { AccessToken = "unknown", RefreshToken = refreshToken });
         }
 
