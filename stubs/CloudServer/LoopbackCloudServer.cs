@@ -142,6 +142,10 @@ namespace CloudServer
             {
                 reply = Message(400, "malformed JSON: " + exception.Message);
             }
+            catch (Exception exception)
+            {
+                reply = Message(500, exception.Message);
+            }
 
             try
             {
