@@ -81,9 +81,9 @@ namespace WPFCommonFiles.DataTypes
         }
 
         /// <summary>
-        /// The style of that name (any case); an empty or unknown name gives the default.
+        /// The style of that name (any case); an empty, numeric or unknown name gives the default.
         /// </summary>
         private static T Parse<T>(string value, T defaultValue) where T : struct, Enum =>
-            Enum.TryParse(value, true, out T result) && Enum.IsDefined(typeof(T), result) ? result : defaultValue;
+            !string.IsNullOrEmpty(value) && char.IsLetter(value[0]) && Enum.TryParse(value, true, out T result) ? result : defaultValue;
     }
 }
