@@ -49,8 +49,18 @@ namespace WPFCommonControls
                 Child = new Border { Background = SystemColors.ControlBrush, BorderBrush = SystemColors.ActiveBorderBrush, BorderThickness = new Thickness(1), Child = sliders }
             };
             _popup.SetBinding(Popup.IsOpenProperty, new Binding(nameof(ToggleButton.IsChecked)) { Source = swatch, Mode = BindingMode.TwoWay });
-            _popup.Opened += (sender, e) => ColorPickerStarted?.Invoke(this, EventArgs.Empty);
-            _popup.Closed += (sender, e) => ColorPickerEnded?.Invoke(this, EventArgs.Empty);
+            // While the popup is open the swatch ignores the mouse, so a click on it only closes
+            // the popup and does not open it again.
+            _popup.Opened += (sender, e) =>
+            {
+                swatch.IsHitTestVisible = false;
+                ColorPickerStarted?.Invoke(this, EventArgs.Empty);
+            };
+            _popup.Closed += (sender, e) =>
+            {
+                swatch.IsHitTestVisible = true;
+                ColorPickerEnded?.Invoke(this, EventArgs.Empty);
+            };
 
             var root = new Grid();
             root.Children.Add(swatch);
