@@ -60,6 +60,7 @@ namespace WPFPropertiesPanel.ViewModel
             ThemeColorPaletteFactory = themeColorPaletteFactory ?? throw new ArgumentNullException(nameof(themeColorPaletteFactory));
             PresetableAnnotationViewModel = presetableAnnotationViewModel ?? throw new ArgumentNullException(nameof(presetableAnnotationViewModel));
             TextViewModel = textViewModel ?? throw new ArgumentNullException(nameof(textViewModel));
+            TextViewModel.Initialize();
             if (themePickerFactory == null)
             {
                 throw new ArgumentNullException(nameof(themePickerFactory));

@@ -223,6 +223,7 @@ namespace WPFPropertiesPanel.ViewModel
             eventAggregator.GetEvent<ResetToDefaultProjectStateEvent>().Subscribe(Clear);
 
             _transitionManager = transitionManager ?? throw new ArgumentNullException(nameof(transitionManager));
+            DeviceFramesViewModel.Initialize();
         }
 
         /// <summary>
