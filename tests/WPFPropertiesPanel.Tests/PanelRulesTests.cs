@@ -1,0 +1,133 @@
+namespace WPFPropertiesPanel.Tests
+{
+    using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using System.Linq;
+    using InteropDependencies;
+    using InteropDependencies.PropertiesPanel;
+    using InteropDependencies.QuickProperties;
+    using WPFCommonControls;
+    using WPFCommonFiles;
+    using WPFCommonFiles.DataTypes;
+    using WPFCommonFiles.EditAllAnimations;
+    using WPFCommonFiles.Helpers;
+    using WPFPropertiesPanel.Helpers;
+    using WPFPropertiesPanel.PlaceholderMedia;
+    using WPFPropertiesPanel.QuickProperties;
+    using Xunit;
+
+    public class PanelRulesTests
+    {
+        [Fact]
+        public void EditsAndRevertsUseTheSetterOfTheEditAllAnimationsMode()
+        {
+            var editAll = new EditAll();
+            var provider = new GetPropertySetterProvider(editAll);
+            Assert.Equal(PropertySetter.Full, provider.GetPropertySetter(PropertyCategory.UnitProperty));
+            Assert.Equal(PropertySetter.Full, provider.GetRevertPropertySetter());
+
+            editAll.EditAllAnimations = true;
+            Assert.Equal(PropertySetter.Unit, provider.GetPropertySetter(PropertyCategory.UnitProperty));
+            Assert.Equal(PropertySetter.Settings, provider.GetPropertySetter(PropertyCategory.VisualEffects));
+            Assert.Equal(PropertySetter.Settings, provider.GetRevertPropertySetter());
+        }
+
+        [Fact]
+        public void PlaceholderNameAndNoteReachTheEditorOncePerChange()
+        {
+            var gate = new Recorder();
+            var placeholder = new PlaceholderMediaPropertiesViewModel(gate);
+            placeholder.Name = "Intro";
+            placeholder.Name = "Intro";
+            placeholder.Note = "Record later";
+            placeholder.Note = "Record later";
+            placeholder.Name = "Outro";
+            Assert.Equal(new[] { "name Intro", "note Record later", "name Outro" }, gate.Calls);
+        }
+
+        [Fact]
+        public void ShadowAnglesSnapToTheNearestOfEightDirections()
+        {
+            var converter = new DropShadowAngleToDirectionConverter();
+            Assert.Equal(Direction.Right, converter.GetClosestDirectionToAngle(22.4));
+            Assert.Equal(Direction.DownRight, converter.GetClosestDirectionToAngle(22.5));
+            Assert.Equal(Direction.Up, converter.GetClosestDirectionToAngle(-90));
+            Assert.Equal(Direction.Right, converter.GetClosestDirectionToAngle(350));
+            Assert.Equal(Direction.UpLeft, converter.GetClosestDirectionToAngle(585));
+            Assert.Equal(135, converter.GetAngleFromDirection(Direction.DownLeft));
+        }
+
+        [Theory]
+        [InlineData("example.com/page", "http://example.com/page")]
+        [InlineData("  https://example.com ", "https://example.com")]
+        [InlineData("   ", "")]
+        public void HotspotAddressesGetTheWebProtocolOnce(string typed, string sent)
+        {
+            EffectTypeHelper.FixUpHotspotURL(ref typed);
+            Assert.Equal(sent, typed);
+            EffectTypeHelper.FixUpHotspotURL(ref typed);
+            Assert.Equal(sent, typed);
+        }
+
+        [Fact]
+        public void LinkingMergesAnItemWithTheOneAboveAndUnlinkingSplitsItInPlace()
+        {
+            var gate = new QuickPropertiesGate();
+            var service = new QuickPropertyLinkingService(gate, gate);
+            var items = new ObservableCollection<IQuickPropertyEditorQuickProperty> { Item(1), Item(2), Item(3), Item(4) };
+
+            service.EvaluateLinkability(items);
+            Assert.Equal(new[] { false, true, true, true }, items.Select(i => i.CanBeLinkedToQuickPropertyAbove));
+
+            service.LinkObjects(items, items[2]);
+            Assert.Equal(new[] { "1", "2,3", "4" }, Ids(items));
+
+            service.UnlinkObjects(items, items[0]);
+            Assert.Equal(new[] { "1", "2,3", "4" }, Ids(items));
+            service.UnlinkObjects(items, items[1]);
+            Assert.Equal(new[] { "1", "2", "3", "4" }, Ids(items));
+        }
+
+        private static IQuickPropertyEditorQuickProperty Item(params long[] ids) =>
+            new QuickPropertyEditorAudioMediaViewModel("Audio", new ObservableCollection<ObjectId>(ids.Select(i => new ObjectId(i))), QuickPropertyType.Audio, "a.wav");
+
+        private static IEnumerable<string> Ids(IEnumerable<IQuickPropertyEditorQuickProperty> items) => items.Select(i => string.Join(",", i.LinkedObjectIds));
+
+        private class EditAll : IEditAllAnimationsViewModel
+        {
+            public bool EditAllAnimations { get; set; }
+
+            public void UpdateEditAllAnimations(EditAllAnimationsArgs args) { }
+        }
+
+        // The editor's quick-property gate and the view-model creator, as doubles: the real
+        // creator needs the IPropertiesPanel, which cannot be implemented without WPF.
+        private class QuickPropertiesGate : IQuickProperties, IQuickPropertyViewModelCreator
+        {
+            public void ChangeQuickPropertiesShape(int index, string shapeFileName) { }
+
+            public void ChangeQuickPropertiesStrokeStyle(int index, string strokeStyle) { }
+
+            public void RemoveQuickPropertiesMedia(int index) { }
+
+            public void ReplaceQuickPropertiesMedia(int index, string filePath) { }
+
+            public BaseQuickProperty CreateQuickPropertyBasedOnExistingQuickProperty(IQuickPropertyEditorQuickProperty quickProperty, List<ObjectId> linkedObjectIds) =>
+                new QuickPropertiesAudioProperty { LinkedObjectIds = linkedObjectIds };
+
+            public IEnumerable<BaseQuickProperty> GetUnlinkedQuickPropertyObjects(IQuickPropertyEditorQuickProperty quickProperty) =>
+                quickProperty.LinkedObjectIds.Select(id => new QuickPropertiesAudioProperty { LinkedObjectIds = new List<ObjectId> { id } }).ToList();
+
+            public IList<BaseQuickProperty> GetQuickProperties() => null;
+
+            public void ApplyQuickPropertyEditorChanges(IEnumerable<IQuickPropertyEditorQuickProperty> quickProperties) { }
+
+            public IEnumerable<BaseQuickPropertyViewModel> CreatePropertiesPanelViewModels(IEnumerable<BaseQuickProperty> quickProperties) => null;
+
+            public IEnumerable<IQuickPropertyEditorQuickProperty> CreateEditorViewModels(IList<BaseQuickProperty> quickProperties) => null;
+
+            public IQuickPropertyEditorQuickProperty CreateEditorViewModel(BaseQuickProperty quickProperty, IEnumerable<ObjectId> linkedObjectIds) =>
+                Item(linkedObjectIds.Select(i => i.Value).ToArray());
+        }
+    }
+}
