@@ -14,6 +14,7 @@ namespace WPFPropertiesPanel.Tests
     using WPFPropertiesPanel.Helpers;
     using WPFPropertiesPanel.PlaceholderMedia;
     using WPFPropertiesPanel.QuickProperties;
+    using WPFPropertiesPanel.ViewModel.Annotations;
     using Xunit;
 
     public class PanelRulesTests
@@ -55,6 +56,16 @@ namespace WPFPropertiesPanel.Tests
             Assert.Equal(Direction.Right, converter.GetClosestDirectionToAngle(350));
             Assert.Equal(Direction.UpLeft, converter.GetClosestDirectionToAngle(585));
             Assert.Equal(135, converter.GetAngleFromDirection(Direction.DownLeft));
+        }
+
+        [Fact]
+        public void SelectedRemixLinesOfferOnlyTheStylesAndEndsTheyAllHave()
+        {
+            Assert.Equal("SolidStroke DashedStroke", string.Join(" ",
+                RemixLineDataIntersectionResolver.GetAvailableRemixStrokeStyles(new List<CalloutStyle> { CalloutStyle.Bold, CalloutStyle.Abstract })));
+            Assert.Equal("BothEndsArrows ArrowAndFlat FlatAndFlat ArrowAndCircle", string.Join(" ",
+                RemixLineDataIntersectionResolver.GetAvailableRemixLineEnds(new List<CalloutStyle> { CalloutStyle.Urban, CalloutStyle.Basic })));
+            Assert.Empty(RemixLineDataIntersectionResolver.GetAvailableRemixLineEnds(new List<CalloutStyle>()));
         }
 
         [Theory]
