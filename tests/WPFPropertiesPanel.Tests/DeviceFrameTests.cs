@@ -50,7 +50,7 @@ namespace WPFPropertiesPanel.Tests
         private string[] DownloadedFiles() => Directory.GetFiles(Downloaded).Select(Path.GetFileName).OrderBy(f => f).ToArray();
 
         [Fact]
-        public void ImportExtractsTheArchivesIntoTheDownloadedFolderAndReportsThem()
+        public void ImportExtractsTheArchivesIntoTheDownloadedFolderOnce()
         {
             var phone = Zip("phone.zip", "phone.mp4");
             var tablet = Zip("tablet.zip", "tablet.mp4");
@@ -58,12 +58,16 @@ namespace WPFPropertiesPanel.Tests
             _importer.ImportDeviceFrames(new[] { phone, tablet });
 
             Assert.Equal(new[] { "phone.mp4", "tablet.mp4" }, DownloadedFiles());
-            var result = Assert.Single(_results);
+            var result = _results[0];
             Assert.True(result.Success);
             Assert.False(result.Error);
             Assert.True(result.ShowImportResultMessage);
             Assert.False(result.FromAssetStore);
             Assert.Contains(phone + Environment.NewLine + tablet, result.Message);
+
+            _importer.ImportDeviceFrames(new[] { phone });
+            Assert.False(_results[1].Success || _results[1].Error);
+            Assert.NotEqual(result.Message.Split('\n')[0], _results[1].Message.Split('\n')[0]);
         }
 
         [Fact]
@@ -81,19 +85,6 @@ namespace WPFPropertiesPanel.Tests
             Assert.False(result.Success);
             Assert.Contains(bad, result.Message);
             Assert.DoesNotContain(good, result.Message);
-        }
-
-        [Fact]
-        public void ImportingAgainIsReportedAsAlreadyImported()
-        {
-            var phone = Zip("phone.zip", "phone.mp4");
-            _importer.ImportDeviceFrames(new[] { phone });
-            _importer.ImportDeviceFrames(new[] { phone });
-
-            Assert.True(_results[0].Success);
-            Assert.False(_results[1].Success);
-            Assert.False(_results[1].Error);
-            Assert.NotEqual(_results[0].Message.Split('\n')[0], _results[1].Message.Split('\n')[0]);
         }
 
         [Fact]

@@ -11,6 +11,7 @@ namespace WPFPropertiesPanel.Tests
     using WPFCommonFiles.DataTypes;
     using WPFCommonFiles.EditAllAnimations;
     using WPFCommonFiles.Helpers;
+    using WPFCommonFiles.Wrappers;
     using WPFPropertiesPanel.Helpers;
     using WPFPropertiesPanel.PlaceholderMedia;
     using WPFPropertiesPanel.QuickProperties;
@@ -99,6 +100,21 @@ namespace WPFPropertiesPanel.Tests
             Assert.Equal(new[] { "1", "2", "3", "4" }, Ids(items));
         }
 
+        [Fact]
+        public void ATemplatesAudioIsReplacedWithTheChosenFileOrRemoved()
+        {
+            var gate = new QuickPropertiesGate();
+            var dialog = new FileDialog();
+            var audio = new QuickPropertiesAudioViewModel(dialog, gate, 2, "Music", "", false, null);
+            audio.ReplaceAudioCommand.Execute(null);
+            dialog.Chosen = true;
+            audio.ReplaceAudioCommand.Execute(null);
+            audio.RemoveAudioCommand.Execute(null);
+            Assert.Equal(new[] { "replace 2 /music/new.mp3", "remove 2" }, gate.Calls);
+            Assert.Contains("*.mp3", dialog.Filter);
+            Assert.Equal("create reset create reset ", dialog.Log);
+        }
+
         private static IQuickPropertyEditorQuickProperty Item(params long[] ids) =>
             new QuickPropertyEditorAudioMediaViewModel("Audio", new ObservableCollection<ObjectId>(ids.Select(i => new ObjectId(i))), QuickPropertyType.Audio, "a.wav");
 
@@ -119,9 +135,11 @@ namespace WPFPropertiesPanel.Tests
 
             public void ChangeQuickPropertiesStrokeStyle(int index, string strokeStyle) { }
 
-            public void RemoveQuickPropertiesMedia(int index) { }
+            public List<string> Calls = new List<string>();
 
-            public void ReplaceQuickPropertiesMedia(int index, string filePath) { }
+            public void RemoveQuickPropertiesMedia(int index) => Calls.Add("remove " + index);
+
+            public void ReplaceQuickPropertiesMedia(int index, string filePath) => Calls.Add($"replace {index} {filePath}");
 
             public BaseQuickProperty CreateQuickPropertyBasedOnExistingQuickProperty(IQuickPropertyEditorQuickProperty quickProperty, List<ObjectId> linkedObjectIds) =>
                 new QuickPropertiesAudioProperty { LinkedObjectIds = linkedObjectIds };
@@ -139,6 +157,26 @@ namespace WPFPropertiesPanel.Tests
 
             public IQuickPropertyEditorQuickProperty CreateEditorViewModel(BaseQuickProperty quickProperty, IEnumerable<ObjectId> linkedObjectIds) =>
                 Item(linkedObjectIds.Select(i => i.Value).ToArray());
+        }
+
+        private class FileDialog : IOpenFileDialogWrapper
+        {
+            public bool Chosen;
+            public string Log = "";
+
+            public bool Multiselect { get; set; }
+
+            public string Filter { get; set; }
+
+            public int FilterIndex { get; set; }
+
+            public string FileName => "/music/new.mp3";
+
+            public void CreateFileDialog() => Log += "create ";
+
+            public bool ShowDialog() => Chosen;
+
+            public void ResetFileDialog() => Log += "reset ";
         }
     }
 }
