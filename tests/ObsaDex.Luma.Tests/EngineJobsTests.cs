@@ -34,11 +34,11 @@ namespace ObsaDex.Luma.Tests
 			using (var project = new ProjectInternal())
 			using (var preview = new SimplePreview(project))
 			{
-				preview.PlayRange(1000, 50);
+				preview.PlayRange(1000, 500);
 				Assert.True(preview.IsPlaying());
-				Thread.Sleep(200);
+				Thread.Sleep(800);
 				Assert.False(preview.IsPlaying());
-				Assert.Equal(1050, preview.CurrentTime());
+				Assert.Equal(1500, preview.CurrentTime());
 
 				preview.SeekTo(5000);
 				preview.Play();
