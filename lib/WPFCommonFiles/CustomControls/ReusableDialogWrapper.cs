@@ -32,20 +32,12 @@ namespace WPFCommonFiles.CustomControls
                 ThirdButtonText = thirdButtonText,
                 ShowThirdActionButton = !string.IsNullOrEmpty(thirdButtonText)
             };
-            ShowModal(new MessageBoxContent(viewModel, title, message, primaryButtonText, secondaryButtonText, image), MainWindow(), false);
+            ReusableDialog.ShowModal(new MessageBoxContent(viewModel, title, message, primaryButtonText, secondaryButtonText, image));
             viewModel.ChosenAction?.Invoke();
         }
 
-        public bool ShowModal(ReusableDialogContent content, Window owner, bool showInTaskbar)
-        {
-            var dialog = new ReusableDialog(content) { ShowInTaskbar = showInTaskbar };
-            if (owner != null && owner.IsVisible)
-            {
-                dialog.Owner = owner;
-            }
-
-            return dialog.ShowDialog() == true;
-        }
+        public bool ShowModal(ReusableDialogContent content, Window owner, bool showInTaskbar) =>
+            ReusableDialog.ShowModal(content, owner, showInTaskbar);
 
         public string ShowModal(Window owner, string title, string label, IEnumerable<ValidationRule> validationRules, int maxLength, string initialText)
         {
@@ -62,8 +54,6 @@ namespace WPFCommonFiles.CustomControls
 
         public bool ShowModalConfirmationDialog(ConfirmationDialogViewModel viewModel, Window owner) =>
             ShowModal(new ConfirmationDialogContent(viewModel), owner, false);
-
-        private static Window MainWindow() => Application.Current?.MainWindow;
 
         /// <summary>
         /// Remembers the action of the button that closed the dialog.

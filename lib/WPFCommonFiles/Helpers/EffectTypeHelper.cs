@@ -53,8 +53,7 @@ namespace WPFCommonFiles.Helpers
             { EffectType.NoiseRemoval, (EffectCategory.Audio, "Noise removal") },
             { EffectType.AudioEmphasize, (EffectCategory.Audio, "Emphasize") },
             { EffectType.RemixAnimation, (EffectCategory.Template, "Animation") },
-            { EffectType.Theme, (EffectCategory.Theme, "Theme") },
-            { EffectType.InvalidEffect, (EffectCategory.Unsupported, string.Empty) }
+            { EffectType.Theme, (EffectCategory.Theme, "Theme") }
         };
 
         /// <summary>

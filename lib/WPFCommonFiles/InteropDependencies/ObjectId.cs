@@ -5,7 +5,7 @@ namespace InteropDependencies
     /// <summary>
     /// The engine's id of a timeline object (media, marker, behavior). Ids above zero are valid.
     /// </summary>
-    public struct ObjectId : IEquatable<ObjectId>, IComparable<ObjectId>
+    public struct ObjectId : IEquatable<ObjectId>
     {
         public ObjectId(long value)
         {
@@ -19,8 +19,6 @@ namespace InteropDependencies
         public override bool Equals(object obj) => obj is ObjectId other && Equals(other);
 
         public override int GetHashCode() => Value.GetHashCode();
-
-        public int CompareTo(ObjectId other) => Value.CompareTo(other.Value);
 
         public override string ToString() => Value.ToString();
 

@@ -1,6 +1,5 @@
 namespace WPFCommonFiles.ViewModel
 {
-    using System;
     using System.Windows.Media;
     using InteropDependencies;
     using WPFCommonFiles.Interfaces;
@@ -21,11 +20,6 @@ namespace WPFCommonFiles.ViewModel
 
         public PropertiesPanelMarkerViewModel(IPropertiesPanel propertiesPanel, ObjectId markerId, ObjectId mediaId, string markerName, long markerIdentifier)
         {
-            if (propertiesPanel == null)
-            {
-                throw new ArgumentNullException(nameof(propertiesPanel));
-            }
-
             _markerId = markerId;
             _mediaId = mediaId;
             _markerName = markerName;

@@ -12,29 +12,27 @@ namespace WPFCommonFiles.Wrappers
 
         public bool Multiselect
         {
-            get => Dialog.Multiselect;
-            set => Dialog.Multiselect = value;
+            get => _dialog.Multiselect;
+            set => _dialog.Multiselect = value;
         }
 
         public string Filter
         {
-            get => Dialog.Filter;
-            set => Dialog.Filter = value;
+            get => _dialog.Filter;
+            set => _dialog.Filter = value;
         }
 
         public int FilterIndex
         {
-            get => Dialog.FilterIndex;
-            set => Dialog.FilterIndex = value;
+            get => _dialog.FilterIndex;
+            set => _dialog.FilterIndex = value;
         }
 
         public string FileName => _dialog?.FileName ?? string.Empty;
 
-        private OpenFileDialog Dialog => _dialog ?? (_dialog = new OpenFileDialog());
+        public void CreateFileDialog() => _dialog = new OpenFileDialog();
 
-        public void CreateFileDialog() => _dialog = new OpenFileDialog { CheckFileExists = true };
-
-        public bool ShowDialog() => Dialog.ShowDialog() == true;
+        public bool ShowDialog() => _dialog.ShowDialog() == true;
 
         public void ResetFileDialog() => _dialog = null;
     }

@@ -27,12 +27,17 @@ namespace WPFSharedFiles.Dialogs
         /// <summary>
         /// Shows the content over the main window and returns true when the primary button closed it.
         /// </summary>
-        public static bool ShowModal(ReusableDialogContent content)
+        public static bool ShowModal(ReusableDialogContent content) => ShowModal(content, Application.Current?.MainWindow, false);
+
+        /// <summary>
+        /// Shows the content over the owner, when it is visible, and returns true when the primary button closed it.
+        /// </summary>
+        public static bool ShowModal(ReusableDialogContent content, Window owner, bool showInTaskbar)
         {
-            var dialog = new ReusableDialog(content);
-            if (Application.Current?.MainWindow != null && Application.Current.MainWindow.IsVisible)
+            var dialog = new ReusableDialog(content) { ShowInTaskbar = showInTaskbar };
+            if (owner != null && owner.IsVisible)
             {
-                dialog.Owner = Application.Current.MainWindow;
+                dialog.Owner = owner;
             }
 
             return dialog.ShowDialog() == true;

@@ -6,9 +6,9 @@ namespace WPFSharedFiles.Dialogs
     using WPFCommonViewModel.ViewModel;
 
     /// <summary>
-    /// View model of a ReusableDialog: header, up to three buttons and an optional check box. The
-    /// primary button closes the dialog with true, the secondary and the third with false; the
-    /// primary is enabled while PrimaryButtonCanClick is true.
+    /// View model of a ReusableDialog: header and up to three buttons. The primary button closes
+    /// the dialog with true, the secondary and the third with false; the primary is enabled while
+    /// PrimaryButtonCanClick is true.
     /// </summary>
     public class ReusableDialogViewModel : ViewModelBase
     {
@@ -16,9 +16,6 @@ namespace WPFSharedFiles.Dialogs
         private string _primaryButtonText;
         private string _secondaryButtonText;
         private string _thirdButtonText;
-        private string _checkboxText;
-        private bool _isChecked;
-        private bool _showCheckbox;
         private bool _showThirdActionButton;
         private bool _showSecondaryActionButton = true;
         private bool _showWindowCloseButton = true;
@@ -65,23 +62,7 @@ namespace WPFSharedFiles.Dialogs
             set => SetProperty(ref _thirdButtonText, value);
         }
 
-        public string CheckboxText
-        {
-            get => _checkboxText;
-            set => SetProperty(ref _checkboxText, value);
-        }
-
-        public bool IsChecked
-        {
-            get => _isChecked;
-            set => SetProperty(ref _isChecked, value);
-        }
-
-        public bool ShowCheckbox
-        {
-            get => _showCheckbox;
-            set => SetProperty(ref _showCheckbox, value);
-        }
+        public bool ShowCheckbox { get; set; }
 
         public bool ShowThirdActionButton
         {

@@ -4,33 +4,21 @@ namespace WPFCommonViewModel.Command
     using System.Windows.Input;
 
     /// <summary>
-    /// A command that runs a delegate. CanExecuteChanged follows WPF's CommandManager, which is
-    /// touched only when a view subscribes, so commands can be made and run without WPF.
+    /// A command that runs a delegate and ignores the command parameter.
     /// </summary>
-    public class RelayCommand : ICommand
+    public class RelayCommand : RelayCommand<object>
     {
-        private readonly Action _action;
-        private readonly Func<bool> _canExecute;
-
         public RelayCommand(Action action, Func<bool> canExecute = null)
+            : base(action == null ? null : new Action<object>(parameter => action()),
+                canExecute == null ? null : new Func<object, bool>(parameter => canExecute()))
         {
-            _action = action ?? throw new ArgumentNullException(nameof(action));
-            _canExecute = canExecute;
         }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add => CommandManager.RequerySuggested += value;
-            remove => CommandManager.RequerySuggested -= value;
-        }
-
-        public bool CanExecute(object parameter) => _canExecute == null || _canExecute();
-
-        public void Execute(object parameter) => _action();
     }
 
     /// <summary>
-    /// A command whose delegate takes the command parameter.
+    /// A command whose delegate takes the command parameter. CanExecuteChanged follows WPF's
+    /// CommandManager, which is touched only when a view subscribes, so commands can be made and
+    /// run without WPF.
     /// </summary>
     public class RelayCommand<T> : ICommand
     {

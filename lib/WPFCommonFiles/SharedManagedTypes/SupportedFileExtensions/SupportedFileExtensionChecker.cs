@@ -1,13 +1,11 @@
 namespace SharedManagedTypes.SupportedFileExtensions
 {
-    using System;
     using System.Collections.Generic;
     using System.Linq;
     using ObsaDex.ExtensibilityFramework.Product;
 
     /// <summary>
-    /// The file extensions that the editor imports, by category, and whether a file has one of
-    /// them.
+    /// The file extensions that the editor imports, by category.
     /// </summary>
     public class SupportedFileExtensionChecker
     {
@@ -24,10 +22,6 @@ namespace SharedManagedTypes.SupportedFileExtensions
         /// </summary>
         public SupportedFileExtensionChecker(IFeatureSwitchAppContext featureSwitchAppContext)
         {
-            if (featureSwitchAppContext == null)
-            {
-                throw new ArgumentNullException(nameof(featureSwitchAppContext));
-            }
         }
 
         /// <summary>
@@ -35,8 +29,5 @@ namespace SharedManagedTypes.SupportedFileExtensions
         /// </summary>
         public IEnumerable<string> GetSupportedExtensions(SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories categories) =>
             ExtensionsByCategory.Where(pair => categories.HasFlag(pair.Key)).SelectMany(pair => pair.Value);
-
-        public bool IsSupported(string filePath, SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories categories) =>
-            GetSupportedExtensions(categories).Contains(System.IO.Path.GetExtension(filePath ?? string.Empty).ToLowerInvariant());
     }
 }
