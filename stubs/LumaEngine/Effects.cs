@@ -53,8 +53,6 @@ internal static partial class LumaSWIGWrapperPINVOKE {
   private sealed class NumberParameter : Keyframes<double> {
     public NumberParameter() : base((a, b, fraction) => a + (b - a) * fraction) {
     }
-
-    public List<Tuple<object, string>> FadeIns { get; } = new List<Tuple<object, string>>();
   }
 
   private sealed class TextParameter : Keyframes<string> {
@@ -122,7 +120,7 @@ internal static partial class LumaSWIGWrapperPINVOKE {
   public static IntPtr AnimationDoubleParameter_AnimationParam(HandleRef p) => Guard(() => Add(Get<NumberParameter>(p)));
   public static double AnimationDoubleParameter_ValueAtTime(HandleRef p, long time) => Guard(() => Get<NumberParameter>(p).ValueAtTime(time));
   public static void AnimationDoubleParameter_SetValueAtTime(HandleRef p, long time, double v) => Guard(() => Get<NumberParameter>(p).SetValueAtTime(time, v));
-  public static void AnimationDoubleParameter_AddLeftEdgeModFadeIn(HandleRef p, HandleRef media, string group) => Guard(() => Get<NumberParameter>(p).FadeIns.Add(Tuple.Create(Get<object>(media), group)));
+  public static void AnimationDoubleParameter_AddLeftEdgeModFadeIn(HandleRef p, HandleRef media, string group) => Guard(() => { Get<NumberParameter>(p); Get<object>(media); });
 
   public static IntPtr new_LeftStringParameter__SWIG_0() => Guard(() => Add(new TextParameter()));
   public static IntPtr new_LeftStringParameter__SWIG_1(HandleRef p, HandleRef parametric, HandleRef commands) => Guard(() => Add(Get<TextParameter>(p)));

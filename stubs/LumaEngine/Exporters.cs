@@ -37,8 +37,6 @@ internal static partial class LumaSWIGWrapperPINVOKE {
     }
 
     public Plugins Plugins { get; }
-    public object RangeToExport { get; set; }
-    public object ProgressHandler { get; set; }
     public int Progress => progress;
     public string ErrorMessage => errorMessage;
 
@@ -111,8 +109,8 @@ internal static partial class LumaSWIGWrapperPINVOKE {
 
   public static void delete_SimpleExporter(HandleRef e) => Guard(() => DeleteExporter(e));
   public static IntPtr SimpleExporter_IExporter_GetInterfaceCPtr(IntPtr e) => e;
-  public static void SimpleExporter_SetRangeToExport(HandleRef e, HandleRef r) => Guard(() => Get<Exporter>(e).RangeToExport = Opt<object>(r));
-  public static void SimpleExporter_SetProgressHandler(HandleRef e, HandleRef f) => Guard(() => Get<Exporter>(e).ProgressHandler = Opt<object>(f));
+  public static void SimpleExporter_SetRangeToExport(HandleRef e, HandleRef r) => Guard(() => { Get<Exporter>(e); Opt<object>(r); });
+  public static void SimpleExporter_SetProgressHandler(HandleRef e, HandleRef f) => Guard(() => { Get<Exporter>(e); Opt<object>(f); });
   public static int SimpleExporter_CurrentProgressPercentage(HandleRef e) => Guard(() => Get<Exporter>(e).Progress);
   public static void SimpleExporter_Start(HandleRef e) => Guard(() => Get<Exporter>(e).Start());
   public static void SimpleExporter_Cancel(HandleRef e) => Guard(() => Get<Exporter>(e).Cancel());

@@ -4,7 +4,6 @@
 namespace ObsaDex.Luma {
 
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -26,7 +25,6 @@ internal static partial class LumaSWIGWrapperPINVOKE {
     }
 
     public string[] Ids { get; }
-    public string UnlockKey { get; set; }
   }
 
   private sealed class Preview {
@@ -39,7 +37,6 @@ internal static partial class LumaSWIGWrapperPINVOKE {
     }
 
     public Plugins Plugins { get; }
-    public List<object> AudioRenderingCallbacks { get; } = new List<object>();
 
     /// <summary>The clock now; a range that has played to its end stops the clock there.</summary>
     private long Now() {
@@ -107,8 +104,8 @@ internal static partial class LumaSWIGWrapperPINVOKE {
   public static void SimplePreview_SeekTo(HandleRef v, long time) => Guard(() => Get<Preview>(v).SeekTo(time));
   public static long SimplePreview_CurrentTime(HandleRef v) => Guard(() => Get<Preview>(v).CurrentTime());
   public static IntPtr SimplePreview_SimpleVSTLibrary(HandleRef v) => Guard(() => Add(Get<Preview>(v).Plugins));
-  public static void SimplePreview_AddAudioRenderingCallback(HandleRef v, HandleRef f) => Guard(() => Get<Preview>(v).AudioRenderingCallbacks.Add(Get<object>(f)));
-  public static void SimplePreview_RemoveAudioRenderingCallback(HandleRef v, HandleRef f) => Guard(() => Get<Preview>(v).AudioRenderingCallbacks.Remove(Get<object>(f)));
+  public static void SimplePreview_AddAudioRenderingCallback(HandleRef v, HandleRef f) => Guard(() => { Get<Preview>(v); Get<object>(f); });
+  public static void SimplePreview_RemoveAudioRenderingCallback(HandleRef v, HandleRef f) => Guard(() => { Get<Preview>(v); Get<object>(f); });
 
   public static IntPtr new_SimpleVSTLibrary__SWIG_0() => Guard(() => Add(new Plugins(null)));
   public static IntPtr new_SimpleVSTLibrary__SWIG_1(string folder) => Guard(() => Add(new Plugins(folder)));
@@ -117,7 +114,7 @@ internal static partial class LumaSWIGWrapperPINVOKE {
   public static IntPtr SimpleVSTLibrary_VstLibrary(HandleRef l) => Guard(() => Add(Get<Plugins>(l)));
   public static int SimpleVSTLibrary_AvailableVSTIDCount(HandleRef l) => Guard(() => Get<Plugins>(l).Ids.Length);
   public static string SimpleVSTLibrary_VSTIDAtIndex(HandleRef l, int index) => Guard(() => Get<Plugins>(l).Ids[index]);
-  public static void SimpleVSTLibrary_SetAccusonusUnlockKey(HandleRef l, string key) => Guard(() => Get<Plugins>(l).UnlockKey = key);
+  public static void SimpleVSTLibrary_SetAccusonusUnlockKey(HandleRef l, string key) => Guard(() => { Get<Plugins>(l); });
 }
 
 }
