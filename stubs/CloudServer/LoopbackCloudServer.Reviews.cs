@@ -52,7 +52,7 @@ namespace CloudServer
             var id = NewId("review-");
             review["Id"] = id;
             review["Owner"] = call.UserId;
-            review["ContentUrl"] = BaseUrl + "api/v1/files/" + file.Id + "/content";
+            review["ContentUrl"] = ContentUrl(file);
             _reviews[id] = review;
             return Json(201, new JObject { ["RedirectUri"] = BaseUrl + "review/" + id });
         }

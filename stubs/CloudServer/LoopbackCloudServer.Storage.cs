@@ -59,9 +59,7 @@ namespace CloudServer
             var file = new StoredFile
             {
                 Id = NewId("file-"),
-                FileName = fileName,
                 OwnerId = call.UserId,
-                MultiplexingHint = call.Request.Headers["tscmultiplexinghint"],
                 ContentType = fileName.EndsWith(".png", StringComparison.OrdinalIgnoreCase) ? "image/png" : "application/octet-stream"
             };
             _files[file.Id] = file;
@@ -98,10 +96,9 @@ namespace CloudServer
 
         private Reply CompleteUpload(StoredFile file)
         {
-            var missing = MissingChunks(file);
-            if (file.Content == null || ((JArray)missing["missingChunks"]).Count > 0)
+            if (file.Content == null || Array.IndexOf(file.Received, false) >= 0)
             {
-                return Json(409, missing);
+                return Json(409, MissingChunks(file));
             }
             file.IsReady = true;
             file.UploadDateTime = DateTime.UtcNow;
@@ -166,18 +163,21 @@ namespace CloudServer
                 ["IsReady"] = file.IsReady,
                 ["UploadDateTime"] = file.UploadDateTime,
                 ["ViewCount"] = 0,
-                ["ContentUrl"] = BaseUrl + "api/v1/files/" + file.Id + "/content",
+                ["ContentUrl"] = ContentUrl(file),
                 ["Metadata"] = new JArray(file.Metadata.Select(m => new JObject { ["Name"] = m.Key, ["Value"] = m.Value })),
                 ["Thumbnails"] = new JArray()
             };
         }
 
+        private string ContentUrl(StoredFile file)
+        {
+            return BaseUrl + "api/v1/files/" + file.Id + "/content";
+        }
+
         private sealed class StoredFile
         {
             public string Id;
-            public string FileName;
             public string OwnerId;
-            public string MultiplexingHint;
             public string ContentType;
             public byte[] Content;
             public bool[] Received;

@@ -47,7 +47,7 @@ namespace CloudServer
             Route("POST", "api/v1/user/?", Authorized(ProvisionUser));
             Route("GET", "api/v1/user/profile", Authorized(GetProfile));
             Route("GET", "api/v1/user/(?<id>[^/]+)/groups", Authorized(GetUserGroups));
-            Route("GET", "api/v1/group/(?<id>[^/]+)/members", Authorized(GetMembers));
+            Route("GET", "api/v1/group/(?<id>[^/]+)/members", Authorized(c => WithGroup(c, GetMembers)));
             Route("POST", "api/v1/group/(?<id>[^/]+)/members", Authorized(AddMember));
             Route("POST", "api/v1/group/(?<id>[^/]+)/videos", Authorized(c => GroupVideo(c, add: true)));
             Route("DELETE", "api/v1/group/(?<id>[^/]+)/videos", Authorized(c => GroupVideo(c, add: false)));
@@ -100,15 +100,7 @@ namespace CloudServer
                 {
                     context = await _listener.GetContextAsync().ConfigureAwait(false);
                 }
-                catch (Exception) when (!_listener.IsListening)
-                {
-                    return;
-                }
-                catch (HttpListenerException)
-                {
-                    return;
-                }
-                catch (ObjectDisposedException)
+                catch (Exception e) when (!_listener.IsListening || e is HttpListenerException || e is ObjectDisposedException)
                 {
                     return;
                 }
@@ -123,7 +115,7 @@ namespace CloudServer
             {
                 var call = new Call(context.Request);
                 var path = context.Request.Url.AbsolutePath.TrimStart('/');
-                var routes = _routes.Where(r => r.Path.IsMatch(path)).ToList();
+                var routes = _routes.Select(r => (r.Method, r.Handler, Match: r.Path.Match(path))).Where(r => r.Match.Success).ToList();
                 var route = routes.FirstOrDefault(r => r.Method == context.Request.HttpMethod);
                 if (route.Handler == null)
                 {
@@ -131,7 +123,7 @@ namespace CloudServer
                 }
                 else
                 {
-                    call.Id = Uri.UnescapeDataString(route.Path.Match(path).Groups["id"].Value);
+                    call.Id = Uri.UnescapeDataString(route.Match.Groups["id"].Value);
                     lock (_lock)
                     {
                         reply = route.Handler(call);
@@ -269,8 +261,7 @@ namespace CloudServer
             }
             if (string.IsNullOrEmpty(id))
             {
-                id = _users.Values.Where(u => string.Equals((string)u["EmailAddress"], email, StringComparison.OrdinalIgnoreCase))
-                           .Select(u => (string)u["ObsaDexId"]).FirstOrDefault() ?? call.UserId;
+                id = (string)UserByEmail(email)?["ObsaDexId"] ?? call.UserId;
             }
             if (!_users.TryGetValue(id, out var user))
             {
@@ -332,12 +323,8 @@ namespace CloudServer
             })));
         }
 
-        private Reply GetMembers(Call call)
+        private Reply GetMembers(Group group)
         {
-            if (!_groups.TryGetValue(call.Id, out var group))
-            {
-                return Message(404, "unknown group");
-            }
             return Json(200, new JArray(group.Members.Select(m => new JObject
             {
                 ["Id"] = group.Id + ":" + m.Key,
@@ -351,48 +338,56 @@ namespace CloudServer
         {
             var body = call.JsonObject();
             var email = Str(body, "memberEmail");
-            if (!_groups.TryGetValue(call.Id, out var group))
+            return WithGroup(call, group =>
             {
-                return Message(404, "unknown group");
-            }
-            var user = _users.Values.FirstOrDefault(u => string.Equals((string)u["EmailAddress"], email, StringComparison.OrdinalIgnoreCase));
-            if (user == null)
-            {
-                return Message(400, "no provisioned user has that email address");
-            }
-            var id = (string)user["ObsaDexId"];
-            if (group.Members.ContainsKey(id))
-            {
-                return Message(409, "already a member");
-            }
-            group.Members[id] = Str(body, "role") ?? "member";
-            return new Reply(200);
+                var user = UserByEmail(email);
+                if (user == null)
+                {
+                    return Message(400, "no provisioned user has that email address");
+                }
+                var id = (string)user["ObsaDexId"];
+                if (group.Members.ContainsKey(id))
+                {
+                    return Message(409, "already a member");
+                }
+                group.Members[id] = Str(body, "role") ?? "member";
+                return new Reply(200);
+            });
         }
 
         private Reply GroupVideo(Call call, bool add)
         {
             var hash = Str(call.JsonObject(), "hash");
-            if (!_groups.TryGetValue(call.Id, out var group))
+            return WithGroup(call, group =>
             {
-                return Message(404, "unknown group");
-            }
-            if (!group.Members.ContainsKey(call.UserId))
-            {
-                return Message(403, "not a member of the group");
-            }
-            if (hash == null || !_media.ContainsKey(hash))
-            {
-                return Message(422, "unknown media");
-            }
-            if (add && !group.Videos.Contains(hash))
-            {
-                group.Videos.Add(hash);
-            }
-            if (!add)
-            {
-                group.Videos.Remove(hash);
-            }
-            return new Reply(200);
+                if (!group.Members.ContainsKey(call.UserId))
+                {
+                    return Message(403, "not a member of the group");
+                }
+                if (hash == null || !_media.ContainsKey(hash))
+                {
+                    return Message(422, "unknown media");
+                }
+                if (add && !group.Videos.Contains(hash))
+                {
+                    group.Videos.Add(hash);
+                }
+                if (!add)
+                {
+                    group.Videos.Remove(hash);
+                }
+                return new Reply(200);
+            });
+        }
+
+        private Reply WithGroup(Call call, Func<Group, Reply> handler)
+        {
+            return _groups.TryGetValue(call.Id, out var group) ? handler(group) : Message(404, "unknown group");
+        }
+
+        private JObject UserByEmail(string email)
+        {
+            return _users.Values.FirstOrDefault(u => string.Equals((string)u["EmailAddress"], email, StringComparison.OrdinalIgnoreCase));
         }
 
         // ---- folders and media ----
