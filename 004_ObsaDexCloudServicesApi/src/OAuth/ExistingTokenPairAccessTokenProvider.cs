@@ -9,21 +9,19 @@ namespace ObsaDex.CloudServices.Api.OAuth
     /// </summary>
     public class ExistingTokenPairAccessTokenProvider : AbstractTokenProvider
     {
-        private readonly ObsaDexAccessToken _existingAccessToken;
-
         public ExistingTokenPairAccessTokenProvider(AccessTokenRequestConfig config, HttpClient httpClient, ObsaDexAccessToken existingAccessToken)
             : base(config, httpClient)
         {
-            _existingAccessToken = existingAccessToken;
             _obsaDexAccessToken = existingAccessToken;
         }
 
         /// <summary>
-        /// The first token is the given pair; it is only asked for while no token is cached.
+        /// The given pair seeds the cache, so this is only asked for when no pair was given; the
+        /// answer is then no token.
         /// </summary>
         protected override Task<ObsaDexAccessToken> GetObsaDexAccessTokenAsync()
         {
-            return Task.FromResult(_existingAccessToken);
+            return Task.FromResult<ObsaDexAccessToken>(null);
         }
     }
 }
