@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using ObsaDex.CloudServices.Api;
 using ObsaDex.ExtensibilityFramework.Plugins;
 using ObsaDex.ExtensibilityFramework.Plugins.Output;
-using static ObsaDex.WPF.Server;
 using Environment = ObsaDex.WPF.Server.Environment;
 
 namespace VideoReview
