@@ -16,14 +16,8 @@ namespace ObsaDex.ExtensibilityFramework.Plugins.Output
 
         protected ObsaDexOutput(ObsaDexPlugin plugin, IAppContextProvider appContextProvider, string moduleId)
         {
-            Plugin = plugin;
             _appContextProvider = appContextProvider;
-            ModuleId = moduleId;
         }
-
-        public ObsaDexPlugin Plugin { get; }
-
-        public string ModuleId { get; }
 
         public IPluginContext PluginContext => _appContextProvider.GetContext<IPluginContext>();
 
