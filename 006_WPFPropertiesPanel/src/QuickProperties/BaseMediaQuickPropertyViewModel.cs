@@ -1,7 +1,12 @@
 namespace WPFPropertiesPanel.QuickProperties
 {
     using System.IO;
+    using System.Linq;
+    using InteropDependencies.QuickProperties;
+    using ObsaDex.ExtensibilityFramework.Composition;
+    using SharedManagedTypes.SupportedFileExtensions;
     using WPFCommonFiles.Analytics;
+    using WPFCommonFiles.Wrappers;
 
     /// <summary>
     /// A quick property that holds a media file: its path and whether the file is to be imported
@@ -46,6 +51,27 @@ namespace WPFPropertiesPanel.QuickProperties
             _online = mediaVm._online;
             FilePath = mediaVm.FilePath;
             OnPropertyChanged(nameof(CurrentMediaState));
+        }
+
+        /// <summary>
+        /// Offers the files of the given categories in the open-file dialog and replaces this
+        /// property's media with the chosen file.
+        /// </summary>
+        protected void ReplaceMediaWithChosenFile(IOpenFileDialogWrapper openFileDialogWrapper, IQuickProperties quickPropertiesGate, SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories categories)
+        {
+            string filter = new SupportedFileExtensionFilterBuilder(new SupportedFileExtensionChecker(FeatureProvider.Instance)).BuildFileExtensionFilter(categories, Enumerable.Empty<string>());
+            openFileDialogWrapper.CreateFileDialog();
+            openFileDialogWrapper.Multiselect = false;
+            openFileDialogWrapper.Filter = filter;
+            openFileDialogWrapper.FilterIndex = 0;
+
+            if (openFileDialogWrapper.ShowDialog())
+            {
+                quickPropertiesGate.ReplaceQuickPropertiesMedia(Index, openFileDialogWrapper.FileName);
+            }
+            // The dialog is reset whether or not the user confirmed, so the shared wrapper starts
+            // clean the next time it is used.
+            openFileDialogWrapper.ResetFileDialog();
         }
     }
 }

@@ -2,10 +2,8 @@ namespace WPFPropertiesPanel.QuickProperties
 {
     using System;
     using System.Diagnostics;
-    using System.Linq;
     using System.Windows.Input;
     using InteropDependencies.QuickProperties;
-    using ObsaDex.ExtensibilityFramework.Composition;
     using SharedManagedTypes.SupportedFileExtensions;
     using WPFCommonFiles.Analytics;
     using WPFCommonFiles.Wrappers;
@@ -41,23 +39,8 @@ namespace WPFPropertiesPanel.QuickProperties
         public override void CopyProperties(BaseQuickPropertyViewModel vm) => CopyPropertiesWithUIUpdating(() => CopyBaseProperties(vm));
 
         /// <summary>
-        /// The dialog offers audio files only; the wrapper is reset afterwards either way.
+        /// The dialog offers audio files only.
         /// </summary>
-        private void ReplaceAudio()
-        {
-            var filter = new SupportedFileExtensionFilterBuilder(new SupportedFileExtensionChecker(FeatureProvider.Instance))
-                .BuildFileExtensionFilter(SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories.Audio, Enumerable.Empty<string>());
-            _openFileDialogWrapper.CreateFileDialog();
-            _openFileDialogWrapper.Multiselect = false;
-            _openFileDialogWrapper.Filter = filter;
-            _openFileDialogWrapper.FilterIndex = 0;
-
-            if (_openFileDialogWrapper.ShowDialog())
-            {
-                _quickPropertiesGate.ReplaceQuickPropertiesMedia(Index, _openFileDialogWrapper.FileName);
-            }
-
-            _openFileDialogWrapper.ResetFileDialog();
-        }
+        private void ReplaceAudio() => ReplaceMediaWithChosenFile(_openFileDialogWrapper, _quickPropertiesGate, SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories.Audio);
     }
 }

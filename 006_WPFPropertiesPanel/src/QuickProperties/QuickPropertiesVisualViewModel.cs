@@ -160,20 +160,7 @@ namespace WPFPropertiesPanel.QuickProperties
         {
             // The dialog is limited to image and video files, because this property holds visual
             // media only.
-            string filter = new SupportedFileExtensionFilterBuilder(new SupportedFileExtensionChecker(FeatureProvider.Instance)).BuildFileExtensionFilter(SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories.Image | SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories.Video, Enumerable.Empty<string>());
-            _openFileDialogWrapper.CreateFileDialog();
-            _openFileDialogWrapper.Multiselect = false;
-            _openFileDialogWrapper.Filter = filter;
-            _openFileDialogWrapper.FilterIndex = 0;
-
-            if (_openFileDialogWrapper.ShowDialog())
-            {
-                _quickPropertiesGate.ReplaceQuickPropertiesMedia(Index, _openFileDialogWrapper.FileName);
-            }
-            // The dialog is reset whether or not the user confirmed, so the shared wrapper starts
-            // clean the next time it is used.
-            _openFileDialogWrapper.ResetFileDialog();
-
+            ReplaceMediaWithChosenFile(_openFileDialogWrapper, _quickPropertiesGate, SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories.Image | SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories.Video);
         }
 
         public ICommand ReplaceVisualCommand => _replaceVisualCommand ?? (_replaceVisualCommand = new RelayCommand(ReplaceVisual, () => true));
