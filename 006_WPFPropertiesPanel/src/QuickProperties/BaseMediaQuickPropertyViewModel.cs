@@ -1,6 +1,5 @@
 namespace WPFPropertiesPanel.QuickProperties
 {
-    using System.IO;
     using System.Linq;
     using InteropDependencies.QuickProperties;
     using ObsaDex.ExtensibilityFramework.Composition;
@@ -24,33 +23,22 @@ namespace WPFPropertiesPanel.QuickProperties
             _online = online;
         }
 
-        public string FilePath
-        {
-            get => _filePath;
-            private set
-            {
-                if (SetProperty(ref _filePath, value))
-                {
-                    OnPropertyChanged(nameof(FileName));
-                    OnPropertyChanged(nameof(CurrentMediaState));
-                }
-            }
-        }
-
-        public string FileName => string.IsNullOrEmpty(_filePath) ? string.Empty : Path.GetFileName(_filePath);
+        public string FilePath => _filePath;
 
         public QuickPropertyMediaViewStates CurrentMediaState =>
             string.IsNullOrEmpty(_filePath) ? QuickPropertyMediaViewStates.ImportMedia
             : _online ? QuickPropertyMediaViewStates.OnlineMedia
             : QuickPropertyMediaViewStates.MissingMedia;
 
+        /// <summary>
+        /// Runs inside CopyPropertiesWithUIUpdating, which tells the view of every change.
+        /// </summary>
         protected override void CopyBaseProperties(BaseQuickPropertyViewModel vm)
         {
             base.CopyBaseProperties(vm);
             var mediaVm = (BaseMediaQuickPropertyViewModel)vm;
             _online = mediaVm._online;
-            FilePath = mediaVm.FilePath;
-            OnPropertyChanged(nameof(CurrentMediaState));
+            _filePath = mediaVm._filePath;
         }
 
         /// <summary>
