@@ -17,7 +17,6 @@ namespace WPFPropertiesPanel.QuickProperties
         {
             Index = index;
             _label = label;
-            EditingAnalyticsEventTracker = editingAnalyticsEventTracker;
         }
 
         public int Index { get; }
@@ -27,8 +26,6 @@ namespace WPFPropertiesPanel.QuickProperties
             get => _label;
             set => SetProperty(ref _label, value);
         }
-
-        protected IEditingAnalyticsEventTracker EditingAnalyticsEventTracker { get; }
 
         /// <summary>
         /// Takes the values of a view model of the same kind, made for the same quick property.
