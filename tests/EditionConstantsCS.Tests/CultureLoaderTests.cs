@@ -1,36 +1,11 @@
 namespace EditionConstantsCS.Tests
 {
-    using System.Collections.Generic;
-    using System.Security;
     using System.Threading;
+    using TestShared;
     using Xunit;
 
     public class CultureLoaderTests
     {
-        private class FakeKey : IRegistryKey
-        {
-            public Dictionary<string, FakeKey> SubKeys = new Dictionary<string, FakeKey>();
-            public Dictionary<string, object> Values = new Dictionary<string, object>();
-            public bool Deny;
-            public bool Closed;
-            public string OpenedPath;
-
-            public IRegistryKey OpenSubKey(string name, bool writable)
-            {
-                OpenedPath = name;
-                if (Deny)
-                {
-                    throw new SecurityException();
-                }
-
-                return SubKeys.TryGetValue(name, out var key) ? key : null;
-            }
-
-            public object GetValue(string name, object defaultValue) => Values.TryGetValue(name, out var v) ? v : defaultValue;
-
-            public void Close() => Closed = true;
-        }
-
         private const string InstallPath = @"SOFTWARE\ObsaDex\" + ProductVersion.LegacyProductName + @"\20.0";
 
         [Theory]
@@ -46,9 +21,9 @@ namespace EditionConstantsCS.Tests
         [Fact]
         public void GetInstalledLanguageReadsInstallLangAndClosesTheKey()
         {
-            var install = new FakeKey();
+            var install = new FakeRegistryKey();
             install.Values["InstallLang"] = "fra";
-            var root = new FakeKey();
+            var root = new FakeRegistryKey();
             root.SubKeys[InstallPath] = install;
 
             Assert.Equal("fra", CultureLoader.GetInstalledLanguage(root));
@@ -58,13 +33,13 @@ namespace EditionConstantsCS.Tests
         [Fact]
         public void GetInstalledLanguageFallsBackForMissingDeniedOrBlankValues()
         {
-            var blank = new FakeKey();
+            var blank = new FakeRegistryKey();
             blank.Values["InstallLang"] = " ";
-            var withBlank = new FakeKey();
+            var withBlank = new FakeRegistryKey();
             withBlank.SubKeys[InstallPath] = blank;
 
-            Assert.Equal("enu", CultureLoader.GetInstalledLanguage(new FakeKey()));
-            Assert.Equal("enu", CultureLoader.GetInstalledLanguage(new FakeKey { Deny = true }));
+            Assert.Equal("enu", CultureLoader.GetInstalledLanguage(new FakeRegistryKey()));
+            Assert.Equal("enu", CultureLoader.GetInstalledLanguage(new FakeRegistryKey { Deny = true }));
             Assert.Equal("enu", CultureLoader.GetInstalledLanguage(withBlank));
         }
 

@@ -121,7 +121,7 @@ namespace ObsaDex.CloudServices.Api.Tests
             Assert.True((await storage.CompleteUploadAsync(upload.FileId)).IsReady);
             Assert.Equal(new byte[] { 1, 2, 3, 4 }, _fixture.Server.GetFileContent(upload.FileId));
 
-            var metadataApi = new FileMetadataApi(user.Provider, new Uri(_fixture.Server.BaseUrl), _fixture.HttpClient);
+            var metadataApi = _fixture.MetadataApi(user.Provider);
             await metadataApi.SetAsync(upload.FileId, new MetadataEntry { Name = "title", Value = "A" });
             var metadata = await metadataApi.GetAsync(upload.FileId);
             Assert.True(metadata.IsReady);

@@ -24,7 +24,7 @@ namespace ObsaDex.CloudServices.Api.Tests
         {
             var provider = _fixture.Provider(new ObsaDexAccessToken { AccessToken = "forged", ExpiresAtUtc = DateTime.UtcNow.AddHours(1) });
             await Assert.ThrowsAsync<UnauthorizedUserException>(() => _fixture.Factory.CreateUserApi(provider).GetProfileAsync());
-            await Assert.ThrowsAsync<UnauthorizedException>(() => new FileMetadataApi(provider, new Uri(_fixture.Server.BaseUrl), _fixture.HttpClient).SetAsync("x", new MetadataEntry { Name = "n" }));
+            await Assert.ThrowsAsync<UnauthorizedException>(() => _fixture.MetadataApi(provider).SetAsync("x", new MetadataEntry { Name = "n" }));
         }
 
         [Fact]
@@ -33,7 +33,7 @@ namespace ObsaDex.CloudServices.Api.Tests
             var provider = _fixture.NewUser();
             await Assert.ThrowsAsync<EntityNotFoundException>(() => _fixture.Factory.CreateGroupApi(provider).GetGroupMembersAsync("no-such-group"));
             await Assert.ThrowsAsync<EntityNotFoundException>(() => _fixture.Factory.CreateUserApi(provider).GetProfileAsync());
-            await Assert.ThrowsAsync<IdNotFoundException>(() => new FileMetadataApi(provider, new Uri(_fixture.Server.BaseUrl), _fixture.HttpClient).GetAsync("no-such-file"));
+            await Assert.ThrowsAsync<IdNotFoundException>(() => _fixture.MetadataApi(provider).GetAsync("no-such-file"));
         }
 
         [Fact]
@@ -48,8 +48,7 @@ namespace ObsaDex.CloudServices.Api.Tests
             await _fixture.Factory.CreateUserApi(other).EnsureUserIsProvisionedByObsaDexIdAsync(otherId);
 
             // 403 is not one of UserApi's mapped statuses.
-            var forbidden = await Assert.ThrowsAsync<PresentApiException>(() => users.GetGroupsAsync(new GetUserGroupsRequest(otherId)));
-            Assert.IsType<PresentApiException>(forbidden);
+            await Assert.ThrowsAsync<PresentApiException>(() => users.GetGroupsAsync(new GetUserGroupsRequest(otherId)));
             await _fixture.Factory.CreateGroupApi(provider).AddMemberToGroupAsync(me + "@example.com", "member", CloudServer.LoopbackCloudServer.SeedGroupId);
             await Assert.ThrowsAsync<ArgumentException>(() => _fixture.Factory.CreateGroupApi(provider).AddMediaToGroupAsync("no-such-media", CloudServer.LoopbackCloudServer.SeedGroupId));
         }

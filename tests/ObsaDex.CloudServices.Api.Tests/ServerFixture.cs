@@ -1,12 +1,12 @@
 namespace ObsaDex.CloudServices.Api.Tests
 {
     using System;
-    using System.Net;
     using System.Net.Http;
-    using System.Net.Sockets;
     using CloudServer;
     using ObsaDex.CloudServices.Api.Apis.Presentation;
+    using ObsaDex.CloudServices.Api.Apis.Upload;
     using ObsaDex.CloudServices.Api.OAuth;
+    using TestShared;
 
     /// <summary>
     /// The loopback cloud server on a free port, and the API objects made as a caller makes them.
@@ -15,12 +15,7 @@ namespace ObsaDex.CloudServices.Api.Tests
     {
         public ServerFixture()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-
-            Server = new LoopbackCloudServer(port);
+            Server = new LoopbackCloudServer(FreePort.Find());
             Server.Start();
             Factory = new PresentApiFactory(new ApiConfig { BaseUrl = Server.BaseUrl }, HttpClient);
         }
@@ -44,6 +39,11 @@ namespace ObsaDex.CloudServices.Api.Tests
         public ExistingTokenPairAccessTokenProvider Provider(ObsaDexAccessToken seed)
         {
             return new ExistingTokenPairAccessTokenProvider(new AccessTokenRequestConfig("test-client", "secret", Server.BaseUrl), HttpClient, seed);
+        }
+
+        public FileMetadataApi MetadataApi(IOauth2AccessTokenProvider provider)
+        {
+            return new FileMetadataApi(provider, new Uri(Server.BaseUrl), HttpClient);
         }
 
         public void Dispose()

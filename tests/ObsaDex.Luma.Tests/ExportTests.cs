@@ -1,7 +1,6 @@
 namespace ObsaDex.Luma.Tests
 {
 	using System;
-	using System.Collections.Generic;
 	using System.IO;
 	using System.Threading;
 	using System.Threading.Tasks;
@@ -87,16 +86,18 @@ namespace ObsaDex.Luma.Tests
 
 		private sealed class Reports : IProgress<ExportStatus>
 		{
-			private readonly List<ExportStatus> _all = new List<ExportStatus>();
+			private readonly object _lock = new object();
+
+			private ExportStatus _last;
 
 			public ExportStatus Last
 			{
-				get { lock (_all) return _all.Count == 0 ? null : _all[_all.Count - 1]; }
+				get { lock (_lock) return _last; }
 			}
 
 			public void Report(ExportStatus value)
 			{
-				lock (_all) _all.Add(value);
+				lock (_lock) _last = value;
 			}
 		}
 	}

@@ -3,15 +3,14 @@ namespace VideoReview.Tests
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using System.Net;
     using System.Net.Http;
-    using System.Net.Sockets;
     using System.Threading.Tasks;
     using CloudServer;
     using ObsaDex.ExtensibilityFramework;
     using ObsaDex.ExtensibilityFramework.Plugins;
     using ObsaDex.ExtensibilityFramework.Plugins.Output;
     using OutputWebUtils;
+    using TestShared;
 
     /// <summary>
     /// What the host hands a plug-in: the sign-in, the plug-in context and a progress listener.
@@ -34,15 +33,6 @@ namespace VideoReview.Tests
         public string GetServerEnvironment() => "Development";
 
         public void ReportProgress(double progress) => Progress.Add(progress);
-
-        public static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
     }
 
     /// <summary>
@@ -53,7 +43,7 @@ namespace VideoReview.Tests
     {
         public ServerFixture()
         {
-            Server = new LoopbackCloudServer(Host.FreePort());
+            Server = new LoopbackCloudServer(FreePort.Find());
             Server.Start();
             Environment.SetEnvironmentVariable("VIDEOREVIEW_STORAGE_URL", Server.BaseUrl);
             Environment.SetEnvironmentVariable("VIDEOREVIEW_REVIEW_URL", Server.BaseUrl);

@@ -11,6 +11,7 @@ namespace VideoReview.Tests
     using ObsaDex.CloudServices.Api.Apis.Upload;
     using ObsaDex.ExtensibilityFramework.Plugins.Output;
     using OutputWebUtils;
+    using TestShared;
     using Xunit;
 
     public class VideoReviewTests : IClassFixture<ServerFixture>
@@ -20,6 +21,14 @@ namespace VideoReview.Tests
         public VideoReviewTests(ServerFixture fixture)
         {
             _fixture = fixture;
+        }
+
+        private static async Task<ObsaDex.CloudServices.Api.ObsaDexFile> UploadAsync(Host host, string path, IRequestHelper requests = null, CancellationToken token = default)
+        {
+            using (var uploader = new VideoReviewUploader(new CloudServicesObjectFactory(), requests ?? new RequestHelper(), new FileWrapper()))
+            {
+                return await uploader.UploadFileAsync(new FileMetadata { FilePath = path }, host.AuthInfo, ObsaDex.WPF.Server.Environment.Development, token, host);
+            }
         }
 
         private static ObsaDexOutput OutputModule(Host host)
@@ -67,11 +76,7 @@ namespace VideoReview.Tests
         public async Task ReviewIsCreatedFromTheShareDataAndItsAddressOpened()
         {
             var host = _fixture.SignedInHost();
-            ObsaDex.CloudServices.Api.ObsaDexFile file;
-            using (var uploader = new VideoReviewUploader(new CloudServicesObjectFactory(), new RequestHelper(), new FileWrapper()))
-            {
-                file = await uploader.UploadFileAsync(new FileMetadata { FilePath = ServerFixture.WriteFile(10) }, host.AuthInfo, ObsaDex.WPF.Server.Environment.Development, CancellationToken.None, host);
-            }
+            var file = await UploadAsync(host, ServerFixture.WriteFile(10));
             var browser = new Browser();
 
             new VideoReviewCreator().Create(new JObjectWrapper(), new HttpClientWrapper(), browser, "Development", host.AuthInfo.AccessToken, "{\"Title\":\"Intro\"}", file.Id);
@@ -98,13 +103,10 @@ namespace VideoReview.Tests
             var host = _fixture.SignedInHost();
             var path = ServerFixture.WriteFile(600 * 1024);
             var requests = new DroppingRequestHelper();
-            using (var uploader = new VideoReviewUploader(new CloudServicesObjectFactory(), requests, new FileWrapper()))
-            {
-                var file = await uploader.UploadFileAsync(new FileMetadata { FilePath = path }, host.AuthInfo, ObsaDex.WPF.Server.Environment.Development, CancellationToken.None, host);
+            var file = await UploadAsync(host, path, requests);
 
-                Assert.Equal(File.ReadAllBytes(path), _fixture.Server.GetFileContent(file.Id));
-                Assert.EndsWith("/content", file.ContentUrl);
-            }
+            Assert.Equal(File.ReadAllBytes(path), _fixture.Server.GetFileContent(file.Id));
+            Assert.EndsWith("/content", file.ContentUrl);
             Assert.Equal(3, host.Progress.Count);
             Assert.True(host.Progress.SequenceEqual(host.Progress.OrderBy(p => p)));
             Assert.Equal(1.0, host.Progress.Last());
@@ -116,10 +118,7 @@ namespace VideoReview.Tests
         {
             var host = _fixture.SignedInHost();
             var before = _fixture.Server.FileIds.Count;
-            using (var uploader = new VideoReviewUploader(new CloudServicesObjectFactory(), new RequestHelper(), new FileWrapper()))
-            {
-                await Assert.ThrowsAnyAsync<OperationCanceledException>(() => uploader.UploadFileAsync(new FileMetadata { FilePath = ServerFixture.WriteFile(10) }, host.AuthInfo, ObsaDex.WPF.Server.Environment.Development, new CancellationToken(true), host));
-            }
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => UploadAsync(host, ServerFixture.WriteFile(10), token: new CancellationToken(true)));
             Assert.Equal(before, _fixture.Server.FileIds.Count);
             Assert.Empty(host.Progress);
         }
@@ -129,22 +128,16 @@ namespace VideoReview.Tests
         {
             var host = _fixture.SignedInHost();
             var path = ServerFixture.WriteFile(300 * 1024);
-            using (var uploader = new VideoReviewUploader(new CloudServicesObjectFactory(), new DroppingRequestHelper { DropPuts = new[] { 0 } }, new FileWrapper()))
-            {
-                var file = await uploader.UploadFileAsync(new FileMetadata { FilePath = path }, host.AuthInfo, ObsaDex.WPF.Server.Environment.Development, CancellationToken.None, host);
-                Assert.Equal(File.ReadAllBytes(path), _fixture.Server.GetFileContent(file.Id));
-            }
-            using (var uploader = new VideoReviewUploader(new CloudServicesObjectFactory(), new DroppingRequestHelper { DropPuts = new[] { 0, 2 } }, new FileWrapper()))
-            {
-                var missing = await Assert.ThrowsAsync<MissingChunksException>(() => uploader.UploadFileAsync(new FileMetadata { FilePath = path }, host.AuthInfo, ObsaDex.WPF.Server.Environment.Development, CancellationToken.None, host));
-                Assert.Equal(0, Assert.Single(missing.MissingChunks).Offset);
-            }
+            var file = await UploadAsync(host, path, new DroppingRequestHelper { DropPuts = new[] { 0 } });
+            Assert.Equal(File.ReadAllBytes(path), _fixture.Server.GetFileContent(file.Id));
+            var missing = await Assert.ThrowsAsync<MissingChunksException>(() => UploadAsync(host, path, new DroppingRequestHelper { DropPuts = new[] { 0, 2 } }));
+            Assert.Equal(0, Assert.Single(missing.MissingChunks).Offset);
         }
 
         [Fact]
         public async Task FailedRequestIsSentAgain()
         {
-            var port = Host.FreePort();
+            var port = FreePort.Find();
             using (var requests = new RequestHelper())
             using (var lateServer = new LoopbackCloudServer(port))
             {

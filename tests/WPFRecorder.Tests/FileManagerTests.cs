@@ -7,25 +7,13 @@ namespace WPFRecorder.Tests
     using EditionConstantsCS;
     using RecorderEngine;
     using SystemInterface.IO;
+    using TestShared;
     using WPFRecorder.FileManager;
     using WPFSharedFiles;
     using Xunit;
 
     public class FileManagerTests
     {
-        private class FakeKey : IRegistryKey
-        {
-            public Dictionary<string, FakeKey> SubKeys = new Dictionary<string, FakeKey>();
-            public Dictionary<string, object> Values = new Dictionary<string, object>();
-            public bool Closed;
-
-            public IRegistryKey OpenSubKey(string name, bool writable) => SubKeys.TryGetValue(name, out var key) ? key : null;
-
-            public object GetValue(string name, object defaultValue) => Values.TryGetValue(name, out var v) ? v : defaultValue;
-
-            public void Close() => Closed = true;
-        }
-
         private class FakeProcess : IProcessWrapper
         {
             public ProcessStartInfo Started;
@@ -102,17 +90,17 @@ namespace WPFRecorder.Tests
         public void EditorPathComesFromTheRegistryOrFallsBackToTheDefault()
         {
             string keyPath = string.Format(RecorderRegistryIdentifiers.REGISRY_KEY_FORMAT, ProductVersion.LegacyProductName, ProductVersion.CurrMajor);
-            var install = new FakeKey();
+            var install = new FakeRegistryKey();
             install.Values["InstallExe"] = @"D:\Editor\editor.exe";
-            var root = new FakeKey();
+            var root = new FakeRegistryKey();
             root.SubKeys[keyPath] = install;
-            var withoutValue = new FakeKey();
-            withoutValue.SubKeys[keyPath] = new FakeKey();
+            var withoutValue = new FakeRegistryKey();
+            withoutValue.SubKeys[keyPath] = new FakeRegistryKey();
 
             Assert.Equal(@"D:\Editor\editor.exe", new EditorPathProvider().EditorExePath(root));
             Assert.True(install.Closed);
             Assert.Equal(EditorPathProvider.DefaultEditorExePath(), new EditorPathProvider().EditorExePath(withoutValue));
-            Assert.Equal(EditorPathProvider.DefaultEditorExePath(), new EditorPathProvider().EditorExePath(new FakeKey()));
+            Assert.Equal(EditorPathProvider.DefaultEditorExePath(), new EditorPathProvider().EditorExePath(new FakeRegistryKey()));
             Assert.EndsWith(RecorderDefines.EditorExeName, EditorPathProvider.DefaultEditorExePath());
         }
 
