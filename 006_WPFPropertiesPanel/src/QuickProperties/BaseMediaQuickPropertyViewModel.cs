@@ -1,7 +1,11 @@
 namespace WPFPropertiesPanel.QuickProperties
 {
-    using System.IO;
+    using System.Linq;
+    using InteropDependencies.QuickProperties;
+    using ObsaDex.ExtensibilityFramework.Composition;
+    using SharedManagedTypes.SupportedFileExtensions;
     using WPFCommonFiles.Analytics;
+    using WPFCommonFiles.Wrappers;
 
     /// <summary>
     /// A quick property that holds a media file: its path and whether the file is to be imported
@@ -19,33 +23,43 @@ namespace WPFPropertiesPanel.QuickProperties
             _online = online;
         }
 
-        public string FilePath
-        {
-            get => _filePath;
-            private set
-            {
-                if (SetProperty(ref _filePath, value))
-                {
-                    OnPropertyChanged(nameof(FileName));
-                    OnPropertyChanged(nameof(CurrentMediaState));
-                }
-            }
-        }
-
-        public string FileName => string.IsNullOrEmpty(_filePath) ? string.Empty : Path.GetFileName(_filePath);
+        public string FilePath => _filePath;
 
         public QuickPropertyMediaViewStates CurrentMediaState =>
             string.IsNullOrEmpty(_filePath) ? QuickPropertyMediaViewStates.ImportMedia
             : _online ? QuickPropertyMediaViewStates.OnlineMedia
             : QuickPropertyMediaViewStates.MissingMedia;
 
+        /// <summary>
+        /// Runs inside CopyPropertiesWithUIUpdating, which tells the view of every change.
+        /// </summary>
         protected override void CopyBaseProperties(BaseQuickPropertyViewModel vm)
         {
             base.CopyBaseProperties(vm);
             var mediaVm = (BaseMediaQuickPropertyViewModel)vm;
             _online = mediaVm._online;
-            FilePath = mediaVm.FilePath;
-            OnPropertyChanged(nameof(CurrentMediaState));
+            _filePath = mediaVm._filePath;
+        }
+
+        /// <summary>
+        /// Offers the files of the given categories in the open-file dialog and replaces this
+        /// property's media with the chosen file.
+        /// </summary>
+        protected void ReplaceMediaWithChosenFile(IOpenFileDialogWrapper openFileDialogWrapper, IQuickProperties quickPropertiesGate, SupportedFileExtensionFilterBuilder.DefaultSupportedFileCategories categories)
+        {
+            string filter = new SupportedFileExtensionFilterBuilder(new SupportedFileExtensionChecker(FeatureProvider.Instance)).BuildFileExtensionFilter(categories, Enumerable.Empty<string>());
+            openFileDialogWrapper.CreateFileDialog();
+            openFileDialogWrapper.Multiselect = false;
+            openFileDialogWrapper.Filter = filter;
+            openFileDialogWrapper.FilterIndex = 0;
+
+            if (openFileDialogWrapper.ShowDialog())
+            {
+                quickPropertiesGate.ReplaceQuickPropertiesMedia(Index, openFileDialogWrapper.FileName);
+            }
+            // The dialog is reset whether or not the user confirmed, so the shared wrapper starts
+            // clean the next time it is used.
+            openFileDialogWrapper.ResetFileDialog();
         }
     }
 }
