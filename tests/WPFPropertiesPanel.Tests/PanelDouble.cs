@@ -1,0 +1,62 @@
+namespace WPFPropertiesPanel.Tests
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Reflection;
+    using System.Runtime.Remoting.Messaging;
+    using System.Runtime.Remoting.Proxies;
+    using WPFCommonFiles;
+    using WPFCommonFiles.Interfaces;
+
+    // The editor's IPropertiesPanel as a double: every call is recorded as "Name arg arg", a
+    // query answers from Returns (by method name) or with its type's default, and UpdateUI can be
+    // raised. A proxy stands in for a class because the interface has about a hundred members.
+    public class PanelDouble : RealProxy
+    {
+        public readonly List<string> Calls = new List<string>();
+
+        public readonly Dictionary<string, object> Returns = new Dictionary<string, object>();
+
+        private EventHandler<UpdateUIEventArgs> _updateUI;
+
+        public PanelDouble() : base(typeof(IPropertiesPanel))
+        {
+            Panel = (IPropertiesPanel)GetTransparentProxy();
+        }
+
+        public IPropertiesPanel Panel { get; }
+
+        public void RaiseUpdateUI(UpdateUIEventArgs args) => _updateUI?.Invoke(Panel, args);
+
+        public override IMessage Invoke(IMessage message)
+        {
+            var call = (IMethodCallMessage)message;
+            var method = (MethodInfo)call.MethodBase;
+            object result = null;
+            if (call.MethodName == "add_UpdateUI")
+            {
+                _updateUI += (EventHandler<UpdateUIEventArgs>)call.InArgs[0];
+            }
+            else if (call.MethodName == "remove_UpdateUI")
+            {
+                _updateUI -= (EventHandler<UpdateUIEventArgs>)call.InArgs[0];
+            }
+            else if (!Returns.TryGetValue(call.MethodName, out result) && method.ReturnType.IsValueType && method.ReturnType != typeof(void))
+            {
+                result = Activator.CreateInstance(method.ReturnType);
+            }
+
+            if (method.ReturnType == typeof(void))
+            {
+                Calls.Add(string.Join(" ", new[] { call.MethodName }.Concat(call.InArgs.Select(Text))));
+            }
+
+            return new ReturnMessage(result, call.Args, call.ArgCount, call.LogicalCallContext, call);
+        }
+
+        private static string Text(object argument) =>
+            argument is IEnumerable items && !(argument is string) ? string.Join(",", items.Cast<object>()) : Convert.ToString(argument, System.Globalization.CultureInfo.InvariantCulture);
+    }
+}
