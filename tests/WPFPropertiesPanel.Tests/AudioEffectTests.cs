@@ -1,0 +1,159 @@
+namespace WPFPropertiesPanel.Tests
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using InteropDependencies.Effects;
+    using InteropDependencies.PropertiesPanel;
+    using Prism.Events;
+    using WPFCommonFiles;
+    using WPFCommonFiles.AttachedProperties;
+    using WPFCommonFiles.EditAllAnimations;
+    using WPFCommonFiles.Interfaces;
+    using WPFPropertiesPanel.Effects;
+    using WPFPropertiesPanel.Presets;
+    using WPFPropertiesPanel.SelectionLogic;
+    using WPFPropertiesPanel.ViewModel.Annotations;
+    using WPFPropertiesPanel.ViewModel.AudioEffects;
+    using Xunit;
+
+    public class AudioEffectTests
+    {
+        private readonly PanelDouble _panel = new PanelDouble();
+        private readonly Host _host;
+        private readonly GetPropertySetterProvider _setters;
+        private readonly TimelineSelectionState _selection;
+
+        public AudioEffectTests()
+        {
+            _host = new Host(_panel.Calls);
+            _setters = new GetPropertySetterProvider(_host);
+            _selection = new TimelineSelectionState(new CalloutSelectionStateViewModel(), _panel.Panel, new EventAggregator());
+        }
+
+        private List<string> Calls => _panel.Calls;
+
+        [Fact]
+        public void ChoosingACompressionPresetWritesItsThreeValuesAsOneEdit()
+        {
+            var compression = new AudioCompressionViewModel(_panel.Panel, _setters, new EffectModifier(_panel.Panel), _selection, _host, _host, _host, _host);
+            compression.VariationPreset = VariationPresets.High;
+            Assert.Equal(new[]
+            {
+                "StartControlEdit TextInput",
+                $"ChangeEffectDoublePropertyValue {PropertyType.AudioCompressionRatio} 20 Full",
+                $"ChangeEffectDoublePropertyValue {PropertyType.AudioCompressionThreshold} -30 Full",
+                $"ChangeEffectDoublePropertyValue {PropertyType.AudioCompressionGain} 19 Full",
+                "EndControlEdit TextInput False"
+            }, Calls);
+        }
+
+        [Fact]
+        public void AHostRefreshSelectsThePresetItsValuesMatchWithoutWritingThemBack()
+        {
+            var compression = new AudioCompressionViewModel(_panel.Panel, _setters, new EffectModifier(_panel.Panel), _selection, _host, _host, _host, _host);
+            compression.Clear();
+
+            // The panel's refresh sets the three values, then asks the view model for the preset.
+            compression.Ratio = 5;
+            compression.Threshold = -15;
+            compression.Gain = 3;
+            Calls.Clear();
+            compression.UpdateVariationPreset();
+            Assert.Equal(VariationPresets.Low, compression.VariationPreset);
+            Assert.Equal(new[] { 5, -15, 3 }, new[] { compression.Ratio, compression.Threshold, compression.Gain });
+
+            compression.Gain = 4;
+            Calls.Clear();
+            compression.UpdateVariationPreset();
+            Assert.Equal(VariationPresets.Custom, compression.VariationPreset);
+            Assert.Empty(Calls);
+        }
+
+        [Fact]
+        public void EmphasisAmountReachesTheHostAsAFractionAndRampsInTheirOwnTypes()
+        {
+            var emphasize = new AudioEmphasizeViewModel(_selection, _panel.Panel, _setters, new EffectModifier(_panel.Panel), _host);
+            emphasize.EmphasizeAmount = 50;
+            emphasize.RampInTime = 1.5;
+            emphasize.RampValue = emphasize.RampPositions.Single(p => p.Position == RampPosition.Inside).RampValue;
+            Assert.Equal(new[]
+            {
+                $"ChangeEffectDoublePropertyValue {PropertyType.kPropertyAudioEmphasizeAmount} 0.5 Full",
+                $"ChangeEffectTimePropertyValue {PropertyType.kPropertyAudioEmphasizeRampIn} 1.5 Full",
+                $"ChangeEffectIntPropertyValue {PropertyType.kPropertyAudioEmphasizeRampPosition} 2 Full"
+            }, Calls);
+        }
+
+        [Fact]
+        public void EmphasisRevertAllRevertsItsFourPropertiesInOneCallAndEachFlagFollowsTheHost()
+        {
+            var emphasize = new AudioEmphasizeViewModel(_selection, _panel.Panel, _setters, new EffectModifier(_panel.Panel), _host);
+            emphasize.RevertEmphasizeCommand.Execute(null);
+            emphasize.RevertEmphasizeRampOutCommand.Execute(null);
+            Assert.Equal(new[]
+            {
+                $"RevertEffect {EffectType.AudioEmphasize} {PropertyType.kPropertyAudioEmphasizeAmount},{PropertyType.kPropertyAudioEmphasizeRampIn}," +
+                    $"{PropertyType.kPropertyAudioEmphasizeRampOut},{PropertyType.kPropertyAudioEmphasizeRampPosition} Full",
+                $"RevertPropertyValue {PropertyType.kPropertyAudioEmphasizeRampOut} Full"
+            }, Calls);
+
+            // The host reports revertable properties under the names it reads them by.
+            emphasize.UpdateRevertableProperties(new[] { PropertyType.AudioEmphasisRampInTime, PropertyType.AudioEmphasisRamp });
+            Assert.Equal(new[] { false, true, false, true }, new[]
+            {
+                emphasize.IsEmphasizeAmountRevertable, emphasize.IsEmphasizeRampInRevertable,
+                emphasize.IsEmphasizeRampOutRevertable, emphasize.IsEmphasizeRampPositionRevertable
+            });
+        }
+
+        [Fact]
+        public void NoiseSettingsAndProfilesReachTheHostAndAnAnalyzedProfileRevertsToAnAutomaticOne()
+        {
+            var noise = new NoiseRemovalViewModel(_panel.Panel, _setters, new EffectModifier(_panel.Panel), _selection, _host, _host, _host, _host);
+            noise.Sensitivity = 0.3;
+            noise.Amount = 12;
+            noise.UpdateNoiseTrainingType("analyzed");
+            Assert.True(noise.IsNoiseTrainingTypeRevertable);
+            Assert.False(noise.RevertAnalyzedTrainingCommand.CanExecute(null));
+
+            _panel.Returns["CanGenerateNoiseRemovalProfile"] = true;
+            Assert.True(noise.RevertAnalyzedTrainingCommand.CanExecute(null));
+            noise.RevertAnalyzedTrainingCommand.Execute(null);
+            noise.AnalyzedTrainingCommand.Execute(null);
+            Assert.Equal(new[]
+            {
+                $"ChangeEffectDoublePropertyValue {PropertyType.kPropertyNoiseEffectThreshold} 0.3 Full",
+                $"ChangeEffectDoublePropertyValue {PropertyType.kPropertyNoiseEffectAmount} 12 Full",
+                "StartControlEdit kIsolateAudio", "GenerateNoiseRemovalProfile kAutomatic", "EndControlEdit kIsolateAudio False",
+                "StartControlEdit kIsolateAudio", "GenerateNoiseRemovalProfile kAnalyzed", "EndControlEdit kIsolateAudio False"
+            }, Calls);
+
+            noise.UpdateNoiseTrainingType("automatic");
+            Assert.False(noise.IsNoiseTrainingTypeRevertable);
+        }
+
+        // The editor's history freezer (writing into the panel's call list, to show what it
+        // encloses), and the other small services the effect view models are handed.
+        private class Host : IHistoryFreezer, IEditAllAnimationsViewModel, IPresetableEffectViewModel, global::Theming.Colors.IThemeColorPaletteFactory,
+            WPFCommonFiles.ViewModel.IColorPickerStateViewModel
+        {
+            private readonly List<string> _calls;
+
+            public Host(List<string> calls) => _calls = calls;
+
+            public bool EditAllAnimations => false;
+
+            public System.Windows.Input.ICommand MakeEffectPresetCommand => null;
+
+            public bool IsColorPickerOpen { get; set; }
+
+            public void StartControlEdit(FreezeType freezeType) => _calls.Add($"StartControlEdit {freezeType}");
+
+            public void EndControlEdit(FreezeType freezeType, bool cancel = false) => _calls.Add($"EndControlEdit {freezeType} {cancel}");
+
+            public void UpdateEditAllAnimations(EditAllAnimationsArgs args) { }
+
+            public void GiveFocusBackIfInEditingMode() { }
+        }
+    }
+}
