@@ -1,11 +1,11 @@
-// Test-only, as MediaTypes.cs: PropertiesPanel's PropertiesExpander keeps a field of this type, and
-// every effect, clip-speed and hotspot view model builds one, so Mono must be able to load it.
+// Test-only stand-in for WPF's Visibility (see MediaTypes.cs): the panel's section expander keeps
+// one in a field, so Mono must find the type to load the effect view models that create it.
 namespace System.Windows
 {
-    public enum Visibility
+    public enum Visibility : byte
     {
         Visible,
         Hidden,
-        Collapsed,
+        Collapsed
     }
 }
