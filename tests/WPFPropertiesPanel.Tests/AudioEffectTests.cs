@@ -5,12 +5,7 @@ namespace WPFPropertiesPanel.Tests
     using InteropDependencies.Effects;
     using InteropDependencies.PropertiesPanel;
     using Prism.Events;
-    using WPFCommonFiles;
-    using WPFCommonFiles.AttachedProperties;
-    using WPFCommonFiles.EditAllAnimations;
-    using WPFCommonFiles.Interfaces;
     using WPFPropertiesPanel.Effects;
-    using WPFPropertiesPanel.Presets;
     using WPFPropertiesPanel.SelectionLogic;
     using WPFPropertiesPanel.ViewModel.Annotations;
     using WPFPropertiesPanel.ViewModel.AudioEffects;
@@ -19,13 +14,13 @@ namespace WPFPropertiesPanel.Tests
     public class AudioEffectTests
     {
         private readonly PanelDouble _panel = new PanelDouble();
-        private readonly Host _host;
+        private readonly EditorServices _host;
         private readonly GetPropertySetterProvider _setters;
         private readonly TimelineSelectionState _selection;
 
         public AudioEffectTests()
         {
-            _host = new Host(_panel.Calls);
+            _host = new EditorServices(_panel.Calls);
             _setters = new GetPropertySetterProvider(_host);
             _selection = new TimelineSelectionState(new CalloutSelectionStateViewModel(), _panel.Panel, new EventAggregator());
         }
@@ -130,30 +125,6 @@ namespace WPFPropertiesPanel.Tests
 
             noise.UpdateNoiseTrainingType("automatic");
             Assert.False(noise.IsNoiseTrainingTypeRevertable);
-        }
-
-        // The editor's history freezer (writing into the panel's call list, to show what it
-        // encloses), and the other small services the effect view models are handed.
-        private class Host : IHistoryFreezer, IEditAllAnimationsViewModel, IPresetableEffectViewModel, global::Theming.Colors.IThemeColorPaletteFactory,
-            WPFCommonFiles.ViewModel.IColorPickerStateViewModel
-        {
-            private readonly List<string> _calls;
-
-            public Host(List<string> calls) => _calls = calls;
-
-            public bool EditAllAnimations => false;
-
-            public System.Windows.Input.ICommand MakeEffectPresetCommand => null;
-
-            public bool IsColorPickerOpen { get; set; }
-
-            public void StartControlEdit(FreezeType freezeType) => _calls.Add($"StartControlEdit {freezeType}");
-
-            public void EndControlEdit(FreezeType freezeType, bool cancel = false) => _calls.Add($"EndControlEdit {freezeType} {cancel}");
-
-            public void UpdateEditAllAnimations(EditAllAnimationsArgs args) { }
-
-            public void GiveFocusBackIfInEditingMode() { }
         }
     }
 }

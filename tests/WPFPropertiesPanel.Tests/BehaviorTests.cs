@@ -4,18 +4,11 @@ namespace WPFPropertiesPanel.Tests
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
-    using System.Runtime.Remoting.Messaging;
     using InteropDependencies;
-    using InteropDependencies.Analytics;
     using InteropDependencies.Effects;
     using Prism.Events;
     using WPFCommonFiles;
-    using WPFCommonFiles.AttachedProperties;
-    using WPFCommonFiles.EditAllAnimations;
-    using WPFCommonFiles.Interfaces;
-    using WPFCommonFiles.ProjectEditRate;
     using WPFPropertiesPanel.Effects;
-    using WPFPropertiesPanel.Presets;
     using WPFPropertiesPanel.SelectionLogic;
     using WPFPropertiesPanel.ViewModel.Annotations;
     using WPFPropertiesPanel.ViewModel.Behaviors;
@@ -27,18 +20,18 @@ namespace WPFPropertiesPanel.Tests
         private const EffectType Fade = (EffectType)101;
         private const EffectType Pulse = (EffectType)102;
 
-        private readonly BehaviorPanel _panel = new BehaviorPanel();
+        private readonly PanelDouble _panel = new PanelDouble();
+        private readonly Dictionary<long, EffectType> _types = new Dictionary<long, EffectType> { [1] = Fade, [2] = Pulse, [3] = Fade };
         private readonly BehaviorsViewModel _behaviors;
 
         public BehaviorTests()
         {
-            var host = new Host(_panel.Calls);
+            // The editor's panel answers each behaviour id's type.
+            _panel.Answer = (name, args) => name == "EffectTypeFromId" ? (object)_types[((ObjectId)args[0]).Value] : null;
+            var host = new EditorServices(_panel.Calls);
             var setters = new GetPropertySetterProvider(host);
             var selection = new TimelineSelectionState(new CalloutSelectionStateViewModel(), _panel.Panel, new EventAggregator());
             _behaviors = new BehaviorsViewModel(_panel.Panel, new EffectModifier(_panel.Panel), host, host, host, setters, selection, host);
-            _panel.Types[1] = Fade;
-            _panel.Types[2] = Pulse;
-            _panel.Types[3] = Fade;
         }
 
         private List<string> Calls => _panel.Calls;
@@ -145,40 +138,5 @@ namespace WPFPropertiesPanel.Tests
             ListBehaviorsSelected = selected.Select(id => new ObjectId(id)).ToList(),
             ListBehaviorsOnSelectedMedia = onMedia.Select(id => new ObjectId(id)).ToList()
         };
-
-        // The editor's panel, answering each behaviour id's type.
-        private class BehaviorPanel : PanelDouble
-        {
-            public readonly Dictionary<long, EffectType> Types = new Dictionary<long, EffectType>();
-
-            public override IMessage Invoke(IMessage message)
-            {
-                var call = (IMethodCallMessage)message;
-                return call.MethodName == "EffectTypeFromId"
-                    ? new ReturnMessage(Types[((ObjectId)call.InArgs[0]).Value], null, 0, call.LogicalCallContext, call)
-                    : base.Invoke(message);
-            }
-        }
-
-        // The editor's history freezer (writing into the panel's call list, to show what it
-        // encloses), a 30 fps project, and the other small services the view models are handed.
-        private class Host : IHistoryFreezer, IProjectEditRateProvider, IEditAllAnimationsViewModel, IPresetableEffectViewModel, IAnalyticsGate
-        {
-            private readonly List<string> _calls;
-
-            public Host(List<string> calls) => _calls = calls;
-
-            public double EditRate => 30;
-
-            public bool EditAllAnimations => false;
-
-            public System.Windows.Input.ICommand MakeEffectPresetCommand => null;
-
-            public void StartControlEdit(FreezeType freezeType) => _calls.Add($"StartControlEdit {freezeType}");
-
-            public void EndControlEdit(FreezeType freezeType, bool cancel = false) => _calls.Add($"EndControlEdit {freezeType} {cancel}");
-
-            public void UpdateEditAllAnimations(EditAllAnimationsArgs args) { }
-        }
     }
 }

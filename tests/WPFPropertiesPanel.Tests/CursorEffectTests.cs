@@ -7,11 +7,7 @@ namespace WPFPropertiesPanel.Tests
     using InteropDependencies.PropertiesPanel;
     using Prism.Events;
     using WPFCommonFiles;
-    using WPFCommonFiles.AttachedProperties;
-    using WPFCommonFiles.EditAllAnimations;
-    using WPFCommonFiles.Interfaces;
     using WPFPropertiesPanel.Effects;
-    using WPFPropertiesPanel.Presets;
     using WPFPropertiesPanel.SelectionLogic;
     using WPFPropertiesPanel.ViewModel.Annotations;
     using WPFPropertiesPanel.ViewModel.CursorEffects;
@@ -20,14 +16,14 @@ namespace WPFPropertiesPanel.Tests
     public class CursorEffectTests
     {
         private readonly PanelDouble _panel = new PanelDouble();
-        private readonly Host _host;
+        private readonly EditorServices _host;
         private readonly GetPropertySetterProvider _setters;
         private readonly TimelineSelectionState _selection;
         private readonly EffectModifier _modifier;
 
         public CursorEffectTests()
         {
-            _host = new Host(_panel.Calls);
+            _host = new EditorServices(_panel.Calls);
             _setters = new GetPropertySetterProvider(_host);
             _selection = new TimelineSelectionState(new CalloutSelectionStateViewModel(), _panel.Panel, new EventAggregator());
             _modifier = new EffectModifier(_panel.Panel);
@@ -75,7 +71,8 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void AClickSoundChoiceIsOneEditAndItsPreviewPlaysFromTheSoundFolderAtTheShownVolume()
         {
-            var sound = new LeftClickSoundViewModel(_panel.Panel, _setters, _host, _modifier, _selection, _host, _host, _host, _host);
+            var program = new ProgramInfoGate { Root = "/program" };
+            var sound = new LeftClickSoundViewModel(_panel.Panel, _setters, program, _modifier, _selection, _host, _host, _host, _host);
             var laptop = sound.ClickSounds.Last().FileName;
             sound.FileName = laptop;
             sound.Volume = 80;
@@ -86,44 +83,8 @@ namespace WPFPropertiesPanel.Tests
                 $"ChangeEffectStringPropertyValue {PropertyType.LeftClickSoundFileName} laptop_click_single.wav Full",
                 "EndControlEdit LeftClickSoundFileName False",
                 $"ChangeEffectDoublePropertyValue {PropertyType.LeftClickSoundVolume} 0.8 Full",
-                $"PreviewClickSound {Path.Combine(Host.SoundFolder, laptop)} 0.8"
+                $"PreviewClickSound {Path.Combine(program.GetMediaFolderForSoundFX(), laptop)} 0.8"
             }, Calls);
-        }
-
-        // The editor's history freezer (writing into the panel's call list, to show what it
-        // encloses), its program folders, and the other small services the view models are handed.
-        private class Host : IHistoryFreezer, IEditAllAnimationsViewModel, IPresetableEffectViewModel, IProgramInfoGate,
-            global::Theming.Colors.IThemeColorPaletteFactory, WPFCommonFiles.ViewModel.IColorPickerStateViewModel
-        {
-            public const string SoundFolder = "/program/media/sounds";
-
-            private readonly List<string> _calls;
-
-            public Host(List<string> calls) => _calls = calls;
-
-            public bool EditAllAnimations => false;
-
-            public System.Windows.Input.ICommand MakeEffectPresetCommand => null;
-
-            public bool IsColorPickerOpen { get; set; }
-
-            public void StartControlEdit(FreezeType freezeType) => _calls.Add($"StartControlEdit {freezeType}");
-
-            public void EndControlEdit(FreezeType freezeType, bool cancel = false) => _calls.Add($"EndControlEdit {freezeType} {cancel}");
-
-            public string GetMediaFolderForSoundFX() => SoundFolder;
-
-            public string GetIdentityCachePath() => null;
-
-            public string GetDeviceFrameFolder() => null;
-
-            public string GetDownloadedDeviceFrameFolder() => null;
-
-            public string GetProductLocalAppDataPath() => null;
-
-            public void UpdateEditAllAnimations(EditAllAnimationsArgs args) { }
-
-            public void GiveFocusBackIfInEditingMode() { }
         }
     }
 }

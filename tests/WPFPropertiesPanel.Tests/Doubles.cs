@@ -3,19 +3,27 @@ namespace WPFPropertiesPanel.Tests
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
+    using System.Windows.Input;
     using Downloads;
+    using InteropDependencies.Analytics;
     using InteropDependencies.Effects;
     using SharedManagedTypes.IOHelpers;
     using SharedManagedTypes.Logging;
+    using Theming.Colors;
     using WPFCommonFiles;
+    using WPFCommonFiles.AttachedProperties;
     using WPFCommonFiles.DownloadAssets;
+    using WPFCommonFiles.EditAllAnimations;
     using WPFCommonFiles.Interfaces;
     using WPFCommonFiles.PlaceholderMedia;
+    using WPFCommonFiles.ProjectEditRate;
     using WPFCommonFiles.Transitions.Data;
     using WPFCommonFiles.ViewModel;
+    using WPFPropertiesPanel.Presets;
+    using WPFPropertiesPanel.ViewModel;
 
     // Test doubles of the interfaces that the editor hands in; each records the calls it gets.
-    // (IPropertiesPanel cannot have one here: its Color parameters need PresentationCore.)
+    // (IPropertiesPanel's double is PanelDouble.)
     public class ProgramInfoGate : IProgramInfoGate
     {
         public string Root;
@@ -28,7 +36,38 @@ namespace WPFPropertiesPanel.Tests
 
         public string GetProductLocalAppDataPath() => Root;
 
-        public string GetMediaFolderForSoundFX() => null;
+        public string GetMediaFolderForSoundFX() => System.IO.Path.Combine(Root, "sounds");
+    }
+
+    // The small services the editor hands the effect view models: the history freezer (writing
+    // into the given call list, to show what an edit encloses), the project's edit rate, the
+    // edit-all-animations switch, and services that the tested paths do not use.
+    public class EditorServices : IHistoryFreezer, IProjectEditRateProvider, IEditAllAnimationsViewModel, IPresetableEffectViewModel,
+        IThemeColorPaletteFactory, IColorPickerStateViewModel, IAnalyticsGate, ITimelineLengthViewModel
+    {
+        private readonly List<string> _calls;
+
+        public EditorServices(List<string> calls = null) => _calls = calls ?? new List<string>();
+
+        public double EditRate { get; set; } = 30;
+
+        public bool EditAllAnimations { get; set; }
+
+        public ICommand MakeEffectPresetCommand => null;
+
+        public bool IsColorPickerOpen { get; set; }
+
+        public long TimelineLength { get; set; }
+
+        public int TimelineLengthMinutes => 0;
+
+        public void StartControlEdit(FreezeType freezeType) => _calls.Add($"StartControlEdit {freezeType}");
+
+        public void EndControlEdit(FreezeType freezeType, bool cancel = false) => _calls.Add($"EndControlEdit {freezeType} {cancel}");
+
+        public void UpdateEditAllAnimations(EditAllAnimationsArgs args) { }
+
+        public void GiveFocusBackIfInEditingMode() { }
     }
 
     public class DownloadMediator : IAssetStoreDownloadMediator

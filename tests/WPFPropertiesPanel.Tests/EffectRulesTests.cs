@@ -5,9 +5,6 @@ namespace WPFPropertiesPanel.Tests
     using System.Globalization;
     using System.IO;
     using System.Linq;
-    using System.Reflection;
-    using System.Runtime.Remoting.Messaging;
-    using System.Runtime.Remoting.Proxies;
     using System.Threading;
     using InteropDependencies.Annotations;
     using InteropDependencies.Effects;
@@ -17,9 +14,7 @@ namespace WPFPropertiesPanel.Tests
     using Prism.Events;
     using SystemInterface.IO;
     using Theming.Colors;
-    using WPFCommonFiles;
     using WPFCommonFiles.Analytics;
-    using WPFCommonFiles.EditAllAnimations;
     using WPFCommonFiles.Fonts;
     using WPFCommonFiles.Interfaces;
     using WPFCommonFiles.QuickProperties;
@@ -40,7 +35,7 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void RevertsReachTheHostWithTheRevertSetterOfTheEditAllAnimationsMode()
         {
-            var reverter = new PropertyReverter(_host.Panel, new GetPropertySetterProvider(new EditAll { EditAllAnimations = true }));
+            var reverter = new PropertyReverter(_host.Panel, new GetPropertySetterProvider(new EditorServices { EditAllAnimations = true }));
 
             reverter.RevertEffect(EffectType.ColorTint);
             reverter.RevertEffect(EffectType.DropShadow);
@@ -169,34 +164,9 @@ namespace WPFPropertiesPanel.Tests
 
         private static QuickPropertiesAudioProperty Audio(string label) => new QuickPropertiesAudioProperty { Label = label, Filepath = "/media/music.mp3", Online = true };
 
-        private static T Fake<T>(Func<string, object[], object> answer = null) => (T)new Answering(typeof(T), answer).GetTransparentProxy();
+        private static T Fake<T>(Func<string, object[], object> answer = null) => PanelDouble.Fake<T>(answer);
 
-        // A double of any interface that the editor hands in: queries take the answer given, else
-        // their type's default; other calls do nothing.
-        private class Answering : RealProxy
-        {
-            private readonly Func<string, object[], object> _answer;
 
-            public Answering(Type type, Func<string, object[], object> answer) : base(type)
-            {
-                _answer = answer;
-            }
-
-            public override IMessage Invoke(IMessage message)
-            {
-                var call = (IMethodCallMessage)message;
-                var type = ((MethodInfo)call.MethodBase).ReturnType;
-                var result = _answer?.Invoke(call.MethodName, call.InArgs) ?? (type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null);
-                return new ReturnMessage(result, call.Args, call.ArgCount, call.LogicalCallContext, call);
-            }
-        }
-
-        private class EditAll : IEditAllAnimationsViewModel
-        {
-            public bool EditAllAnimations { get; set; }
-
-            public void UpdateEditAllAnimations(EditAllAnimationsArgs args) { }
-        }
 
         private class Analytics : IProjectAnalyticsEventTracker
         {

@@ -1,29 +1,24 @@
 namespace WPFPropertiesPanel.Tests
 {
     using System.Collections.Generic;
-    using System.Linq;
     using InteropDependencies.PropertiesPanel;
     using WPFCommonFiles;
-    using WPFCommonFiles.AttachedProperties;
     using WPFCommonFiles.DataTypes;
-    using WPFCommonFiles.Interfaces;
-    using WPFCommonFiles.ProjectEditRate;
     using WPFPropertiesPanel.Effects;
-    using WPFPropertiesPanel.ViewModel;
     using WPFPropertiesPanel.ViewModel.VisualEffects;
     using Xunit;
 
     public class HotspotTests
     {
         private readonly PanelDouble _host = new PanelDouble();
-        private readonly Rate _rate = new Rate { EditRate = 30 };
+        private readonly EditorServices _rate = new EditorServices();
         private readonly Marker _intro = new Marker { Name = "Intro" };
         private readonly Marker _outro = new Marker { Name = "Outro" };
         private readonly HotspotViewModel _hotspot;
 
         public HotspotTests()
         {
-            _hotspot = new HotspotViewModel(new SelectionState(), _host.Panel, new Freezer(), new Length(), _rate, new EffectModifier(_host.Panel));
+            _hotspot = new HotspotViewModel(new SelectionState(), _host.Panel, _rate, _rate, _rate, new EffectModifier(_host.Panel));
         }
 
         private string[] Take()
@@ -117,23 +112,6 @@ namespace WPFPropertiesPanel.Tests
 
         private bool[] Jumps() => new[] { _hotspot.HotspotJumpToURL, _hotspot.HotspotGoToMarker, _hotspot.HotspotGoToFrame, _hotspot.HotspotClickToContinue };
 
-        private class Rate : IProjectEditRateProvider
-        {
-            public double EditRate { get; set; }
-        }
 
-        private class Length : ITimelineLengthViewModel
-        {
-            public long TimelineLength { get; set; }
-
-            public int TimelineLengthMinutes => 0;
-        }
-
-        private class Freezer : IHistoryFreezer
-        {
-            public void StartControlEdit(FreezeType freezeType) { }
-
-            public void EndControlEdit(FreezeType freezeType, bool cancel = false) { }
-        }
     }
 }

@@ -10,23 +10,32 @@ namespace WPFPropertiesPanel.Tests
     using WPFCommonFiles;
     using WPFCommonFiles.Interfaces;
 
-    // The editor's IPropertiesPanel as a double: every call is recorded as "Name arg arg", a
-    // query answers from Returns (by method name) or with its type's default, and UpdateUI can be
-    // raised. A proxy stands in for a class because the interface has about a hundred members.
+    // The editor's IPropertiesPanel (or another interface it hands in) as a double: every call is
+    // recorded as "Name arg arg", a query answers through Answer (by method name and arguments),
+    // from Returns (by method name) or with its type's default, and UpdateUI can be raised. A
+    // proxy stands in for a class because the panel's interface has about a hundred members.
     public class PanelDouble : RealProxy
     {
         public readonly List<string> Calls = new List<string>();
 
         public readonly Dictionary<string, object> Returns = new Dictionary<string, object>();
 
+        public Func<string, object[], object> Answer;
+
         private EventHandler<UpdateUIEventArgs> _updateUI;
 
-        public PanelDouble() : base(typeof(IPropertiesPanel))
+        public PanelDouble() : this(typeof(IPropertiesPanel))
         {
-            Panel = (IPropertiesPanel)GetTransparentProxy();
+        }
+
+        private PanelDouble(Type type) : base(type)
+        {
+            Panel = GetTransparentProxy() as IPropertiesPanel;
         }
 
         public IPropertiesPanel Panel { get; }
+
+        public static T Fake<T>(Func<string, object[], object> answer = null) => (T)new PanelDouble(typeof(T)) { Answer = answer }.GetTransparentProxy();
 
         public void RaiseUpdateUI(UpdateUIEventArgs args) => _updateUI?.Invoke(Panel, args);
 
@@ -43,7 +52,8 @@ namespace WPFPropertiesPanel.Tests
             {
                 _updateUI -= (EventHandler<UpdateUIEventArgs>)call.InArgs[0];
             }
-            else if (!Returns.TryGetValue(call.MethodName, out result) && method.ReturnType.IsValueType && method.ReturnType != typeof(void))
+            else if ((result = Answer?.Invoke(call.MethodName, call.InArgs)) == null && !Returns.TryGetValue(call.MethodName, out result) &&
+                method.ReturnType.IsValueType && method.ReturnType != typeof(void))
             {
                 result = Activator.CreateInstance(method.ReturnType);
             }

@@ -7,9 +7,7 @@ namespace WPFPropertiesPanel.Tests
     using InteropDependencies.PropertiesPanel;
     using InteropDependencies.QuickProperties;
     using WPFCommonControls;
-    using WPFCommonFiles;
     using WPFCommonFiles.DataTypes;
-    using WPFCommonFiles.EditAllAnimations;
     using WPFCommonFiles.Helpers;
     using WPFCommonFiles.Wrappers;
     using WPFPropertiesPanel.Helpers;
@@ -23,7 +21,7 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void EditsAndRevertsUseTheSetterOfTheEditAllAnimationsMode()
         {
-            var editAll = new EditAll();
+            var editAll = new EditorServices();
             var provider = new GetPropertySetterProvider(editAll);
             Assert.Equal(PropertySetter.Full, provider.GetPropertySetter(PropertyCategory.UnitProperty));
             Assert.Equal(PropertySetter.Full, provider.GetRevertPropertySetter());
@@ -120,12 +118,6 @@ namespace WPFPropertiesPanel.Tests
 
         private static IEnumerable<string> Ids(IEnumerable<IQuickPropertyEditorQuickProperty> items) => items.Select(i => string.Join(",", i.LinkedObjectIds));
 
-        private class EditAll : IEditAllAnimationsViewModel
-        {
-            public bool EditAllAnimations { get; set; }
-
-            public void UpdateEditAllAnimations(EditAllAnimationsArgs args) { }
-        }
 
         // The editor's quick-property gate and the view-model creator, as doubles: the real
         // creator needs the IPropertiesPanel, which cannot be implemented without WPF.

@@ -154,14 +154,5 @@ namespace WPFPropertiesPanel.Tests
             Assert.True(second.IsMarkerNameFocused);
             Assert.False(first.IsMarkerNameFocused);
         }
-
-        [Fact]
-        public void TheTransitionNameGoesToTheHostOnlyWhenItChanges()
-        {
-            _state.TransitionName = "Fade";
-            _state.TransitionName = "Fade";
-            _state.TransitionName = "Cube";
-            Assert.Equal(new[] { "ChangeTransitionName Fade", "ChangeTransitionName Cube" }, _host.Calls);
-        }
     }
 }

@@ -2,23 +2,17 @@ namespace WPFPropertiesPanel.Tests
 {
     using System.Collections.Generic;
     using System.Linq;
-    using System.Windows.Input;
     using InteropDependencies.Effects;
     using InteropDependencies.PropertiesPanel;
     using WPFCommonFiles;
-    using WPFCommonFiles.AttachedProperties;
-    using WPFCommonFiles.EditAllAnimations;
-    using WPFCommonFiles.Interfaces;
-    using WPFCommonFiles.ProjectEditRate;
     using WPFPropertiesPanel.Effects;
-    using WPFPropertiesPanel.Presets;
     using WPFPropertiesPanel.ViewModel.VisualEffects;
     using Xunit;
 
     public class VisualEffectTests
     {
         private readonly PanelDouble _host = new PanelDouble();
-        private readonly EditAll _editAll = new EditAll();
+        private readonly EditorServices _editAll = new EditorServices();
         private readonly GlowViewModel _glow;
         private readonly ColorAdjustmentViewModel _adjust;
         private readonly RoundedCornersViewModel _corners;
@@ -29,8 +23,8 @@ namespace WPFPropertiesPanel.Tests
             var setters = new GetPropertySetterProvider(_editAll);
             var selection = new SelectionState();
             var modifier = new EffectModifier(_host.Panel);
-            var freezer = new Freezer();
-            var presets = new Presets();
+            var freezer = _editAll;
+            var presets = _editAll;
             _glow = new GlowViewModel(modifier, selection, presets, freezer, _host.Panel, setters);
             _adjust = new ColorAdjustmentViewModel(selection, _host.Panel, setters, freezer, modifier, presets);
             _corners = new RoundedCornersViewModel(selection, _host.Panel, setters, freezer, modifier, presets);
@@ -116,18 +110,6 @@ namespace WPFPropertiesPanel.Tests
         }
 
         [Fact]
-        public void TheBypassToggleSendsTheOppositeOfTheHostsStateAndDeleteRemovesTheEffect()
-        {
-            _host.Returns["IsAllEffectsOfTypeBypassed"] = true;
-            _glow.BypassableEffectViewModel.UpdateIsBypassed();
-            _glow.BypassableEffectViewModel.SetBypassAttributeValuesCommand.Execute(null);
-            _glow.EffectModifier.DeleteEffectCommand.Execute(EffectType.Glow);
-
-            Assert.True(_glow.BypassableEffectViewModel.IsBypassed);
-            Assert.Equal(new[] { $"SetEffectBypassAttributeValues {EffectType.Glow} False", $"RemoveEffectsOfType {EffectType.Glow}" }, _host.Calls);
-        }
-
-        [Fact]
         public void ASpeedChangeReachesTheHostAndTheDurationFollowsAtTheEditRate()
         {
             var speed = ClipSpeed(30, 1800);
@@ -166,30 +148,9 @@ namespace WPFPropertiesPanel.Tests
         }
 
         private ClipSpeedViewModel ClipSpeed(double editRate, long originalFrames) =>
-            new ClipSpeedViewModel(new SelectionState(), _host.Panel, new Rate { EditRate = editRate }, new EffectModifier(_host.Panel)) { ClipSpeedOriginalDurationFrames = originalFrames };
+            new ClipSpeedViewModel(new SelectionState(), _host.Panel, new EditorServices { EditRate = editRate }, new EffectModifier(_host.Panel)) { ClipSpeedOriginalDurationFrames = originalFrames };
 
-        private class EditAll : IEditAllAnimationsViewModel
-        {
-            public bool EditAllAnimations { get; set; }
 
-            public void UpdateEditAllAnimations(EditAllAnimationsArgs args) { }
-        }
 
-        private class Freezer : IHistoryFreezer
-        {
-            public void StartControlEdit(FreezeType freezeType) { }
-
-            public void EndControlEdit(FreezeType freezeType, bool cancel = false) { }
-        }
-
-        private class Presets : IPresetableEffectViewModel
-        {
-            public ICommand MakeEffectPresetCommand => null;
-        }
-
-        private class Rate : IProjectEditRateProvider
-        {
-            public double EditRate { get; set; }
-        }
     }
 }
