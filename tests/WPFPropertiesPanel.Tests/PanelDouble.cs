@@ -7,12 +7,11 @@ namespace WPFPropertiesPanel.Tests
     using System.Reflection;
     using System.Runtime.Remoting.Messaging;
     using System.Runtime.Remoting.Proxies;
-    using WPFCommonFiles;
     using WPFCommonFiles.Interfaces;
 
     // The editor's IPropertiesPanel (or another interface it hands in) as a double: every call is
     // recorded as "Name arg arg", a query answers through Answer (by method name and arguments),
-    // from Returns (by method name) or with its type's default, and UpdateUI can be raised. A
+    // from Returns (by method name) or with its type's default. A
     // proxy stands in for a class because the panel's interface has about a hundred members.
     public class PanelDouble : RealProxy
     {
@@ -21,8 +20,6 @@ namespace WPFPropertiesPanel.Tests
         public readonly Dictionary<string, object> Returns = new Dictionary<string, object>();
 
         public Func<string, object[], object> Answer;
-
-        private EventHandler<UpdateUIEventArgs> _updateUI;
 
         public PanelDouble() : this(typeof(IPropertiesPanel))
         {
@@ -37,23 +34,12 @@ namespace WPFPropertiesPanel.Tests
 
         public static T Fake<T>(Func<string, object[], object> answer = null) => (T)new PanelDouble(typeof(T)) { Answer = answer }.GetTransparentProxy();
 
-        public void RaiseUpdateUI(UpdateUIEventArgs args) => _updateUI?.Invoke(Panel, args);
-
         public override IMessage Invoke(IMessage message)
         {
             var call = (IMethodCallMessage)message;
             var method = (MethodInfo)call.MethodBase;
-            object result = null;
-            if (call.MethodName == "add_UpdateUI")
-            {
-                _updateUI += (EventHandler<UpdateUIEventArgs>)call.InArgs[0];
-            }
-            else if (call.MethodName == "remove_UpdateUI")
-            {
-                _updateUI -= (EventHandler<UpdateUIEventArgs>)call.InArgs[0];
-            }
-            else if ((result = Answer?.Invoke(call.MethodName, call.InArgs)) == null && !Returns.TryGetValue(call.MethodName, out result) &&
-                method.ReturnType.IsValueType && method.ReturnType != typeof(void))
+            var result = Answer?.Invoke(call.MethodName, call.InArgs);
+            if (result == null && !Returns.TryGetValue(call.MethodName, out result) && method.ReturnType.IsValueType && method.ReturnType != typeof(void))
             {
                 result = Activator.CreateInstance(method.ReturnType);
             }
