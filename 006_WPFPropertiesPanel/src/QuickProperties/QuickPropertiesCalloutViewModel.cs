@@ -136,9 +136,9 @@ namespace WPFPropertiesPanel.QuickProperties
       get => _selectedRemixShapeNoText;
       set
       {
-        // Only a real change to a shape reaches the gate. The map lookup uses the new value, so
-        // a shape missing from RemixCalloutShapeToFileMap throws here.
-        if (SetProperty(ref _selectedRemixShapeNoText, value, nameof(SelectedRemixCallout)) && _selectedRemixShapeNoText != null)
+        // Only a real change reaches the gate. The map lookup uses the new value, so assigning
+        // null or a shape missing from RemixCalloutShapeToFileMap throws here.
+        if (SetProperty(ref _selectedRemixShapeNoText, value, nameof(SelectedRemixCallout)))
         {
           _quickPropertiesGate.ChangeQuickPropertiesShape(Index, CalloutConverter.RemixCalloutShapeToFileMap[_selectedRemixShapeNoText.CalloutShape]);
         }

@@ -62,9 +62,9 @@ namespace WPFPropertiesPanel.QuickProperties
 
         protected void RequestThumbnail()
         {
-            // Thumbnails are only requested when the media is available online and has a height,
-            // and in other states no request is made.
-            if (CurrentMediaState == QuickPropertyMediaViewStates.OnlineMedia && _dimensions.Height > 0)
+            // Thumbnails are only requested when the media is available online, and in other
+            // states no request is made.
+            if (CurrentMediaState == QuickPropertyMediaViewStates.OnlineMedia)
             {
                 var thumbSize = GetThumbnailSize(_dimensions);
                 // The request source tag must match the tag checked in ThumbnailLoaded, or the
@@ -76,7 +76,7 @@ namespace WPFPropertiesPanel.QuickProperties
         /// <summary>
         /// Scales the dimensions to the thumbnail height, then truncates both sides to whole
         /// pixels. For example, 1920x1080 gives a scale of about 14.34, which produces a 133x75
-        /// thumbnail. The height must not be zero.
+        /// thumbnail. A zero height makes the scale zero and the division non-finite.
         /// </summary>
         private static Size GetThumbnailSize(Size dimensions)
         {
