@@ -1,36 +1,17 @@
 namespace WPFPropertiesPanel.Tests
 {
-    using System.Collections.Generic;
     using System.Linq;
     using InteropDependencies.Effects;
     using InteropDependencies.PropertiesPanel;
-    using Prism.Events;
-    using WPFPropertiesPanel.Effects;
-    using WPFPropertiesPanel.SelectionLogic;
-    using WPFPropertiesPanel.ViewModel.Annotations;
     using WPFPropertiesPanel.ViewModel.AudioEffects;
     using Xunit;
 
-    public class AudioEffectTests
+    public class AudioEffectTests : EffectViewModelTests
     {
-        private readonly PanelDouble _panel = new PanelDouble();
-        private readonly EditorServices _host;
-        private readonly GetPropertySetterProvider _setters;
-        private readonly TimelineSelectionState _selection;
-
-        public AudioEffectTests()
-        {
-            _host = new EditorServices(_panel.Calls);
-            _setters = new GetPropertySetterProvider(_host);
-            _selection = new TimelineSelectionState(new CalloutSelectionStateViewModel(), _panel.Panel, new EventAggregator());
-        }
-
-        private List<string> Calls => _panel.Calls;
-
         [Fact]
         public void ChoosingACompressionPresetWritesItsThreeValuesAsOneEdit()
         {
-            var compression = new AudioCompressionViewModel(_panel.Panel, _setters, new EffectModifier(_panel.Panel), _selection, _host, _host, _host, _host);
+            var compression = new AudioCompressionViewModel(_panel.Panel, _setters, _modifier, _selection, _host, _host, _host, _host);
             compression.VariationPreset = VariationPresets.High;
             Assert.Equal(new[]
             {
@@ -45,7 +26,7 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void AHostRefreshSelectsThePresetItsValuesMatchWithoutWritingThemBack()
         {
-            var compression = new AudioCompressionViewModel(_panel.Panel, _setters, new EffectModifier(_panel.Panel), _selection, _host, _host, _host, _host);
+            var compression = new AudioCompressionViewModel(_panel.Panel, _setters, _modifier, _selection, _host, _host, _host, _host);
             compression.Clear();
 
             // The panel's refresh sets the three values, then asks the view model for the preset.
@@ -67,7 +48,7 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void EmphasisAmountReachesTheHostAsAFractionAndRampsInTheirOwnTypes()
         {
-            var emphasize = new AudioEmphasizeViewModel(_selection, _panel.Panel, _setters, new EffectModifier(_panel.Panel), _host);
+            var emphasize = new AudioEmphasizeViewModel(_selection, _panel.Panel, _setters, _modifier, _host);
             emphasize.EmphasizeAmount = 50;
             emphasize.RampInTime = 1.5;
             emphasize.RampValue = emphasize.RampPositions.Single(p => p.Position == RampPosition.Inside).RampValue;
@@ -82,7 +63,7 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void EmphasisRevertAllRevertsItsFourPropertiesInOneCallAndEachFlagFollowsTheHost()
         {
-            var emphasize = new AudioEmphasizeViewModel(_selection, _panel.Panel, _setters, new EffectModifier(_panel.Panel), _host);
+            var emphasize = new AudioEmphasizeViewModel(_selection, _panel.Panel, _setters, _modifier, _host);
             emphasize.RevertEmphasizeCommand.Execute(null);
             emphasize.RevertEmphasizeRampOutCommand.Execute(null);
             Assert.Equal(new[]
@@ -104,7 +85,7 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void NoiseSettingsAndProfilesReachTheHostAndAnAnalyzedProfileRevertsToAnAutomaticOne()
         {
-            var noise = new NoiseRemovalViewModel(_panel.Panel, _setters, new EffectModifier(_panel.Panel), _selection, _host, _host, _host, _host);
+            var noise = new NoiseRemovalViewModel(_panel.Panel, _setters, _modifier, _selection, _host, _host, _host, _host);
             noise.Sensitivity = 0.3;
             noise.Amount = 12;
             noise.UpdateNoiseTrainingType("analyzed");

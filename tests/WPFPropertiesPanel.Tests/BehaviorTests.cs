@@ -6,21 +6,16 @@ namespace WPFPropertiesPanel.Tests
     using System.Linq;
     using InteropDependencies;
     using InteropDependencies.Effects;
-    using Prism.Events;
     using WPFCommonFiles;
-    using WPFPropertiesPanel.Effects;
-    using WPFPropertiesPanel.SelectionLogic;
-    using WPFPropertiesPanel.ViewModel.Annotations;
     using WPFPropertiesPanel.ViewModel.Behaviors;
     using Xunit;
 
-    public class BehaviorTests
+    public class BehaviorTests : EffectViewModelTests
     {
         // Behaviour types as the engine reports them; the panel's EffectType names none.
         private const EffectType Fade = (EffectType)101;
         private const EffectType Pulse = (EffectType)102;
 
-        private readonly PanelDouble _panel = new PanelDouble();
         private readonly Dictionary<long, EffectType> _types = new Dictionary<long, EffectType> { [1] = Fade, [2] = Pulse, [3] = Fade };
         private readonly BehaviorsViewModel _behaviors;
 
@@ -28,13 +23,8 @@ namespace WPFPropertiesPanel.Tests
         {
             // The editor's panel answers each behaviour id's type.
             _panel.Answer = (name, args) => name == "EffectTypeFromId" ? (object)_types[((ObjectId)args[0]).Value] : null;
-            var host = new EditorServices(_panel.Calls);
-            var setters = new GetPropertySetterProvider(host);
-            var selection = new TimelineSelectionState(new CalloutSelectionStateViewModel(), _panel.Panel, new EventAggregator());
-            _behaviors = new BehaviorsViewModel(_panel.Panel, new EffectModifier(_panel.Panel), host, host, host, setters, selection, host);
+            _behaviors = new BehaviorsViewModel(_panel.Panel, _modifier, _host, _host, _host, _setters, _selection, _host);
         }
-
-        private List<string> Calls => _panel.Calls;
 
         private IEnumerable<string> Sections => _behaviors.BehaviorSections.Select(s => string.Join(",", s.BehaviorIdList));
 

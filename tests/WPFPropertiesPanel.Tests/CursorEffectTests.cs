@@ -1,36 +1,15 @@
 namespace WPFPropertiesPanel.Tests
 {
-    using System.Collections.Generic;
     using System.IO;
     using System.Linq;
     using InteropDependencies.Effects;
     using InteropDependencies.PropertiesPanel;
-    using Prism.Events;
     using WPFCommonFiles;
-    using WPFPropertiesPanel.Effects;
-    using WPFPropertiesPanel.SelectionLogic;
-    using WPFPropertiesPanel.ViewModel.Annotations;
     using WPFPropertiesPanel.ViewModel.CursorEffects;
     using Xunit;
 
-    public class CursorEffectTests
+    public class CursorEffectTests : EffectViewModelTests
     {
-        private readonly PanelDouble _panel = new PanelDouble();
-        private readonly EditorServices _host;
-        private readonly GetPropertySetterProvider _setters;
-        private readonly TimelineSelectionState _selection;
-        private readonly EffectModifier _modifier;
-
-        public CursorEffectTests()
-        {
-            _host = new EditorServices(_panel.Calls);
-            _setters = new GetPropertySetterProvider(_host);
-            _selection = new TimelineSelectionState(new CalloutSelectionStateViewModel(), _panel.Panel, new EventAggregator());
-            _modifier = new EffectModifier(_panel.Panel);
-        }
-
-        private List<string> Calls => _panel.Calls;
-
         [Fact]
         public void MagnifierSoftnessGoesAsAFractionAndTheHostsEaseShowsUntilItIsRevertedToZero()
         {

@@ -11,14 +11,14 @@ namespace WPFPropertiesPanel.Tests
     public class HotspotTests
     {
         private readonly PanelDouble _host = new PanelDouble();
-        private readonly EditorServices _rate = new EditorServices();
+        private readonly EditorServices _services = new EditorServices();
         private readonly Marker _intro = new Marker { Name = "Intro" };
         private readonly Marker _outro = new Marker { Name = "Outro" };
         private readonly HotspotViewModel _hotspot;
 
         public HotspotTests()
         {
-            _hotspot = new HotspotViewModel(new SelectionState(), _host.Panel, _rate, _rate, _rate, new EffectModifier(_host.Panel));
+            _hotspot = new HotspotViewModel(new SelectionState(), _host.Panel, _services, _services, _services, new EffectModifier(_host.Panel));
         }
 
         private string[] Take()
@@ -57,7 +57,7 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void ATimePartSendsTheWholeTimeAndPartsOutOfRangeAreDropped()
         {
-            _rate.EditRate = 29.97;
+            _services.EditRate = 29.97;
             _hotspot.HotspotGotoFrameMinute = 2;
             _hotspot.HotspotGotoFrameSecond = 60;
             _hotspot.HotspotGotoFrameSecond = 59;

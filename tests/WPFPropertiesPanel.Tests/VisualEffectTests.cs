@@ -12,7 +12,7 @@ namespace WPFPropertiesPanel.Tests
     public class VisualEffectTests
     {
         private readonly PanelDouble _host = new PanelDouble();
-        private readonly EditorServices _editAll = new EditorServices();
+        private readonly EditorServices _services = new EditorServices();
         private readonly GlowViewModel _glow;
         private readonly ColorAdjustmentViewModel _adjust;
         private readonly RoundedCornersViewModel _corners;
@@ -20,15 +20,13 @@ namespace WPFPropertiesPanel.Tests
 
         public VisualEffectTests()
         {
-            var setters = new GetPropertySetterProvider(_editAll);
+            var setters = new GetPropertySetterProvider(_services);
             var selection = new SelectionState();
             var modifier = new EffectModifier(_host.Panel);
-            var freezer = _editAll;
-            var presets = _editAll;
-            _glow = new GlowViewModel(modifier, selection, presets, freezer, _host.Panel, setters);
-            _adjust = new ColorAdjustmentViewModel(selection, _host.Panel, setters, freezer, modifier, presets);
-            _corners = new RoundedCornersViewModel(selection, _host.Panel, setters, freezer, modifier, presets);
-            _matte = new MediaMatteViewModel(modifier, selection, presets, freezer, _host.Panel, setters);
+            _glow = new GlowViewModel(modifier, selection, _services, _services, _host.Panel, setters);
+            _adjust = new ColorAdjustmentViewModel(selection, _host.Panel, setters, _services, modifier, _services);
+            _corners = new RoundedCornersViewModel(selection, _host.Panel, setters, _services, modifier, _services);
+            _matte = new MediaMatteViewModel(modifier, selection, _services, _services, _host.Panel, setters);
         }
 
         private static string Names(params PropertyType[] properties) => string.Join(",", properties);
@@ -42,7 +40,7 @@ namespace WPFPropertiesPanel.Tests
             _corners.CornerRoundingTopLeft = true;
             _corners.CornerRoundingTopLeft = false;
             _matte.Mode = 3;
-            _editAll.EditAllAnimations = true;
+            _services.EditAllAnimations = true;
             _adjust.ColorAdjustmentBrightness = -30;
             _glow.GlowEaseIn = 1.5;
 
@@ -61,7 +59,7 @@ namespace WPFPropertiesPanel.Tests
         [Fact]
         public void RevertsResetEveryPropertyOfTheEffectWithTheRevertSetter()
         {
-            _editAll.EditAllAnimations = true;
+            _services.EditAllAnimations = true;
             _glow.RevertGlowCommand.Execute(null);
             _glow.RevertRadiusCommand.Execute(null);
             _glow.RevertGlowEaseInCommand.Execute(null);
