@@ -11,8 +11,8 @@ namespace WPFPropertiesPanel.Tests
 
     // The editor's IPropertiesPanel (or another interface it hands in) as a double: every call is
     // recorded as "Name arg arg", a query answers through Answer (by method name and arguments),
-    // from Returns (by method name) or with its type's default. A
-    // proxy stands in for a class because the panel's interface has about a hundred members.
+    // from Returns (by method name) or with its type's default. A proxy stands in for a class
+    // because the panel's interface has about a hundred members.
     public class PanelDouble : RealProxy
     {
         public readonly List<string> Calls = new List<string>();
