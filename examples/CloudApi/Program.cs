@@ -78,18 +78,31 @@ namespace CloudApi
 
                 // File metadata needs a stored file: upload a few bytes in one range first.
                 var storage = new StorageClient(http, tokens, server) { MultiplexingHint = new ClientGroupMultiplexingHint("example") };
-                var upload = await storage.CreateUploadAsync(new NewUploadDetails("example.txt"));
-                var bytes = System.Text.Encoding.UTF8.GetBytes("example");
-                var put = new HttpRequestMessage(HttpMethod.Put, upload.FileUri) { Content = new ByteArrayContent(bytes) };
-                put.Content.Headers.ContentRange = new ContentRangeHeaderValue(0, bytes.Length - 1, bytes.Length);
-                put.Headers.Authorization = new AuthenticationHeaderValue("Bearer", (await tokens.GetAccessTokenAsync()).AccessToken);
-                (await http.SendAsync(put)).EnsureSuccessStatusCode();
-                await storage.CompleteUploadAsync(upload.FileId);
+                async Task<string> UploadAsync(string fileName, string text)
+                {
+                    var upload = await storage.CreateUploadAsync(new NewUploadDetails(fileName));
+                    var bytes = System.Text.Encoding.UTF8.GetBytes(text);
+                    var put = new HttpRequestMessage(HttpMethod.Put, upload.FileUri) { Content = new ByteArrayContent(bytes) };
+                    put.Content.Headers.ContentRange = new ContentRangeHeaderValue(0, bytes.Length - 1, bytes.Length);
+                    put.Headers.Authorization = new AuthenticationHeaderValue("Bearer", (await tokens.GetAccessTokenAsync()).AccessToken);
+                    (await http.SendAsync(put)).EnsureSuccessStatusCode();
+                    await storage.CompleteUploadAsync(upload.FileId);
+                    return upload.FileId;
+                }
+                var fileId = await UploadAsync("example.txt", "example");
 
                 var metadataApi = new FileMetadataApi(tokens, new Uri(server), http);
-                await metadataApi.SetAsync(upload.FileId, new MetadataEntry { Name = "title", Value = "Example" });
-                var metadata = await metadataApi.GetAsync(upload.FileId);
+                await metadataApi.SetAsync(fileId, new MetadataEntry { Name = "title", Value = "Example" });
+                var metadata = await metadataApi.GetAsync(fileId);
                 Console.WriteLine($"file {metadata.Id}: ready={metadata.IsReady}, " + string.Join(", ", metadata.Metadata.Select(m => m.Name + "=" + m.Value)));
+
+                // The file's metadata can also be taken from an XMP file stored beside it.
+                var xmpId = await UploadAsync("example.xmp", "<x:xmpmeta xmlns:x=\"adobe:ns:meta/\"><rdf:RDF xmlns:rdf=\"http://www.w3.org/1999/02/22-rdf-syntax-ns#\">"
+                    + "<rdf:Description rdf:about=\"\" xmlns:dc=\"http://purl.org/dc/elements/1.1/\" xmlns:xmp=\"http://ns.adobe.com/xap/1.0/\" xmp:CreatorTool=\"Example\">"
+                    + "<dc:title><rdf:Alt><rdf:li xml:lang=\"x-default\">Example from XMP</rdf:li></rdf:Alt></dc:title></rdf:Description></rdf:RDF></x:xmpmeta>");
+                await metadataApi.UpdateFromXmpAsync(fileId, xmpId);
+                metadata = await metadataApi.GetAsync(fileId);
+                Console.WriteLine($"file {metadata.Id} from XMP {xmpId}: " + string.Join(", ", metadata.Metadata.Select(m => m.Name + "=" + m.Value)));
 
                 var rest = RestClientFactory.Create(server);
                 var response = await rest.AuthenticateAndExecuteTaskAsync(new RestRequest("api/v1/user/profile"), tokens);

@@ -1,11 +1,13 @@
 // Stand-in for the storage and file metadata servers: uploads in byte ranges, the stored bytes,
-// and each file's metadata (api/v5).
+// and each file's metadata (api/v5), set directly or read from a stored XMP file.
 namespace CloudServer
 {
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Net.Http.Headers;
+    using System.Xml;
+    using System.Xml.Linq;
     using Newtonsoft.Json.Linq;
 
     public partial class LoopbackCloudServer
@@ -46,6 +48,7 @@ namespace CloudServer
             Route("POST", "api/v5/batchQuery", BatchQuery);
             Route("GET", "api/v5/(?<id>[^/]+)", c => WithFile(c, f => Json(200, Metadata(f))));
             Route("PUT", "api/v5/(?<id>[^/]+)/metadata", Authorized(c => WithFile(c, f => SetMetadata(c, f))));
+            Route("PUT", "api/v5/(?<id>[^/]+)/xmp", Authorized(c => WithFile(c, f => SetMetadataFromXmp(c, f))));
         }
 
         private Reply NewUpload(Call call)
@@ -148,6 +151,50 @@ namespace CloudServer
                 file.Metadata[Str(entry, "Name")] = Str(entry, "Value");
             }
             return new Reply(200);
+        }
+
+        /// <summary>
+        /// Sets the file's metadata from the stored XMP file named by XmpFileId: each property of
+        /// its rdf:Description, written as an attribute or as an element, gives a name and its text
+        /// a value. Answers the file's metadata as a batch list.
+        /// </summary>
+        private Reply SetMetadataFromXmp(Call call, StoredFile file)
+        {
+            if (file.OwnerId != call.UserId)
+            {
+                return Message(403, "only the owner may change a file's metadata");
+            }
+            var xmpId = Str(call.JsonObject(), "XmpFileId");
+            if (string.IsNullOrEmpty(xmpId))
+            {
+                return Message(422, "XmpFileId is required");
+            }
+            if (!_files.TryGetValue(xmpId, out var xmp) || !xmp.IsReady)
+            {
+                return Message(404, "unknown XMP file");
+            }
+            XDocument document;
+            try
+            {
+                document = XDocument.Load(new System.IO.MemoryStream(xmp.Content));
+            }
+            catch (XmlException exception)
+            {
+                return Message(422, "the XMP file is no XML: " + exception.Message);
+            }
+            XNamespace rdf = "http://www.w3.org/1999/02/22-rdf-syntax-ns#";
+            foreach (var description in document.Descendants(rdf + "Description"))
+            {
+                foreach (var attribute in description.Attributes().Where(a => !a.IsNamespaceDeclaration && a.Name.Namespace != rdf))
+                {
+                    file.Metadata[attribute.Name.LocalName] = attribute.Value;
+                }
+                foreach (var element in description.Elements())
+                {
+                    file.Metadata[element.Name.LocalName] = element.Value;
+                }
+            }
+            return Json(200, new JArray(new JObject { ["Result"] = Metadata(file), ["StatusCode"] = "Ok" }));
         }
 
         private Reply WithFile(Call call, Func<StoredFile, Reply> handler)

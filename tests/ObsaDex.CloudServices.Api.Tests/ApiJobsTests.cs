@@ -128,6 +128,18 @@ namespace ObsaDex.CloudServices.Api.Tests
             Assert.Equal("A", metadata.Metadata.Single(m => m.Name == "title").Value);
             var batch = await metadataApi.GetAsync(new[] { upload.FileId, "unknown" });
             Assert.Equal(upload.FileId, Assert.Single(batch).Id);
+
+            var xmp = await storage.CreateUploadAsync(new NewUploadDetails("a.xmp"));
+            var xmpBytes = System.Text.Encoding.UTF8.GetBytes("<x:xmpmeta xmlns:x=\"adobe:ns:meta/\"><rdf:RDF xmlns:rdf=\"http://www.w3.org/1999/02/22-rdf-syntax-ns#\">"
+                + "<rdf:Description rdf:about=\"\" xmlns:dc=\"http://purl.org/dc/elements/1.1/\" xmlns:xmp=\"http://ns.adobe.com/xap/1.0/\" xmp:CreatorTool=\"Editor\">"
+                + "<dc:title><rdf:Alt><rdf:li xml:lang=\"x-default\">B</rdf:li></rdf:Alt></dc:title></rdf:Description></rdf:RDF></x:xmpmeta>");
+            await PutAsync(xmp.FileUri, token, xmpBytes, 0, xmpBytes.Length - 1, xmpBytes.Length);
+            await storage.CompleteUploadAsync(xmp.FileId);
+            await Assert.ThrowsAsync<IdNotFoundException>(() => metadataApi.UpdateFromXmpAsync(upload.FileId, "unknown"));
+            await metadataApi.UpdateFromXmpAsync(upload.FileId, xmp.FileId);
+            var fromXmp = (await metadataApi.GetAsync(upload.FileId)).Metadata;
+            Assert.Equal("B", fromXmp.Single(m => m.Name == "title").Value);
+            Assert.Equal("Editor", fromXmp.Single(m => m.Name == "CreatorTool").Value);
         }
 
         private async Task PutAsync(string uri, string token, byte[] bytes, long from, long to, long total)
