@@ -4,24 +4,24 @@ namespace CloudServer
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Text;
     using Newtonsoft.Json.Linq;
 
     public partial class LoopbackCloudServer
     {
         private readonly Dictionary<string, JObject> _reviews = new Dictionary<string, JObject>();
-        private readonly List<string> _reviewRequests = new List<string>();
 
         /// <summary>
-        /// The bodies of all review requests received, in order.
+        /// Copies of the reviews held.
         /// </summary>
-        public IList<string> ReviewRequests
+        public IList<JObject> Reviews
         {
             get
             {
                 lock (_lock)
                 {
-                    return _reviewRequests.ToArray();
+                    return _reviews.Values.Select(r => (JObject)r.DeepClone()).ToArray();
                 }
             }
         }
@@ -38,7 +38,6 @@ namespace CloudServer
         /// </summary>
         private Reply CreateReview(Call call)
         {
-            _reviewRequests.Add(Encoding.UTF8.GetString(call.Body()));
             var review = call.JsonObject();
             var mediaSource = Str(review, "MediaSource");
             if (mediaSource == null)

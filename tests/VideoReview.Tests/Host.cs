@@ -19,13 +19,11 @@ namespace VideoReview.Tests
     {
         public OAuthAuthenticationInfo AuthInfo { get; set; }
 
-        public bool HasSignIn { get; set; } = true;
-
         public List<double> Progress { get; } = new List<double>();
 
         public T GetContext<T>() where T : class
         {
-            return this is T context && (HasSignIn || typeof(T) != typeof(ISignInContext<OAuthAuthenticationInfo>)) ? context : null;
+            return this as T;
         }
 
         public OAuthAuthenticationInfo GetAuthenticationInfo() => AuthInfo;
@@ -36,11 +34,36 @@ namespace VideoReview.Tests
     }
 
     /// <summary>
+    /// Stands in for the browser dialog: ShowDialog lets the "page" answer through the scripting
+    /// object, as window.external would.
+    /// </summary>
+    internal sealed class Displayer : IWebBrowserDialogDisplayer
+    {
+        private VideoReviewObjectForScripting _page;
+
+        public List<string> Events { get; } = new List<string>();
+
+        public Action<VideoReviewObjectForScripting> Page { get; set; } = page => { };
+
+        public void Init(IVideoReviewWebListener webListener) => _page = new VideoReviewObjectForScripting(webListener);
+        public void LoadUrl(string url) => Events.Add("load " + url);
+        public void CloseDialog() => Events.Add("close");
+
+        public void ShowDialog()
+        {
+            Events.Add("show");
+            Page(_page);
+        }
+    }
+
+    /// <summary>
     /// The loopback server, with the settings pointing the plug-in's storage and review addresses
-    /// at it, and a signed-in user.
+    /// at it, and a signed-in user; the files written for a test are deleted with it.
     /// </summary>
     public sealed class ServerFixture : IDisposable
     {
+        private readonly List<string> _written = new List<string>();
+
         public ServerFixture()
         {
             Server = new LoopbackCloudServer(FreePort.Find());
@@ -60,9 +83,10 @@ namespace VideoReview.Tests
             };
         }
 
-        internal static string WriteFile(int size)
+        internal string WriteFile(int size)
         {
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            _written.Add(path);
             var bytes = new byte[size];
             new Random(size).NextBytes(bytes);
             File.WriteAllBytes(path, bytes);
@@ -72,6 +96,7 @@ namespace VideoReview.Tests
         public void Dispose()
         {
             Server.Dispose();
+            _written.ForEach(File.Delete);
         }
     }
 

@@ -5,31 +5,10 @@ namespace VideoReview.Tests
     using ObsaDex.ExtensibilityFramework.Plugins;
     using Xunit;
 
+    // This class and VideoReviewTests set VIDEOREVIEW_REVIEW_URL, so they run one after the other.
+    [Collection("VIDEOREVIEW_REVIEW_URL")]
     public class PreparerTests
     {
-        /// <summary>
-        /// Stands in for the browser dialog: ShowDialog lets the "page" answer through the
-        /// scripting object, as window.external would.
-        /// </summary>
-        private sealed class Displayer : IWebBrowserDialogDisplayer
-        {
-            private VideoReviewObjectForScripting _page;
-
-            public List<string> Events { get; } = new List<string>();
-
-            public Action<VideoReviewObjectForScripting> Page { get; set; } = page => { };
-
-            public void Init(IVideoReviewWebListener webListener) => _page = new VideoReviewObjectForScripting(webListener);
-            public void LoadUrl(string url) => Events.Add("load " + url);
-            public void CloseDialog() => Events.Add("close");
-
-            public void ShowDialog()
-            {
-                Events.Add("show");
-                Page(_page);
-            }
-        }
-
         private static (VideoReviewPreparer Preparer, List<string> Events) Preparer(Action<VideoReviewObjectForScripting> page, string accessToken)
         {
             Environment.SetEnvironmentVariable("VIDEOREVIEW_REVIEW_URL", null);

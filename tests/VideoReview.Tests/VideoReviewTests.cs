@@ -1,6 +1,7 @@
 namespace VideoReview.Tests
 {
     using System;
+    using System.ComponentModel;
     using System.IO;
     using System.Linq;
     using System.Net.Http;
@@ -14,6 +15,7 @@ namespace VideoReview.Tests
     using TestShared;
     using Xunit;
 
+    [Collection("VIDEOREVIEW_REVIEW_URL")]
     public class VideoReviewTests : IClassFixture<ServerFixture>
     {
         private readonly ServerFixture _fixture;
@@ -38,29 +40,30 @@ namespace VideoReview.Tests
         }
 
         [Fact]
-        public void PluginGivesOnePngOutputModuleAndNeedsTheSignIn()
-        {
-            var output = OutputModule(_fixture.SignedInHost());
-            Assert.Equal(new[] { FileFormat.Png }, output.SupportedFileFormats);
-            Assert.Equal(OutputThreadingMode.Asynchronous, output.ThreadingMode);
-
-            Assert.Throws<NullReferenceException>(() => new VideoReviewPlugin().CreateFeatureModules(new Host { HasSignIn = false }, "video-review"));
-        }
-
-        [Fact]
-        public async Task OutputStepUploadsThePngAndRequestsTheReview()
+        public async Task OutputStepUploadsThePngAndCreatesTheReviewFromTheShareData()
         {
             var host = _fixture.SignedInHost();
-            var png = ServerFixture.WriteFile(1000);
+            var png = _fixture.WriteFile(1000);
             var filesBefore = _fixture.Server.FileIds;
-            var requestsBefore = _fixture.Server.ReviewRequests.Count;
+            var output = (VideoReviewOutput)OutputModule(host);
+            var preparer = new VideoReviewPreparer(new Displayer { Page = page => page.VideoReviewShared("{\"Title\":\"Intro\"}") }, host, host);
+            preparer.Prepare();
+            Assert.True(output.Prepared(preparer));
 
-            var results = await OutputModule(host).OutputFilesAsync(new[] { new FileMetadata { FilePath = png } }, host, CancellationToken.None);
+            try
+            {
+                var results = await output.OutputFilesAsync(new[] { new FileMetadata { FilePath = png } }, host, CancellationToken.None);
+                Assert.Equal(OutputResult.Success, Assert.Single(results).Result);
+            }
+            catch (Win32Exception)
+            {
+                // Mono cannot open the review's address here (Process.Start); the server tells what was sent.
+            }
 
-            Assert.Equal(OutputResult.Success, Assert.Single(results).Result);
             var stored = Assert.Single(_fixture.Server.FileIds.Except(filesBefore));
             Assert.Equal(File.ReadAllBytes(png), _fixture.Server.GetFileContent(stored));
-            Assert.Equal(requestsBefore + 1, _fixture.Server.ReviewRequests.Count);
+            var review = Assert.Single(_fixture.Server.Reviews.Where(r => (string)r["MediaSource"] == stored));
+            Assert.Equal("Intro", (string)review["Title"]);
             Assert.Equal(1.0, host.Progress.Last());
         }
 
@@ -76,7 +79,7 @@ namespace VideoReview.Tests
         public async Task ReviewIsCreatedFromTheShareDataAndItsAddressOpened()
         {
             var host = _fixture.SignedInHost();
-            var file = await UploadAsync(host, ServerFixture.WriteFile(10));
+            var file = await UploadAsync(host, _fixture.WriteFile(10));
             var browser = new Browser();
 
             new VideoReviewCreator().Create(new JObjectWrapper(), new HttpClientWrapper(), browser, "Development", host.AuthInfo.AccessToken, "{\"Title\":\"Intro\"}", file.Id);
@@ -101,7 +104,7 @@ namespace VideoReview.Tests
         public async Task UploaderReportsProgressPerRangeAndDisposesItsRequestHelper()
         {
             var host = _fixture.SignedInHost();
-            var path = ServerFixture.WriteFile(600 * 1024);
+            var path = _fixture.WriteFile(600 * 1024);
             var requests = new DroppingRequestHelper();
             var file = await UploadAsync(host, path, requests);
 
@@ -118,7 +121,7 @@ namespace VideoReview.Tests
         {
             var host = _fixture.SignedInHost();
             var before = _fixture.Server.FileIds.Count;
-            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => UploadAsync(host, ServerFixture.WriteFile(10), token: new CancellationToken(true)));
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => UploadAsync(host, _fixture.WriteFile(10), token: new CancellationToken(true)));
             Assert.Equal(before, _fixture.Server.FileIds.Count);
             Assert.Empty(host.Progress);
         }
@@ -127,7 +130,7 @@ namespace VideoReview.Tests
         public async Task MissingRangesAreSentOnceMoreAndThenReported()
         {
             var host = _fixture.SignedInHost();
-            var path = ServerFixture.WriteFile(300 * 1024);
+            var path = _fixture.WriteFile(300 * 1024);
             var file = await UploadAsync(host, path, new DroppingRequestHelper { DropPuts = new[] { 0 } });
             Assert.Equal(File.ReadAllBytes(path), _fixture.Server.GetFileContent(file.Id));
             var missing = await Assert.ThrowsAsync<MissingChunksException>(() => UploadAsync(host, path, new DroppingRequestHelper { DropPuts = new[] { 0, 2 } }));

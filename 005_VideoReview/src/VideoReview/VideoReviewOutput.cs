@@ -69,7 +69,14 @@ namespace VideoReview
                 videoReviewPreparer.Prepare();
             }
 
-            // Share data from the dialog is kept for the review request made after upload.
+            return Prepared(videoReviewPreparer);
+        }
+
+        /// <summary>
+        /// Share data from the dialog is kept for the review request made after upload.
+        /// </summary>
+        internal bool Prepared(VideoReviewPreparer videoReviewPreparer)
+        {
             _videoReviewShareData = videoReviewPreparer.VideoReviewShareData ?? string.Empty;
 
             return videoReviewPreparer.VideoReviewPreparationStatus == VideoReviewPreparationStatus.Successful;
