@@ -11,7 +11,7 @@ namespace VideoReview
         private const string _name = "Northwind Video Review";
         private const string _description = "Upload an image or video to Northwind Video Review";
         private const string _retryTitle = "Upload failed";
-        private const string _retryBody = "The upload to Northwind Video Review keeps failing. Check your internet connection. Do you want to try again?";
+        private const string _retryBody = "The upload to " + _name + " keeps failing. Check your internet connection. Do you want to try again?";
 
         /// <summary>
         /// Exposes a single output module that uploads and creates the review.
