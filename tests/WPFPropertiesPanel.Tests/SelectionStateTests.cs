@@ -8,11 +8,14 @@ namespace WPFPropertiesPanel.Tests
     using InteropDependencies.Effects;
     using Prism.Events;
     using WPFCommonFiles;
+    using WPFCommonFiles.DataTypes;
     using WPFCommonFiles.Effects;
     using WPFCommonFiles.Events;
     using WPFCommonFiles.Helpers;
     using WPFCommonFiles.ViewModel;
+    using WPFPropertiesPanel.Interfaces;
     using WPFPropertiesPanel.SelectionLogic;
+    using WPFPropertiesPanel.ViewModel;
     using WPFPropertiesPanel.ViewModel.Annotations;
     using Xunit;
 
@@ -153,6 +156,59 @@ namespace WPFPropertiesPanel.Tests
             _events.GetEvent<FocusOnMarkerNameEvent>().Publish();
             Assert.True(second.IsMarkerNameFocused);
             Assert.False(first.IsMarkerNameFocused);
+        }
+
+        [Fact]
+        public void ATypedMarkerNameRenamesTheMarkerAndANameCopiedInIsNotSentBack()
+        {
+            var marker = new PropertiesPanelMarkerViewModel(_host.Panel, new ObjectId(1), new ObjectId(9), "Intro", 1);
+
+            // The editor's update reuses the row for another marker, name first, as the panel
+            // view model copies it in.
+            _host.Returns["IsUIUpdating"] = true;
+            marker.MarkerName = "Outro";
+            marker.MarkerId = new ObjectId(2);
+            Assert.Empty(_host.Calls);
+
+            _host.Returns["IsUIUpdating"] = false;
+            marker.MarkerName = "Credits";
+            Assert.Equal(new[] { "SetMarkerName 2 9 Credits" }, _host.Calls);
+        }
+
+        [Fact]
+        public void QuizQuestionAndAnswerEditsReachTheEditorWithTheirIndexesAndValuesCopiedInDoNot()
+        {
+            _host.Returns["GetMaxAnswers"] = 5;
+            _host.Returns["IsUIUpdating"] = true;
+            var question = new QuizQuestion(_host.Panel, PanelDouble.Fake<IQuizInfoProvider>(), 1)
+            {
+                SelectedQuestionType = QuestionType.MultipleChoice, QuestionText = "Sky?", DisplayFeedback = true,
+                CorrectFeedback = "Right", IncorrectFeedback = "Wrong", IsQuestionTrue = true
+            };
+            question.QuestionAnswers.Add(new QuestionAnswers(_host.Panel, question, 0) { AnswerText = "Red", IsCorrect = true });
+            question.QuestionAnswers.Add(new QuestionAnswers(_host.Panel, question, 1) { AnswerText = "Blue" });
+            question.EnsureAddAnswerItem();
+            Assert.Empty(_host.Calls);
+
+            _host.Returns["IsUIUpdating"] = false;
+            question.SelectedQuestionType = QuestionType.TrueFalse;
+            question.QuestionText = "Blue sky?";
+            question.IsQuestionTrue = false;
+            question.DisplayFeedback = false;
+            question.CorrectFeedback = "Yes";
+            question.IncorrectFeedback = "No";
+            question.QuestionAnswers[1].AnswerText = "Azure";
+            question.QuestionAnswers[1].IsCorrect = true;
+
+            // The trailing row's tick waits for its text, which adds the answer.
+            question.QuestionAnswers[2].IsCorrect = true;
+            question.QuestionAnswers[2].AnswerText = "Cyan";
+            Assert.Equal(new[]
+            {
+                "SetQuizQuestionType 1 TrueFalse", "SetQuizQuestionText 1 Blue sky?", "SetQuizQuestionIsTrue 1 False",
+                "SetQuizQuestionDisplayFeedback 1 False", "SetQuizQuestionCorrectFeedback 1 Yes", "SetQuizQuestionIncorrectFeedback 1 No",
+                "SetQuizAnswerText 1 1 Azure", "SetQuizAnswerCorrect 1 1 True", "AddQuizAnswer 1 Cyan True"
+            }, _host.Calls);
         }
     }
 }

@@ -5,7 +5,8 @@ namespace WPFPropertiesPanel.ViewModel
     using WPFCommonViewModel.ViewModel;
 
     /// <summary>
-    /// One answer of a quiz question, or the row at the end of the answers that adds one.
+    /// One answer of a quiz question, or the row at the end of the answers that adds one. The
+    /// user's edits go to the engine through the question (see QuizQuestion.Send).
     /// </summary>
     public class QuestionAnswers : ViewModelBase
     {
@@ -24,9 +25,30 @@ namespace WPFPropertiesPanel.ViewModel
 
         public QuizQuestion Question { get; }
 
-        public string AnswerText { get => _answerText; set => SetProperty(ref _answerText, value); }
+        /// <summary>
+        /// Text typed into the add-answer row adds an answer (with the row's tick); the engine's
+        /// update then shows it as an answer, and a new add-answer row after it.
+        /// </summary>
+        public string AnswerText
+        {
+            get => _answerText;
+            set => Question.Send(SetProperty(ref _answerText, value), p =>
+            {
+                if (_isAddAnswerItem)
+                {
+                    p.AddQuizAnswer(Question.QuestionIndex, value, _isCorrect);
+                }
+                else
+                {
+                    p.SetQuizAnswerText(Question.QuestionIndex, _answerIndex, value);
+                }
+            });
+        }
 
-        public bool IsCorrect { get => _isCorrect; set => SetProperty(ref _isCorrect, value); }
+        /// <summary>
+        /// The add-answer row holds no answer yet, so its tick is sent with its text.
+        /// </summary>
+        public bool IsCorrect { get => _isCorrect; set => Question.Send(SetProperty(ref _isCorrect, value) && !_isAddAnswerItem, p => p.SetQuizAnswerCorrect(Question.QuestionIndex, _answerIndex, value)); }
 
         public bool IsAddAnswerItem { get => _isAddAnswerItem; set => SetProperty(ref _isAddAnswerItem, value); }
 

@@ -11,6 +11,8 @@ namespace WPFPropertiesPanel.ViewModel
     /// <summary>
     /// One question of the selected quiz, as the engine last reported it: its type, text,
     /// feedback for right and wrong answers, and its answers with a trailing row for adding one.
+    /// The user's edits go to the engine with the question's index; values that the engine's
+    /// update copies in are not sent back.
     /// </summary>
     public class QuizQuestion : ViewModelBase
     {
@@ -45,9 +47,9 @@ namespace WPFPropertiesPanel.ViewModel
             _questionIndex = questionIndex;
         }
 
-        public QuestionType SelectedQuestionType { get => _selectedQuestionType; set => SetProperty(ref _selectedQuestionType, value); }
+        public QuestionType SelectedQuestionType { get => _selectedQuestionType; set => Send(SetProperty(ref _selectedQuestionType, value), p => p.SetQuizQuestionType(_questionIndex, value)); }
 
-        public string QuestionText { get => _questionText; set => SetProperty(ref _questionText, value); }
+        public string QuestionText { get => _questionText; set => Send(SetProperty(ref _questionText, value), p => p.SetQuizQuestionText(_questionIndex, value)); }
 
         public int QuestionIndex { get => _questionIndex; set => SetProperty(ref _questionIndex, value); }
 
@@ -63,11 +65,11 @@ namespace WPFPropertiesPanel.ViewModel
         /// </summary>
         public bool ShowCorrectAnswers => _quizInfoProvider.QuizGraded;
 
-        public bool DisplayFeedback { get => _displayFeedback; set => SetProperty(ref _displayFeedback, value); }
+        public bool DisplayFeedback { get => _displayFeedback; set => Send(SetProperty(ref _displayFeedback, value), p => p.SetQuizQuestionDisplayFeedback(_questionIndex, value)); }
 
         public int CorrectFeedbackAction { get => _correctFeedbackAction; set => SetProperty(ref _correctFeedbackAction, value); }
 
-        public string CorrectFeedback { get => _correctFeedback; set => SetProperty(ref _correctFeedback, value); }
+        public string CorrectFeedback { get => _correctFeedback; set => Send(SetProperty(ref _correctFeedback, value), p => p.SetQuizQuestionCorrectFeedback(_questionIndex, value)); }
 
         public string CorrectUrl { get => _correctUrl; set => SetProperty(ref _correctUrl, value); }
 
@@ -79,7 +81,7 @@ namespace WPFPropertiesPanel.ViewModel
 
         public int IncorrectFeedbackAction { get => _incorrectFeedbackAction; set => SetProperty(ref _incorrectFeedbackAction, value); }
 
-        public string IncorrectFeedback { get => _incorrectFeedback; set => SetProperty(ref _incorrectFeedback, value); }
+        public string IncorrectFeedback { get => _incorrectFeedback; set => Send(SetProperty(ref _incorrectFeedback, value), p => p.SetQuizQuestionIncorrectFeedback(_questionIndex, value)); }
 
         public string IncorrectUrl { get => _incorrectUrl; set => SetProperty(ref _incorrectUrl, value); }
 
@@ -92,7 +94,7 @@ namespace WPFPropertiesPanel.ViewModel
         /// <summary>
         /// The right answer of a true/false question.
         /// </summary>
-        public bool IsQuestionTrue { get => _isQuestionTrue; set => SetProperty(ref _isQuestionTrue, value); }
+        public bool IsQuestionTrue { get => _isQuestionTrue; set => Send(SetProperty(ref _isQuestionTrue, value), p => p.SetQuizQuestionIsTrue(_questionIndex, value)); }
 
         public bool PanelIsCollapsed { get => _panelIsCollapsed; set => SetProperty(ref _panelIsCollapsed, value); }
 
@@ -127,6 +129,17 @@ namespace WPFPropertiesPanel.ViewModel
             {
                 QuestionAnswers[i].AnswerIndex = i;
                 QuestionAnswers[i].UpdateAnswer();
+            }
+        }
+
+        /// <summary>
+        /// Sends a changed value to the engine, unless the engine is copying its update in.
+        /// </summary>
+        internal void Send(bool changed, Action<IPropertiesPanel> edit)
+        {
+            if (changed && !_propertiesPanel.IsUIUpdating())
+            {
+                edit(_propertiesPanel);
             }
         }
 

@@ -168,6 +168,26 @@ namespace WPFCommonFiles.Interfaces
 
         void MoveQuestionIndex(int oldIndex, int newIndex);
 
+        void SetQuizQuestionType(int questionIndex, QuestionType questionType);
+
+        void SetQuizQuestionText(int questionIndex, string text);
+
+        void SetQuizQuestionIsTrue(int questionIndex, bool isTrue);
+
+        void SetQuizQuestionDisplayFeedback(int questionIndex, bool displayFeedback);
+
+        void SetQuizQuestionCorrectFeedback(int questionIndex, string feedback);
+
+        void SetQuizQuestionIncorrectFeedback(int questionIndex, string feedback);
+
+        void SetQuizAnswerText(int questionIndex, int answerIndex, string text);
+
+        void SetQuizAnswerCorrect(int questionIndex, int answerIndex, bool isCorrect);
+
+        void AddQuizAnswer(int questionIndex, string text, bool isCorrect);
+
+        void SetMarkerName(ObjectId markerId, ObjectId mediaId, string name);
+
         void LoadThumbnailForMarker(ObjectId markerId, string requestSource, int width, int height);
 
         void LoadMediaThumbnailForMarker(ObjectId markerId, ObjectId mediaId, string requestSource, int width, int height);

@@ -11,6 +11,7 @@ namespace WPFCommonFiles.ViewModel
     /// </summary>
     public class PropertiesPanelMarkerViewModel : ViewModelBase
     {
+        private readonly IPropertiesPanel _propertiesPanel;
         private string _markerName;
         private ObjectId _markerId;
         private ObjectId _mediaId;
@@ -20,13 +21,28 @@ namespace WPFCommonFiles.ViewModel
 
         public PropertiesPanelMarkerViewModel(IPropertiesPanel propertiesPanel, ObjectId markerId, ObjectId mediaId, string markerName, long markerIdentifier)
         {
+            _propertiesPanel = propertiesPanel;
             _markerId = markerId;
             _mediaId = mediaId;
             _markerName = markerName;
             _markerIdentifier = markerIdentifier;
         }
 
-        public string MarkerName { get => _markerName; set => SetProperty(ref _markerName, value); }
+        /// <summary>
+        /// A name typed in the panel renames the marker in the editor; the name that the editor's
+        /// update copies in is only shown.
+        /// </summary>
+        public string MarkerName
+        {
+            get => _markerName;
+            set
+            {
+                if (SetProperty(ref _markerName, value) && !_propertiesPanel.IsUIUpdating())
+                {
+                    _propertiesPanel.SetMarkerName(_markerId, _mediaId, value);
+                }
+            }
+        }
 
         public ObjectId MarkerId { get => _markerId; set => SetProperty(ref _markerId, value); }
 
