@@ -12,7 +12,7 @@ namespace WPFPropertiesPanel.Tests
 
     public class BehaviorTests : EffectViewModelTests
     {
-        // Behaviour types as the engine reports them; the panel's EffectType names none.
+        // Two behaviour types (values outside the enum), so that the sections' grouping by type shows.
         private const EffectType Fade = (EffectType)101;
         private const EffectType Pulse = (EffectType)102;
 

@@ -18,9 +18,6 @@ namespace WPFPropertiesPanel.Tests
 
     public class SelectionStateTests
     {
-        // The declarations name no behaviour type, so a value outside the enum stands for one.
-        private const EffectType Behavior = (EffectType)1000;
-
         private readonly PanelDouble _host = new PanelDouble();
         private readonly EventAggregator _events = new EventAggregator();
         private readonly TimelineSelectionState _state;
@@ -51,7 +48,7 @@ namespace WPFPropertiesPanel.Tests
             var others = new Action<bool>[]
             {
                 v => _state.UpdateEffectSelectionProperties(Effects(v ? Counts((EffectType.Glow, 1)) : null)),
-                v => _state.UpdateBehaviorSelectionProperties(Effects(v ? Counts((Behavior, 1)) : null)),
+                v => _state.UpdateBehaviorSelectionProperties(Effects(v ? Counts((EffectType.Behavior, 1)) : null)),
                 v => _state.TransitionSelected = v, v => _state.MarkerSelected = v,
                 v => _state.UpdateQuizSelectionProperties(new QuizSelectionArgs { NumQuizzesSelected = v ? 1 : 0 })
             };
@@ -95,7 +92,7 @@ namespace WPFPropertiesPanel.Tests
 
             // A selected behaviour takes the panel from the effects.
             _raised.Clear();
-            _state.UpdateBehaviorSelectionProperties(Effects(Counts((Behavior, 1))));
+            _state.UpdateBehaviorSelectionProperties(Effects(Counts((EffectType.Behavior, 1))));
             Assert.True(_state.ShowBehaviorsPanel);
             Assert.False(_state.ShowEffectsPanel);
             Assert.Contains(nameof(_state.ShowEffectsPanel), _raised);
@@ -118,7 +115,8 @@ namespace WPFPropertiesPanel.Tests
             Assert.Equal(4, _state.NumberOfUnsupportedEffectsSelected);
 
             // Behaviour totals take behaviour types only, and leave the effect totals alone.
-            _state.UpdateBehaviorSelectionProperties(Effects(Counts((EffectType.Glow, 1))));
+            _state.UpdateBehaviorSelectionProperties(Effects(Counts((EffectType.Glow, 1), (EffectType.Behavior, 1)), Counts((EffectType.Behavior, 2))));
+            Assert.Equal(3, _state.BehaviorsSelectedTotal[EffectType.Behavior]);
             Assert.DoesNotContain(EffectType.Glow, _state.BehaviorsSelectedTotal.Keys);
             Assert.Equal(0, _state.EffectsSelectedTotal[EffectType.Glow]);
 

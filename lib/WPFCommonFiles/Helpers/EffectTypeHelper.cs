@@ -53,6 +53,7 @@ namespace WPFCommonFiles.Helpers
             { EffectType.NoiseRemoval, (EffectCategory.Audio, "Noise removal") },
             { EffectType.AudioEmphasize, (EffectCategory.Audio, "Emphasize") },
             { EffectType.RemixAnimation, (EffectCategory.Template, "Animation") },
+            { EffectType.Behavior, (EffectCategory.Behavior, "Behavior") },
             { EffectType.Theme, (EffectCategory.Theme, "Theme") }
         };
 

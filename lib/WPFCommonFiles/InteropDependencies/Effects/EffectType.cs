@@ -40,6 +40,7 @@ namespace InteropDependencies.Effects
         AudioEmphasize,
         RemixAnimation,
         Theme,
+        Behavior,
         Invalid = InvalidEffect,
         Shadow = DropShadow,
         COLORIZE = Colorize,
