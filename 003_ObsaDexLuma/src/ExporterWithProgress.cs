@@ -26,7 +26,7 @@ namespace ObsaDex.Luma
 			_progressTimer.Start();
 			// Registered after the timer starts. If the token is already cancelled, this callback
 			// runs at once, inside this call.
-			_cancellationToken.Register(() =>
+			_cancellationRegistration = _cancellationToken.Register(() =>
 			{
 				_progressTimer.Stop();
 				_progressTimer.Elapsed -= OnTick;
@@ -54,6 +54,7 @@ namespace ObsaDex.Luma
 				exportStatus.ErrorMessage = errorMessage;
 				_progressTimer.Stop();
 				_exporter.Cancel();
+				_cancellationRegistration.Dispose();
 				_tcs.SetException(new InvalidOperationException(errorMessage));
 			}
 			else if (exportProgress >= 100)
@@ -63,6 +64,7 @@ namespace ObsaDex.Luma
 				// Blocks this tick until the exporter finishes, so the task never completes before
 				// the export does.
 				_exporter.WaitUntilFinished();
+				_cancellationRegistration.Dispose();
 				_tcs.SetResult(exportStatus);
 			}
 			else
@@ -106,6 +108,7 @@ namespace ObsaDex.Luma
 		private readonly IExporter _exporter;
 		private readonly System.Timers.Timer _progressTimer;
 		private CancellationToken _cancellationToken;
+		private CancellationTokenRegistration _cancellationRegistration;
 		private IProgress<ExportStatus> _progress;
 		private bool _disposed;
 		private readonly int _timerPollingIntervalInMs = 1000;

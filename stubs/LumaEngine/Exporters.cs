@@ -47,6 +47,7 @@ internal static partial class LumaSWIGWrapperPINVOKE {
 
     public void Cancel() {
       cancelled = true;
+      worker?.Join(); // the worker deletes the output file before the cancel returns
     }
 
     public void WaitUntilFinished() {

@@ -27,6 +27,7 @@ namespace ObsaDex.Luma.Tests
 		public async Task Mp4ExportReportsProgressToCompletionAndWritesItsSettings()
 		{
 			string path = Path.Combine(_folder, "out.mp4");
+			using (var cancel = new CancellationTokenSource())
 			using (var settings = new MP4ExporterSettings())
 			{
 				settings.SetOutputWidth(1280);
@@ -34,12 +35,13 @@ namespace ObsaDex.Luma.Tests
 				using (var exporter = new MP4Exporter(_project, path, settings))
 				using (var run = new ExporterWithProgress(exporter))
 				{
-					ExportStatus result = await run.StartAsync(_reports, CancellationToken.None);
+					ExportStatus result = await run.StartAsync(_reports, cancel.Token);
 
 					Assert.Equal(ExportStatusEnum.Complete, result.Status);
 					Assert.Equal(100, result.Progress);
 					Assert.Equal(ExportStatusEnum.Complete, _reports.Last.Status);
 				}
+				cancel.Cancel(); // after the export ended and the exporter was disposed: returns quietly
 			}
 			string[] record = File.ReadAllLines(path);
 			Assert.Contains("kind=MP4", record);
@@ -51,17 +53,19 @@ namespace ObsaDex.Luma.Tests
 		public async Task ExportIntoAMissingFolderEndsInAnError()
 		{
 			string path = Path.Combine(_folder, "missing", "out" + MP3Exporter.Extension());
+			var cancel = new CancellationTokenSource();
 			using (var settings = new MP3ExporterSettings())
 			using (var exporter = new MP3Exporter(_project, path, settings))
 			using (var run = new ExporterWithProgress(exporter))
 			{
-				var error = await Assert.ThrowsAsync<InvalidOperationException>(() => run.StartAsync(_reports, CancellationToken.None));
+				var error = await Assert.ThrowsAsync<InvalidOperationException>(() => run.StartAsync(_reports, cancel.Token));
 
 				Assert.Equal(exporter.CurrentErrorMessage(), error.Message);
 				Assert.False(string.IsNullOrEmpty(error.Message));
 				SpinWait.SpinUntil(() => _reports.Last != null, 1000);
 				Assert.Equal(ExportStatusEnum.Error, _reports.Last.Status);
 			}
+			cancel.Cancel(); // after the failed export: returns quietly
 			Assert.False(File.Exists(path));
 		}
 
@@ -78,7 +82,6 @@ namespace ObsaDex.Luma.Tests
 				cancel.Cancel();
 
 				await Assert.ThrowsAnyAsync<OperationCanceledException>(() => export);
-				exporter.WaitUntilFinished();
 				Assert.True(exporter.CurrentProgressPercentage() < 100);
 			}
 			Assert.False(File.Exists(path));
