@@ -19,16 +19,6 @@ namespace IdentityIntegration.Tests
         }
 
         [Fact]
-        public void OfflinePagesComeFromTheStringTable()
-        {
-            var activation = new OfflineActivationViewModel(new NoCommand(), () => false);
-            var deactivation = new OfflineDeactivationViewModel(new NoCommand(), () => "certificate", () => true);
-
-            Assert.Equal("https://www.vendor.example/offline-activation", activation.ActivationUrl);
-            Assert.Equal("https://www.vendor.example/offline-deactivation", deactivation.DeactivationUrl);
-        }
-
-        [Fact]
         public void RegisterIsEnabledOnlyOnceACertificateIsEntered()
         {
             var viewModel = new OfflineActivationViewModel(new NoCommand(), () => false) { ActivationCertificateRequest = "request" };

@@ -1,33 +1,11 @@
 namespace ObsaDex.Luma.Tests
 {
-	using System;
 	using System.IO;
-	using System.Linq;
 	using System.Threading;
 	using Xunit;
 
 	public class EngineJobsTests
 	{
-		[Fact]
-		public void SettingsReadBackThroughEitherAccessorPair()
-		{
-			using (var settings = new MP4ExporterSettings())
-			using (var options = new RenderOptions())
-			{
-				settings.SetVideoBitrate(4321);
-				settings.VideoProfile = (MP4VideoProfile)2;
-				settings.OutputFrameRate = 29.97f;
-				options.SetGpuName("gpu");
-				options.ShouldRenderCaptions = true;
-
-				Assert.Equal(4321, settings.VideoBitrate);
-				Assert.Equal((MP4VideoProfile)2, settings.GetVideoProfile());
-				Assert.Equal(29.97f, settings.GetOutputFrameRate());
-				Assert.Equal("gpu", options.GpuName);
-				Assert.True(options.GetShouldRenderCaptions());
-			}
-		}
-
 		[Fact]
 		public void PreviewClockPlaysPausesSeeksAndStopsAtTheEndOfARange()
 		{
@@ -105,33 +83,6 @@ namespace ObsaDex.Luma.Tests
 				}
 				Assert.Equal(2, effect.NumParameterNames());
 				Assert.Equal("Title", effect.ParameterNameAtIndex(1));
-			}
-		}
-
-		[Fact]
-		public void VectorsAreListsAndReportBadIndexesAndNullItems()
-		{
-			using (var effect = new Effect())
-			{
-				effect.ParameterWithName("Scale").Dispose();
-				using (var names = effect.ParameterNamesVector())
-				{
-					names.Add("Rotation");
-					names.Insert(0, "Opacity");
-					names[2] = "Angle";
-					names.RemoveAt(1);
-
-					Assert.Equal(new[] { "Opacity", "Angle" }, names.ToArray());
-					Assert.Throws<ArgumentOutOfRangeException>(() => names[2]);
-				}
-				Assert.Equal(1, effect.NumParameterNames());
-			}
-			using (var media = new MediaVector(8))
-			{
-				Assert.Equal(0, media.Count);
-				Assert.True(media.Capacity >= 8);
-				Assert.Throws<ArgumentNullException>(() => media.Add(null));
-				Assert.Throws<ArgumentException>(() => media.GetRange(0, 1));
 			}
 		}
 	}

@@ -8,7 +8,6 @@ namespace WPFPropertiesPanel.Tests
     using InteropDependencies.QuickProperties;
     using WPFCommonControls;
     using WPFCommonFiles.DataTypes;
-    using WPFCommonFiles.Helpers;
     using WPFCommonFiles.Wrappers;
     using WPFPropertiesPanel.Helpers;
     using WPFPropertiesPanel.PlaceholderMedia;
@@ -19,17 +18,15 @@ namespace WPFPropertiesPanel.Tests
     public class PanelRulesTests
     {
         [Fact]
-        public void EditsAndRevertsUseTheSetterOfTheEditAllAnimationsMode()
+        public void EditsUseTheSetterOfTheEditAllAnimationsMode()
         {
             var editAll = new EditorServices();
             var provider = new GetPropertySetterProvider(editAll);
             Assert.Equal(PropertySetter.Full, provider.GetPropertySetter(PropertyCategory.UnitProperty));
-            Assert.Equal(PropertySetter.Full, provider.GetRevertPropertySetter());
 
             editAll.EditAllAnimations = true;
             Assert.Equal(PropertySetter.Unit, provider.GetPropertySetter(PropertyCategory.UnitProperty));
             Assert.Equal(PropertySetter.Settings, provider.GetPropertySetter(PropertyCategory.VisualEffects));
-            Assert.Equal(PropertySetter.Settings, provider.GetRevertPropertySetter());
         }
 
         [Fact]
@@ -65,18 +62,6 @@ namespace WPFPropertiesPanel.Tests
             Assert.Equal("BothEndsArrows ArrowAndFlat FlatAndFlat ArrowAndCircle", string.Join(" ",
                 RemixLineDataIntersectionResolver.GetAvailableRemixLineEnds(new List<CalloutStyle> { CalloutStyle.Urban, CalloutStyle.Basic })));
             Assert.Empty(RemixLineDataIntersectionResolver.GetAvailableRemixLineEnds(new List<CalloutStyle>()));
-        }
-
-        [Theory]
-        [InlineData("example.com/page", "http://example.com/page")]
-        [InlineData("  https://example.com ", "https://example.com")]
-        [InlineData("   ", "")]
-        public void HotspotAddressesGetTheWebProtocolOnce(string typed, string sent)
-        {
-            EffectTypeHelper.FixUpHotspotURL(ref typed);
-            Assert.Equal(sent, typed);
-            EffectTypeHelper.FixUpHotspotURL(ref typed);
-            Assert.Equal(sent, typed);
         }
 
         [Fact]

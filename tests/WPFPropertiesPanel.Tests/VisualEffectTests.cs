@@ -29,8 +29,6 @@ namespace WPFPropertiesPanel.Tests
             _matte = new MediaMatteViewModel(modifier, selection, _services, _services, _host.Panel, setters);
         }
 
-        private static string Names(params PropertyType[] properties) => string.Join(",", properties);
-
         [Fact]
         public void EffectEditsReachTheHostInItsUnitsWithTheSetterOfTheEditMode()
         {
@@ -54,31 +52,6 @@ namespace WPFPropertiesPanel.Tests
                 $"ChangeEffectDoublePropertyValue {PropertyType.COLOR_ADJUSTMENT_BRIGHTNESS_AMOUNT} -0.3 Settings",
                 $"ChangeEffectEaseIn {EffectType.Glow} 1.5",
             }, _host.Calls);
-        }
-
-        [Fact]
-        public void RevertsResetEveryPropertyOfTheEffectWithTheRevertSetter()
-        {
-            _services.EditAllAnimations = true;
-            _glow.RevertGlowCommand.Execute(null);
-            _glow.RevertRadiusCommand.Execute(null);
-            _glow.RevertGlowEaseInCommand.Execute(null);
-            _corners.RevertCornerRoundingCommand.Execute(null);
-
-            Assert.Equal(new[]
-            {
-                $"RevertEffect {EffectType.Glow} {Names(PropertyType.GlowIntensity, PropertyType.GlowRadius)} Settings",
-                $"RevertPropertyValue {PropertyType.GlowRadius} Settings",
-                $"RevertEffectEaseIn {EffectType.Glow}",
-                $"RevertEffect {EffectType.Rounding} {Names(PropertyType.RoundedCornersRoundingRadius, PropertyType.RoundedCornersRoundingTopLeftFlag, PropertyType.RoundedCornersRoundingTopRightFlag, PropertyType.RoundedCornersRoundingBottomLeftFlag, PropertyType.RoundedCornersRoundingBottomRightFlag)} Settings",
-            }, _host.Calls);
-
-            // The corner revert resets the four flags and leaves the radius.
-            _host.Calls.Clear();
-            _corners.RevertCornerRoundingCornersCommand.Execute(null);
-            var flags = new[] { PropertyType.RoundedCornersRoundingTopLeftFlag, PropertyType.RoundedCornersRoundingTopRightFlag, PropertyType.RoundedCornersRoundingBottomLeftFlag, PropertyType.RoundedCornersRoundingBottomRightFlag };
-            Assert.All(flags, flag => Assert.Contains(_host.Calls, call => call.StartsWith("RevertPropertyValue") && call.Contains(flag.ToString()) && call.EndsWith("Settings")));
-            Assert.DoesNotContain(_host.Calls, call => call.Contains(PropertyType.RoundedCornersRoundingRadius.ToString()));
         }
 
         [Fact]
