@@ -1,5 +1,3 @@
-using ObsaDex.Win32;
-
 namespace WPFRecorder.Screen
 {
     /// <summary>
@@ -7,6 +5,5 @@ namespace WPFRecorder.Screen
     /// </summary>
     public class RegionCustomSelectionResult
     {
-        public RECT Region { get; set; }
     }
 }

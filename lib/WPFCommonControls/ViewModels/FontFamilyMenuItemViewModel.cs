@@ -1,12 +1,9 @@
 namespace WPFCommonControls.ViewModels
 {
-    using System;
-    using System.Windows.Input;
-    using WPFCommonViewModel.Command;
     using WPFCommonViewModel.ViewModel;
 
     /// <summary>
-    /// One font family in a font menu: its name, and the command that picks it.
+    /// One font family in a font menu: its name.
     /// </summary>
     public class FontFamilyMenuItemViewModel : ViewModelBase
     {
@@ -16,13 +13,9 @@ namespace WPFCommonControls.ViewModels
         {
         }
 
-        /// <summary>
-        /// Picking the item hands it to the given action.
-        /// </summary>
-        public FontFamilyMenuItemViewModel(string fontFamilyName, Action<FontFamilyMenuItemViewModel> selectAction)
+        public FontFamilyMenuItemViewModel(string fontFamilyName)
         {
             _stringVal = fontFamilyName;
-            SelectCommand = new RelayCommand(() => selectAction?.Invoke(this));
         }
 
         public string StringVal
@@ -30,8 +23,6 @@ namespace WPFCommonControls.ViewModels
             get => _stringVal;
             set => SetProperty(ref _stringVal, value);
         }
-
-        public ICommand SelectCommand { get; }
 
         public override string ToString() => StringVal;
     }

@@ -6,16 +6,13 @@ namespace WPFCommonFiles.QuickProperties
     /// </summary>
     public class QuickPropertyEditorThemeResourcesViewModel
     {
-        public QuickPropertyEditorThemeResourcesViewModel(string label, string resourceTag, string themeResource)
+        public QuickPropertyEditorThemeResourcesViewModel(string label, string themeResource)
         {
             Label = label;
-            ResourceTag = resourceTag;
             ThemeResource = themeResource;
         }
 
         public string Label { get; }
-
-        public string ResourceTag { get; }
 
         public string ThemeResource { get; }
 

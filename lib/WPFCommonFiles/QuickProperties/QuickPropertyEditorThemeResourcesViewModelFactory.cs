@@ -13,7 +13,7 @@ namespace WPFCommonFiles.QuickProperties
             string themeResource = null;
             tagToUserLabels?.TryGetValue(resourceTag, out label);
             themeMappings?.TryGetValue(resourceTag, out themeResource);
-            return new QuickPropertyEditorThemeResourcesViewModel(label ?? resourceTag, resourceTag, themeResource);
+            return new QuickPropertyEditorThemeResourcesViewModel(label ?? resourceTag, themeResource);
         }
     }
 }
