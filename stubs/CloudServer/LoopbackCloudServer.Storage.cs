@@ -47,8 +47,8 @@ namespace CloudServer
             Route("GET", "api/v1/files/(?<id>[^/]+)/content", c => WithFile(c, f => f.IsReady ? new Reply(200, f.Content, f.ContentType) : Message(404, "upload not complete")));
             Route("POST", "api/v5/batchQuery", BatchQuery);
             Route("GET", "api/v5/(?<id>[^/]+)", c => WithFile(c, f => Json(200, Metadata(f))));
-            Route("PUT", "api/v5/(?<id>[^/]+)/metadata", Authorized(c => WithFile(c, f => SetMetadata(c, f))));
-            Route("PUT", "api/v5/(?<id>[^/]+)/xmp", Authorized(c => WithFile(c, f => SetMetadataFromXmp(c, f))));
+            Route("PUT", "api/v5/(?<id>[^/]+)/metadata", Authorized(c => WithOwnedFile(c, f => SetMetadata(c, f))));
+            Route("PUT", "api/v5/(?<id>[^/]+)/xmp", Authorized(c => WithOwnedFile(c, f => SetMetadataFromXmp(c, f))));
         }
 
         private Reply NewUpload(Call call)
@@ -131,16 +131,12 @@ namespace CloudServer
         {
             var ids = (Str(call.JsonObject(), "Ids") ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             return Json(200, new JArray(ids.Select(id => _files.TryGetValue(id.Trim(), out var file)
-                ? new JObject { ["Result"] = Metadata(file), ["StatusCode"] = "Ok" }
+                ? Found(file)
                 : new JObject { ["StatusCode"] = "NotFound" })));
         }
 
         private Reply SetMetadata(Call call, StoredFile file)
         {
-            if (file.OwnerId != call.UserId)
-            {
-                return Message(403, "only the owner may change a file's metadata");
-            }
             var entries = call.Json() as JArray;
             if (entries == null || entries.Any(e => string.IsNullOrEmpty(Str(e as JObject, "Name"))))
             {
@@ -160,10 +156,6 @@ namespace CloudServer
         /// </summary>
         private Reply SetMetadataFromXmp(Call call, StoredFile file)
         {
-            if (file.OwnerId != call.UserId)
-            {
-                return Message(403, "only the owner may change a file's metadata");
-            }
             var xmpId = Str(call.JsonObject(), "XmpFileId");
             if (string.IsNullOrEmpty(xmpId))
             {
@@ -194,13 +186,23 @@ namespace CloudServer
                     file.Metadata[element.Name.LocalName] = element.Value;
                 }
             }
-            return Json(200, new JArray(new JObject { ["Result"] = Metadata(file), ["StatusCode"] = "Ok" }));
+            return Json(200, new JArray(Found(file)));
         }
 
         private Reply WithFile(Call call, Func<StoredFile, Reply> handler)
         {
             return _files.TryGetValue(call.Id, out var file) ? handler(file) : Message(404, "unknown file");
         }
+
+        private Reply WithOwnedFile(Call call, Func<StoredFile, Reply> handler)
+        {
+            return WithFile(call, f => f.OwnerId == call.UserId ? handler(f) : Message(403, "only the owner may change a file's metadata"));
+        }
+
+        /// <summary>
+        /// A found file's entry in a metadata list.
+        /// </summary>
+        private JObject Found(StoredFile file) => new JObject { ["Result"] = Metadata(file), ["StatusCode"] = "Ok" };
 
         private JObject Metadata(StoredFile file)
         {
