@@ -111,6 +111,26 @@ namespace WPFPropertiesPanel.Tests
             Assert.Equal(new[] { "StartControlEdit TextInput" }.Concat(expected).Concat(new[] { "EndControlEdit TextInput False" }), Calls.Distinct());
         }
 
+        [Fact]
+        public void AStyleFromTheEditorsLibraryIsOfferedAndPickingItChangesEveryBehaviourOfTheSectionAsOneEdit()
+        {
+            var section = FadeSection();
+            var style = Block(section, SubBehaviorType.In, BehaviorAttributeType.TypeStyle);
+            _panel.Returns["GetBehaviorLibrary"] = new[] { "none", "fade" };
+
+            style.PopulateStyleComboBox();
+            Assert.Equal(new[] { "None", "Fade" }, style.FirstTierItems.Select(i => i.DisplayName));
+
+            style.FirstTierItems[1].FirstTierItemSelectedCommand.Execute(null);
+            Assert.Equal(new[]
+            {
+                "StartControlEdit Behavior",
+                $"ChangeSubBehavior 1 {SubBehaviorType.In} fade",
+                $"ChangeSubBehavior 3 {SubBehaviorType.In} fade",
+                "EndControlEdit Behavior False"
+            }, Calls);
+        }
+
         private BehaviorSectionViewModel FadeSection()
         {
             _behaviors.PopulateBehaviorSections(Selection(new long[0], 1, 2, 3));

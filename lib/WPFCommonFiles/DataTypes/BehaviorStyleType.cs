@@ -6,6 +6,7 @@ namespace WPFCommonFiles.DataTypes
     public enum BehaviorStyleType
     {
         NoStyleType,
+        Fade,
         Mixed
     }
 }
