@@ -73,8 +73,8 @@ namespace ObsaDex.CloudServices.Api.Apis.Presentation.Model
             unchecked
             {
                 var hashCode = base.GetHashCode();
-                hashCode = (hashCode * 397) ^ (SubFolders?.GetHashCode() ?? 0);
-                hashCode = (hashCode * 397) ^ (Media?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (SubFolders?.Aggregate(0, (h, f) => (h * 397) ^ (f?.GetHashCode() ?? 0)) ?? 0);
+                hashCode = (hashCode * 397) ^ (Media?.Aggregate(0, (h, m) => (h * 397) ^ (m?.GetHashCode() ?? 0)) ?? 0);
                 return hashCode;
             }
         }
