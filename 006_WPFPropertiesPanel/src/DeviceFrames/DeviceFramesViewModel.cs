@@ -287,7 +287,7 @@ namespace WPFPropertiesPanel.DeviceFrames
         private void TryToRecoverMissingDeviceFrame()
         {
             // The collection may still be null here if every population attempt threw.
-            var foundSource = DeviceFrameCollection.FirstOrDefault(dfc => dfc.Name == LastKnownSource);
+            var foundSource = DeviceFrameCollection?.FirstOrDefault(dfc => dfc.Name == LastKnownSource);
             if (foundSource != null)
             {
                 SelectedDeviceFrame = foundSource;
@@ -328,11 +328,11 @@ namespace WPFPropertiesPanel.DeviceFrames
 
         /// <summary>
         /// Built-in frames cannot be removed, so the command is enabled only when at least one
-        /// imported frame exists. This throws if the collection is null.
+        /// imported frame exists. A null collection leaves the command disabled.
         /// </summary>
         public bool CanRemoveDeviceFrames()
         {
-            return DeviceFrameCollection.Any(df => !df.IsDefaultDeviceFrame);
+            return DeviceFrameCollection?.Any(df => !df.IsDefaultDeviceFrame) == true;
         }
 
         public void RemoveDeviceFrames()
