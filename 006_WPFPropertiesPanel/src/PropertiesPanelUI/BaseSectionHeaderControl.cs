@@ -27,7 +27,7 @@ namespace WPFPropertiesPanel.PropertiesPanelUI
         /// </summary>
         public static readonly DependencyProperty NumEffectsAffectedProperty = DependencyProperty.Register("NumEffectsAffected", typeof(int), typeof(BaseSectionHeaderControl), new PropertyMetadata(-1, OnBindingChanged));
 
-        public static readonly DependencyProperty TitleExtensionProperty = DependencyProperty.Register("TitleExtension", typeof(string), typeof(BaseSectionHeaderControl), new PropertyMetadata(string.Empty, OnBindingChanged));
+        public static readonly DependencyProperty TitleExtensionProperty = DependencyProperty.Register("TitleExtension", typeof(bool), typeof(BaseSectionHeaderControl), new PropertyMetadata(false, OnBindingChanged));
 
         /// <summary>
         /// The revert button is on by default. The delete and collapse buttons are off, and the
