@@ -112,6 +112,8 @@ namespace WPFPropertiesPanel.Tests
 
             public void ChangeQuickPropertiesStrokeStyle(int index, string strokeStyle) { }
 
+            public void ChangeQuickPropertiesStrokeWidth(int index, double strokeWidth) { }
+
             public List<string> Calls = new List<string>();
 
             public void RemoveQuickPropertiesMedia(int index) => Calls.Add("remove " + index);

@@ -64,7 +64,13 @@ namespace WPFPropertiesPanel.QuickProperties
 		public double StrokeWidth
 		{
 			get { return _strokeWidth; }
-			set { SetProperty(ref _strokeWidth, value); }
+			set
+			{
+				if (SetProperty(ref _strokeWidth, value))
+				{
+					_quickPropertiesGate.ChangeQuickPropertiesStrokeWidth(Index, _strokeWidth);
+				}
+			}
 		}
 
 		private byte _strokeColorAlpha;

@@ -13,6 +13,8 @@ namespace InteropDependencies.QuickProperties
 
         void ChangeQuickPropertiesStrokeStyle(int index, string strokeStyle);
 
+        void ChangeQuickPropertiesStrokeWidth(int index, double strokeWidth);
+
         void RemoveQuickPropertiesMedia(int index);
 
         void ReplaceQuickPropertiesMedia(int index, string filePath);
