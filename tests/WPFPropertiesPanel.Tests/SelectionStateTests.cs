@@ -77,6 +77,9 @@ namespace WPFPropertiesPanel.Tests
             args.MultipleVisualEffectsOnSelectedMedia = true;
             args.UnsupportedEffectOnSelectedMedia = true;
             _state.UpdateEffectSelectionProperties(args);
+            // Every section's flag is re-read by the view after a selection update.
+            var sections = typeof(TimelineSelectionState).GetProperties().Select(p => p.Name).Where(n => n.StartsWith("Show") && n.EndsWith("Properties"));
+            Assert.Empty(sections.Except(_raised));
 
             Assert.True(_state.ShowDropShadowProperties && _state.ShowMultipleAudioEffectsText);
             Assert.False(_state.ShowGlowProperties || _state.ShowNoiseRemovalProperties || _state.ShowLeftClickRingsProperties);
@@ -90,7 +93,7 @@ namespace WPFPropertiesPanel.Tests
             Assert.True(_state.ShowMultipleVisualEffectsText && _state.ShowUnsupportedEffectProperties);
             Assert.False(_state.ShowColorTintProperties || _state.ShowRightClickRingsProperties);
             // Every section's flag is re-read by the view when the switch flips.
-            var sections = typeof(TimelineSelectionState).GetProperties().Select(p => p.Name).Where(n => n.StartsWith("Show") && n.EndsWith("Properties"));
+            sections = typeof(TimelineSelectionState).GetProperties().Select(p => p.Name).Where(n => n.StartsWith("Show") && n.EndsWith("Properties"));
             Assert.Empty(sections.Except(_raised));
 
             // A selected behaviour takes the panel from the effects.

@@ -638,8 +638,7 @@ namespace WPFPropertiesPanel.SelectionLogic
             UnsupportedEffectSelected = args.UnsupportedEffectSelected;
             UnsupportedEffectOnSelectedMedia = args.UnsupportedEffectOnSelectedMedia;
 
-            // Only some effect types have a matching Update...State call, so only those raise
-            // their Show... flags here.
+            // UpdateEffectStates raises the Show... flag of every effect type here.
             UpdateEffectStates();
         }
 
@@ -682,8 +681,8 @@ namespace WPFPropertiesPanel.SelectionLogic
         }
 
         /// <summary>
-        /// Glow, color tint, media matte and audio emphasize have no call in this sequence, so
-        /// their Show... flags are only raised by the ShowAllEffectsOnMedia setter.
+        /// Glow, color tint and media matte have no Update...State method, so their Show... flags
+        /// are raised directly in this sequence.
         /// </summary>
         private void UpdateEffectStates()
         {
@@ -694,9 +693,13 @@ namespace WPFPropertiesPanel.SelectionLogic
             UpdateChromaKeyState();
             UpdateClipSpeedState();
             UpdateHotspotState();
+            OnPropertyChanged(nameof(ShowGlowProperties));
+            OnPropertyChanged(nameof(ShowColorTintProperties));
+            OnPropertyChanged(nameof(ShowMediaMatteProperties));
 
             UpdateAudioCompressionState();
             UpdateNoiseRemovalState();
+            UpdateAudioEmphasizeState();
 
             UpdateCursorHighlightState();
             UpdateCursorSpotlightState();
