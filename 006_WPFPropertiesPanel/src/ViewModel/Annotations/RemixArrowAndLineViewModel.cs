@@ -270,12 +270,12 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
             // The editor's opacity is expected in the 0–100 range here; the setter divides by 100
             // when sending it back.
             RemixLineBorderOpacity = args.BorderOpacity;
-            // The swatch flag takes the indeterminate value directly, with no inversion.
-            ShowRemixLineBorderColorSwatch = args.BorderColorIsIndeterminate;
-            // The thickness is truncated toward zero, so 2.7 shows as 2. Because every setter
+            // The swatch shows only a determinate colour.
+            ShowRemixLineBorderColorSwatch = !args.BorderColorIsIndeterminate;
+            // The thickness is taken as reported, so 2.7 shows as 2.7. Because every setter
             // above pushes its value when it changes, refreshing from the editor also sends these
             // values back out to it.
-            RemixLineBorderThickness =(int)args.BorderThickness;
+            RemixLineBorderThickness = args.BorderThickness;
             CurrentRemixLineRemixStrokeStyle = CalloutConverter.StringToStrokeStyle(args.BorderStyle);
             CurrentRemixLineLeftEnd = CalloutConverter.StringToLineEnd(args.AnchorStyle);
             CurrentRemixLineRightEnd = CalloutConverter.StringToLineEnd(args.TailStyle);
