@@ -478,9 +478,9 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
         {
             UpdateCurrentRemixShape(args);
 
-            // The swatch flag takes the indeterminate value as it stands, with no negation. The
-            // fill and border swatches follow the same rule.
-            ShowRemixShapeFillColorSwatch = args.FillColorIsIndeterminate;
+            // A swatch shows only a determinate colour. The fill and border swatches follow the
+            // same rule.
+            ShowRemixShapeFillColorSwatch = !args.FillColorIsIndeterminate;
             RemixShapeFillColor = args.FillColor;
             // Opacity arrives unscaled and goes straight into the property. Its setter divides by
             // 100 before writing, so the property holds a 0–100 value while the panel receives
@@ -489,12 +489,11 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
 
             RemixShapeBorderColor = args.BorderColor;
             RemixShapeBorderOpacity = args.BorderOpacity;
-            ShowRemixShapeBorderColorSwatch = args.BorderColorIsIndeterminate;
-            // Thickness is cast to int before assignment, so a fractional thickness from the
-            // selection is shown truncated (2.7 becomes 2). Because the setter pushes any changed
-            // value back to the panel, refreshing can also write that truncated value to the
-            // annotation.
-            RemixShapeBorderThickness = (int)args.BorderThickness;
+            ShowRemixShapeBorderColorSwatch = !args.BorderColorIsIndeterminate;
+            // Thickness is assigned as received, so a fractional thickness from the selection is
+            // kept. The setter pushes any changed value back to the panel, so the loaded value
+            // must match the annotation's own.
+            RemixShapeBorderThickness = args.BorderThickness;
 
             IsRemixShapeShapeRevertable = args.IsShapeRevertable;
             IsRemixShapeFillRevertable = args.FillRevertable;
