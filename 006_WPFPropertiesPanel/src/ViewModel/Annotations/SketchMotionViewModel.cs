@@ -255,7 +255,7 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
         public void UpdateSketchMotionCalloutSectionProperties(SketchMotionCalloutEventArgs args)
         {
             SketchMotionCalloutBorderColor = args.BorderColor;
-            ShowSketchMotionCalloutBorderColorSwatch = args.BorderColorIsIndeterminate;
+            ShowSketchMotionCalloutBorderColorSwatch = !args.BorderColorIsIndeterminate;
 
             SketchMotionCalloutBorderThickness = args.SketchMotionThickness;
             SketchMotionCalloutFlipHorizontally = args.FlipX;
