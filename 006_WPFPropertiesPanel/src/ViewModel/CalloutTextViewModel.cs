@@ -123,15 +123,17 @@ namespace WPFPropertiesPanel.ViewModel
         }
 
         /// <summary>
-        /// Changing this does not raise IsCalloutTextSectionRevertable, even though that getter
-        /// reads it, so the section flag can show a stale value until another flag changes.
+        /// A real change raises IsCalloutTextSectionRevertable, since that getter reads it.
         /// </summary>
         public bool IsAutoResizeTextRevertable
         {
             get { return _isAutoResizeTextRevertable; }
             set
             {
-                SetProperty(ref _isAutoResizeTextRevertable, value);
+                if (SetProperty(ref _isAutoResizeTextRevertable, value))
+                {
+                    OnPropertyChanged(nameof(IsCalloutTextSectionRevertable));
+                }
             }
         }
 
