@@ -143,7 +143,12 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
         private void Preview()
         {
             // The stored FileName is combined with the sound-effects media folder. While FileName
-            // is still null, Path.Combine throws ArgumentNullException.
+            // is still null, there is nothing to preview.
+            if (FileName == null)
+            {
+                return;
+            }
+
             var filePath = Path.Combine(_programInfoGate.GetMediaFolderForSoundFX(), FileName);
             // Previews at the volume currently shown, using the same percentage-to-fraction
             // scaling as the Volume setter.
