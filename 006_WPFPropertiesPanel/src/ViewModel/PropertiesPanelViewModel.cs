@@ -1837,7 +1837,7 @@ namespace WPFPropertiesPanel.ViewModel
             IsHighlightCalloutOpacityRevertable = args.IsAlphaRevertable;
             HighlightCalloutOpacity = args.Alpha;
             InvertHighlight = args.InvertHighlight;
-            ShowHighlightCalloutFillColorSwatch = args.HighlightColorIsIndeterminate;
+            ShowHighlightCalloutFillColorSwatch = !args.HighlightColorIsIndeterminate;
             HighlightCalloutFillColor = args.HighlightColor;
             IsHighlightFillColorRevertable = args.IsColorRevertable;
             // The section reset button is enabled when colour, invert or opacity is revertable.
@@ -3011,9 +3011,9 @@ namespace WPFPropertiesPanel.ViewModel
                         oldQuestion.QuestionAnswers = newAnsList;
 
                         oldQuestion.EnsureAddAnswerItem();
-
-                        Questions.Add(oldQuestion);
                     }
+
+                    Questions.Add(oldQuestion);
                 }
             }
 
