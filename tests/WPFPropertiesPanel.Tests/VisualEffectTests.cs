@@ -103,6 +103,9 @@ namespace WPFPropertiesPanel.Tests
         {
             var speed = ClipSpeed(25, 1500);
             speed.ClipSpeedValue = 1;
+            // A duration of no frames has no speed, so it is left alone.
+            speed.MediaDurationMinutesPart = 0;
+            Assert.Equal(1, speed.ClipSpeedValue);
 
             speed.MediaDurationSecondsPart = 30;
             Assert.Equal(2250, speed.MediaDurationFrames);

@@ -172,6 +172,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
                 if (value == null || _mediaDurationMinutesPart == value.Value) return;
                 
                 var newFrameCount = TimeHelper.CalculateMediaDurationFramesFromParts(_projectEditRateProvider.EditRate, value.Value, _mediaDurationSecondsPart, _mediaDurationFramesPart);
+                if (newFrameCount == 0) return;
                 ClipSpeedValue = CalculateClipSpeedFromFrames(newFrameCount);
             }
         }
@@ -190,6 +191,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
             {
                 if (value == null || _mediaDurationSecondsPart == value.Value) return;
                 var newFrameCount = TimeHelper.CalculateMediaDurationFramesFromParts(_projectEditRateProvider.EditRate, _mediaDurationMinutesPart, value.Value, _mediaDurationFramesPart);
+                if (newFrameCount == 0) return;
                 ClipSpeedValue = CalculateClipSpeedFromFrames(newFrameCount);
             }
         }
@@ -207,6 +209,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
             {
                 if (value == null || _mediaDurationFramesPart == value.Value) return;
                 var newFrameCount = TimeHelper.CalculateMediaDurationFramesFromParts(_projectEditRateProvider.EditRate, _mediaDurationMinutesPart, _mediaDurationSecondsPart, value.Value);
+                if (newFrameCount == 0) return;
                 ClipSpeedValue = CalculateClipSpeedFromFrames(newFrameCount);
             }
         }
