@@ -203,7 +203,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
             {
                 ShowQuickDropShadowAngle = false;
             }
-            else
+            else if (direction != Direction.None)
             {
                 DropShadowAngle = _dropShadowAngleToDirectionConverter.GetAngleFromDirection(direction);
             }
