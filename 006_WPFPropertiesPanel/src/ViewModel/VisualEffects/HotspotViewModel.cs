@@ -187,6 +187,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
                         if (_hotspotSelectedMarker == null && _markers != null && _markers.Count() > 0)//set the default value if one is not already set
                         {
                             _hotspotSelectedMarker = _markers.First();
+                            OnPropertyChanged(nameof(HotspotSelectedMarker));
                         }
 
                         // With no markers at all, nothing is sent and the panel is left unchanged.
