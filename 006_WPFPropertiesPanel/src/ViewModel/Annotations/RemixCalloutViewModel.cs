@@ -344,18 +344,16 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
             // The shape goes first, so a changed shape type reaches the panel before the style
             // values.
             UpdateCurrentCalloutShape(args);
-            // The swatch flags are copied straight from the Indeterminate flags. They are not
-            // inverted.
-            ShowRemixCalloutFillColorSwatch = args.FillColorIsIndeterminate;
+            // A swatch shows only a determinate colour.
+            ShowRemixCalloutFillColorSwatch = !args.FillColorIsIndeterminate;
             // Colours are shown as opaque. Transparency is carried only by the separate opacity
             // values.
             RemixCalloutFillColor = args.FillColor.AsOpaqueColor();
             RemixCalloutFillOpacity = args.FillOpacity;
             RemixCalloutBorderColor = args.BorderColor.AsOpaqueColor();
             RemixCalloutBorderOpacity = args.BorderOpacity;
-            ShowRemixCalloutBorderColorSwatch = args.BorderColorIsIndeterminate;
-            // The int cast truncates fractional thickness, so 2.7 becomes 2.
-            RemixCalloutBorderThickness = (int)args.BorderThickness;
+            ShowRemixCalloutBorderColorSwatch = !args.BorderColorIsIndeterminate;
+            RemixCalloutBorderThickness = args.BorderThickness;
             CurrentRemixCalloutFillStyle = CalloutConverter.StringToFillStyle(args.FillStyle);
             CurrentRemixCalloutStrokeStyle = CalloutConverter.StringToStrokeStyle(args.BorderStyle);
 
