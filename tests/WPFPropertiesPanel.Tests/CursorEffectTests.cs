@@ -53,6 +53,8 @@ namespace WPFPropertiesPanel.Tests
             var program = new ProgramInfoGate { Root = "/program" };
             var sound = new LeftClickSoundViewModel(_panel.Panel, _setters, program, _modifier, _selection, _host, _host, _host, _host);
             var laptop = sound.ClickSounds.Last().FileName;
+            // Before a sound is chosen there is nothing to preview.
+            sound.PreviewCommand.Execute(null);
             sound.FileName = laptop;
             sound.Volume = 80;
             sound.PreviewCommand.Execute(null);

@@ -186,12 +186,17 @@ namespace WPFPropertiesPanel.ViewModel.CursorEffects
 
         /// <summary>
         /// FileName is joined to the sound-effects media folder, so it is treated as relative to
-        /// that folder. Path.Combine throws if FileName is null, and if FileName is rooted it
-        /// returns FileName alone. The volume is converted from percent, just as the Volume setter
-        /// does.
+        /// that folder. While FileName is null there is nothing to preview, and if FileName is
+        /// rooted Path.Combine returns FileName alone. The volume is converted from percent, just
+        /// as the Volume setter does.
         /// </summary>
         private void Preview()
         {
+            if (FileName == null)
+            {
+                return;
+            }
+
             string path = Path.Combine(_programInfoGate.GetMediaFolderForSoundFX(), FileName);
             _propertiesPanel.PreviewClickSound(path, Volume / 100.0);
         }
