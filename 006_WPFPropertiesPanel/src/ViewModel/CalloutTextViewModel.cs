@@ -115,7 +115,7 @@ namespace WPFPropertiesPanel.ViewModel
                 // Unlike AutoRotateText, this is sent only when the value changed, the panel
                 // reports IsReady, and the value is not null. Null, or a panel that is not ready,
                 // only updates the displayed state.
-                if (SetProperty(ref _autoResizeText, value) && ((IUncertain)_propertiesPanel).IsReady && value != null)
+                if (SetProperty(ref _autoResizeText, value) && _propertiesPanel.IsReady && value != null)
                 {
                     _propertiesPanel.ChangeAutoResizeText((bool)value);
                 }

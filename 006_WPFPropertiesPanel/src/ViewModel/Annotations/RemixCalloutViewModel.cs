@@ -195,7 +195,7 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
                     // point, the value is stored and raised but not sent.
                     if (_propertiesPanel.IsReady)
                     {
-                        _propertiesPanel.ChangeAnnotationDoubleProperty(CalloutType.REMIX_CALLOUT, PropertyType.CalloutBorderThickness, (double)_remixCalloutBorderThickness,
+                        _propertiesPanel.ChangeAnnotationDoubleProperty(CalloutType.REMIX_CALLOUT, PropertyType.CalloutBorderThickness, _remixCalloutBorderThickness,
                             _getPropertySetterProvider.GetPropertySetter(PropertyCategory.RemixCallout));
                     }
                 }
@@ -210,7 +210,7 @@ namespace WPFPropertiesPanel.ViewModel.Annotations
                 {
                     // Same percent-to-fraction scaling as fill opacity: 40 becomes 0.4.
                     _propertiesPanel.ChangeAnnotationDoubleProperty(CalloutType.REMIX_CALLOUT, PropertyType.CalloutBorderOpacity,
-                        (double)_remixCalloutBorderOpacity / 100, _getPropertySetterProvider.GetPropertySetter(PropertyCategory.RemixCallout));
+                        _remixCalloutBorderOpacity / 100, _getPropertySetterProvider.GetPropertySetter(PropertyCategory.RemixCallout));
                 }
             }
         }

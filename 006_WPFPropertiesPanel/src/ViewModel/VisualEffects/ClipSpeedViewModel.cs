@@ -143,7 +143,7 @@ namespace WPFPropertiesPanel.ViewModel.VisualEffects
         {
             get
             {
-                return (double)MediaDurationFrames / _projectEditRateProvider.EditRate;
+                return MediaDurationFrames / _projectEditRateProvider.EditRate;
             }
         }
 
