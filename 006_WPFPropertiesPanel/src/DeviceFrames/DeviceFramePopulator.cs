@@ -91,8 +91,7 @@ namespace WPFPropertiesPanel.DeviceFrames
                 return string.Empty;
             }
 
-            var deviceFrameDisplayName = _propertiesPanel.GetDeviceFrameDisplayName(deviceFrameMetadataPrefix, deviceFramePathOnDisk);
-            return deviceFrameDisplayName;
+            return _propertiesPanel.GetDeviceFrameDisplayName(deviceFrameMetadataPrefix, deviceFramePathOnDisk);
         }
 
         private List<string> _deviceFrameDirectories;

@@ -15,7 +15,7 @@ namespace WPFPropertiesPanel.Helpers
 
 		private static List<DropShadowAngle> CreateDropShadowAngleList()
 		{
-			List<DropShadowAngle> dropShadowAngleList = new List<DropShadowAngle>
+			return new List<DropShadowAngle>
 			{
 				CreateDropShadowAngle(Direction.Up, 270),
 				CreateDropShadowAngle(Direction.UpLeft, 225),
@@ -26,27 +26,22 @@ namespace WPFPropertiesPanel.Helpers
 				CreateDropShadowAngle(Direction.DownLeft, 135),
 				CreateDropShadowAngle(Direction.DownRight, 45)
 			};
-
-			return dropShadowAngleList;
 		}
 
 		private static DropShadowAngle CreateDropShadowAngle(Direction direction, double angle)
 		{
-			DropShadowAngle dropShadowAngle = new DropShadowAngle
+			return new DropShadowAngle
 			{
 				Direction = direction,
 				Angle = angle
 			};
-
-			return dropShadowAngle;
 		}
 
 		public double GetAngleFromDirection(Direction direction)
 		{
 			// First throws if the direction has no entry, so every Direction used must be in the
 			// list.
-			double angle = _dropShadowAngleList.Where(x => x.Direction == direction).Select(x => x.Angle).First();
-			return angle;
+			return _dropShadowAngleList.Where(x => x.Direction == direction).Select(x => x.Angle).First();
 		}
 
 		public Direction GetClosestDirectionToAngle(double angle)
@@ -68,8 +63,7 @@ namespace WPFPropertiesPanel.Helpers
 			double directionAngle = ((int)((angle + angleTolerance) / angleMultiplier) % directionsCount) * angleMultiplier;
 			// Every result is a multiple of 45 in [0, 315] and exists in the list, so the exact
 			// equality always finds a match.
-			Direction direction = _dropShadowAngleList.Where(x => x.Angle == directionAngle).Select(x => x.Direction).FirstOrDefault();
-			return direction;
+			return _dropShadowAngleList.Where(x => x.Angle == directionAngle).Select(x => x.Direction).FirstOrDefault();
 		}
 	}
 }

@@ -2453,7 +2453,7 @@ namespace WPFPropertiesPanel.ViewModel
         /// </summary>
         private List<PropertyType> BasicPropertyTypes()
         {
-            var basicPropTypes = new List<PropertyType>()
+            return new List<PropertyType>()
             {
                 PropertyType.Opacity,
                 PropertyType.ScaleX,
@@ -2472,8 +2472,6 @@ namespace WPFPropertiesPanel.ViewModel
                 PropertyType.RotationAnchorZ,
                 PropertyType.ScaleWithinProject,
             };
-
-            return basicPropTypes;
         }
 
         public ICommand RevertScaleCommand
@@ -2496,13 +2494,11 @@ namespace WPFPropertiesPanel.ViewModel
 
         private List<PropertyType> ScalePropertyComponents()
         {
-            var scalePropComponents = new List<PropertyType>()
+            return new List<PropertyType>()
             {
                 PropertyType.ScaleX,
                 PropertyType.ScaleY,
             };
-
-            return scalePropComponents;
         }
 
         public ICommand RevertOpacityCommand
