@@ -93,7 +93,6 @@ namespace WPFPropertiesPanel.Tests
             Assert.True(_state.ShowMultipleVisualEffectsText && _state.ShowUnsupportedEffectProperties);
             Assert.False(_state.ShowColorTintProperties || _state.ShowRightClickRingsProperties);
             // Every section's flag is re-read by the view when the switch flips.
-            sections = typeof(TimelineSelectionState).GetProperties().Select(p => p.Name).Where(n => n.StartsWith("Show") && n.EndsWith("Properties"));
             Assert.Empty(sections.Except(_raised));
 
             // A selected behaviour takes the panel from the effects.
