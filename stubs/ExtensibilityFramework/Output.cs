@@ -64,7 +64,8 @@ namespace ObsaDex.ExtensibilityFramework.Plugins.Output
 
     public enum FileFormat
     {
-        Png
+        Png,
+        Mp4
     }
 
     public enum OutputResult

@@ -46,6 +46,7 @@ namespace VideoReview.Tests
             var png = _fixture.WriteFile(1000);
             var filesBefore = _fixture.Server.FileIds;
             var output = (VideoReviewOutput)OutputModule(host);
+            Assert.Equal(new[] { FileFormat.Png, FileFormat.Mp4 }, output.SupportedFileFormats);
             var preparer = new VideoReviewPreparer(new Displayer { Page = page => page.VideoReviewShared("{\"Title\":\"Intro\"}") }, host, host);
             preparer.Prepare();
             Assert.True(output.Prepared(preparer));

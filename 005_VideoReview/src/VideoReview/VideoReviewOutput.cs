@@ -43,6 +43,7 @@ namespace VideoReview
         public override IEnumerable<FileFormat> SupportedFileFormats => new[]
         {
             FileFormat.Png,
+            FileFormat.Mp4,
         };
 
         protected async override Task<bool> PrepareOutputAsync(string suggestedFileName)
